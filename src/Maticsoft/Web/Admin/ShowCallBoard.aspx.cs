@@ -1,0 +1,46 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Maticsoft.DBUtility;
+using System.Data.OleDb;
+
+namespace Maticsoft.Web.Admin 
+{
+	public partial class ShowCallBoard : System.Web.UI.Page
+	{
+		protected void Page_Load(object sender, System.EventArgs e)
+		{
+			if (!Page.IsPostBack)
+			{
+			}
+		
+		}
+
+		#region Web 窗体设计器生成的代码
+		/// <summary>
+		/// InitializeComponent runs before base.OnInit so any handlers it wires are attached before
+		/// the Init event is raised.
+		/// </summary>
+		override protected void OnInit(EventArgs e)
+		{
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+
+		}
+		#endregion
+
+	}
+}

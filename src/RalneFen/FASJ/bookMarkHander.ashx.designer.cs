@@ -1,0 +1,7 @@
+namespace RalneFen.FASJ
+{
+    public partial class bookMarkHander
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,174 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using LTP.Accounts.bus;
+using BELVIDEX.RENVETRO.Model;
+using System.Data;
+
+
+namespace RalneFen.FYCS
+{
+    public partial class TB_SKJSEdit : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                lblMsg.Text = "";
+
+                lblPath.Text = "费用预算 >> 射孔结算方法";
+
+                if (!IsPostBack)
+                {
+                    BindQXDX();
+                    BindSGFS();
+                    if (Request["action"] == "add")
+                    {
+                        btnEdit.Visible = false;
+                        InitData(false);
+                    }
+
+                    if (Request["action"] == "update")
+                    {
+                        btnAdd.Visible = false;
+                        InitData(true);
+                    }
+                }
+            }
+        }
+
+        protected void btnAdd_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                TB_SKJSInfo tbc = new TB_SKJSInfo();
+                BELVIDEX.RENVETRO.BLL.TB_SKJSBLL tb_skjsService = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
+                int maxID = 0;
+                DataTable table = tb_skjsService.getMaxID().Tables[0];
+                if (table != null && table.Rows.Count > 0)
+                {
+                    if (!string.IsNullOrEmpty(table.Rows[0]["maxid"].ToString()))
+                    {
+                        // MAX over an empty table comes back as a DBNull, whose text is empty, so
+                        // maxID stays 0 and the first ID is 1.
+                        maxID = System.Int32.Parse(table.Rows[0]["maxid"].ToString());
+                    }
+                }
+                   
+                // The new ID is the current maximum plus one, read before the insert, so two saves
+                // made at the same time can compute the same ID.
+                tbc.ID = maxID + 1;
+                // The settlement record stores the selected display texts, not the values, so
+                // renaming a list entry does not change saved rows.
+                tbc.SK_FS = ddlst_qx.SelectedItem.Text.Trim();
+                tbc.SK_XM = ddlst_DX.SelectedItem.Text.Trim();
+                tbc.SK_XM_XL = txtSGLX.Text.Trim();
+                tbc.SK_XM_MX = ddlst_sgfs.SelectedItem.Text.Trim();
+                tbc.JSDW = txtJSDW.Text.Trim().ToString();
+                // A blank price leaves JG at the model's default; a non-numeric or too-large price
+                // throws and is shown through lblMsg.
+                if (!txtJG.Text.Trim().Equals(string.Empty))
+                    tbc.JG = System.Convert.ToInt32(txtJG.Text.Trim());
+                tbc.BZ = txtBZ.Text.Trim();
+                bool flag = tb_skjsService.Add(tbc);
+                if (flag)
+                {
+                    // Response.Redirect ends the request with a ThreadAbortException, which the
+                    // catch below also receives.
+                    Response.Redirect("TB_SKJSList.aspx");
+                }
+                else
+                {
+                    lblMsg.Text = "保存失败！";
+                }
+
+            }
+            catch (Exception ex)
+            {
+                lblMsg.Text = "错误信息：" + ex.Message;
+            }
+        }
+        protected void btnEdit_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                // The record id comes from the query string; a missing or non-numeric id throws
+                // and is reported through lblMsg.
+                int id = System.Convert.ToInt32(Request["id"].ToString());
+                TB_SKJSInfo tbc = new TB_SKJSInfo();
+                BELVIDEX.RENVETRO.BLL.TB_SKJSBLL tb_skjsService = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
+                // The stored row is loaded first so that fields this form does not edit keep their
+                // values when saved.
+                tbc = tb_skjsService.GetModel(id);
+
+                tbc.SK_FS = ddlst_qx.SelectedItem.Text.Trim();
+                tbc.SK_XM = ddlst_DX.SelectedItem.Text.Trim();
+                tbc.SK_XM_XL = txtSGLX.Text.Trim();
+                tbc.SK_XM_MX = ddlst_sgfs.SelectedItem.Text.Trim();
+                tbc.JSDW = txtJSDW.Text.Trim().ToString();
+                if (!txtJG.Text.Trim().Equals(string.Empty))
+                    tbc.JG = System.Convert.ToInt32(txtJG.Text.Trim());
+                tbc.BZ = txtBZ.Text.Trim();
+                bool flag = tb_skjsService.Update(tbc);
+                if (flag)
+                {
+                    Response.Redirect("TB_SKJSList.aspx");
+                }
+                else
+                {
+                    lblMsg.Text = "保存失败！";
+                }
+            }
+            catch (Exception ex)
+            {
+                lblMsg.Text = "错误信息：" + ex.Message;
+            }
+        }
+
+        public void BindQXDX()
+        {
+            BELVIDEX.RENVETRO.BLL.TB_QDJBLL bll = new BELVIDEX.RENVETRO.BLL.TB_QDJBLL();
+            // One query result feeds both drop-down lists, so both offer the same items.
+            DataTable table2 = bll.GetList("").Tables[0];
+            ddlst_DX.DataSource = table2;
+            ddlst_DX.DataBind();
+            ddlst_qx.DataSource = table2;
+            ddlst_qx.DataBind();
+        }
+
+        public void BindSGFS()
+        {
+            BELVIDEX.RENVETRO.BLL.TB_SGFSBLL bll = new BELVIDEX.RENVETRO.BLL.TB_SGFSBLL();
+            DataTable table = bll.GetList("").Tables[0];
+            ddlst_sgfs.DataSource = table;
+            ddlst_sgfs.DataBind();
+        }
+
+        private void InitData(bool isEdit)
+        {
+            if (isEdit)
+            {
+                int skjsbh = System.Convert.ToInt32(Request["id"].ToString());
+                TB_SKJSInfo tb_skjs = new TB_SKJSInfo();
+                BELVIDEX.RENVETRO.BLL.TB_SKJSBLL bll = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
+                tb_skjs = bll.GetModel(skjsbh);
+                hidId.Value = (skjsbh).ToString();
+                // This sets the text of whichever item is selected by default, rather than
+                // selecting the stored item, so the list item is renamed to the saved value.
+                ddlst_qx.SelectedItem.Text = tb_skjs.SK_FS.ToString();
+                ddlst_DX.SelectedItem.Text = tb_skjs.SK_XM.ToString();
+                txtSGLX.Text = tb_skjs.SK_XM_XL.ToString();
+                ddlst_sgfs.SelectedItem.Text = tb_skjs.SK_XM_MX.ToString();  
+                txtJSDW.Text = tb_skjs.JSDW.ToString();
+                // Int32.MinValue stands for an empty price and is shown as a blank box.
+                txtJG.Text = tb_skjs.JG == System.Int32.MinValue ? string.Empty : tb_skjs.JG.ToString();
+                // A null or empty remark leaves the text box as it is.
+                if (!string.IsNullOrEmpty(tb_skjs.BZ))
+                {
+                    txtBZ.Text = tb_skjs.BZ.ToString();
+                }
+            }
+        }
+    }
+}

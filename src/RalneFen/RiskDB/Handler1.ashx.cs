@@ -1,0 +1,42 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using RalneFen.RiskDB;
+using RalneFen.SerchKaoHe;
+using BELVIDEX.RENVETRO.BLL;
+using BELVIDEX.RENVETRO.Model;
+using System.Web.Script.Serialization;
+using BELVIDEX.RENVETRO.Common;
+using System.Data.OracleClient;
+using Maticsoft.DBUtility;
+namespace RalneFen.RiskDB
+{
+    /// <summary>
+    /// Handler1 的摘要说明
+    /// </summary>
+    public class Handler1 : System.Web.IHttpHandler
+    {
+        public void ProcessRequest(System.Web.HttpContext context)
+        {
+            try
+            {
+                string str = "dddd";
+                context.Response.Write(str);
+                context.Response.End();
+            }
+            catch (Exception ex)
+            {
+                string log = ex.Message;
+            }
+        }
+
+        public bool IsReusable
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}
