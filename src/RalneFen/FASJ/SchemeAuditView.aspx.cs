@@ -9,7 +9,6 @@ using BELVIDEX.RENVETRO.Model;
 using BELVIDEX.RENVETRO.BLL;
 using System.Data.Common;
 using Aspose.Words;
-using Aspose.Words.Tables;
 using Aspose.Cells;
 
 namespace RalneFen.FASJ

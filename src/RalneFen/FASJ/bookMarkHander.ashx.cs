@@ -4,7 +4,6 @@ using Aspose.Words;
 using BELVIDEX.RENVETRO.Common;
 using System.Web.UI;
 using System.Data.OleDb;
-using Aspose.Words.Reporting;
 using BELVIDEX.RENVETRO.BLL;
 using BELVIDEX.RENVETRO.Model;
 using Microsoft.JScript;

@@ -4,13 +4,11 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using LTP.Accounts.bus;
 using System.Collections;
 using FarPoint.Web.Spread;
 using Maticsoft.DBUtility;
 using System.IO;
 using System.Data;
-using FarPoint.Web.Spread.Model;
 using System.Drawing;
 using com.flajaxian;
 

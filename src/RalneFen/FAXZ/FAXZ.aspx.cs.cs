@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Maticsoft.DBUtility;//Please add references
-using LTP.Accounts.Bus;
 
 
 namespace RalneFen.FAXZ

@@ -9,7 +9,6 @@ using BELVIDEX.RENVETRO.Web;
 using BELVIDEX.RENVETRO.BLL;
 using BELVIDEX.RENVETRO.Common;
 using com.flajaxian;
-using com.flajaxian.DataWrapper;
 using System.Configuration;
 using System.Data;
 using System.Data.OleDb;

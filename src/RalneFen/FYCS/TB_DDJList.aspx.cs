@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Data.Sql;
 using System.Data.SqlClient;
 
-using BELVIDEX.RENVETRO.DBUtility;
 
 using BELVIDEX.RENVETRO.BLL;
 

@@ -15,7 +15,6 @@ using System.Data.OleDb;
 using System.Data.OracleClient;
 
 
-using LTP.Accounts.bus;
 using System.Data.SqlClient;
 
 using BELVIDEX.RENVETRO.BLL;

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using FarPoint.Web.Spread;
-using FarPoint.Web.Spread.Model;
 using System.Data;
 using BELVIDEX.RENVETRO.OracleDAL;
 

@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using BELVIDEX.RENVETRO.Model;
 using BELVIDEX.RENVETRO.BLL;
-using BELVIDEX.RENVETRO.DBUtility;
 using BELVIDEX.RENVETRO.Common;
 
 namespace RalneFen.FYCS

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using LTP.Accounts.bus;
 using BELVIDEX.RENVETRO.Model;
 using System.Data;
 

@@ -2,7 +2,6 @@ using BELVIDEX.RENVETRO.BLL;
 using BELVIDEX.RENVETRO.Common;
 using BELVIDEX.RENVETRO.Model;
 using BELVIDEX.RENVETRO.Web;
-using BELVIDEX.RENVETRO.Web.UserControl;
 using System;
 using System.Data;
 

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using RalneFen.RiskDB;
-using RalneFen.SerchKaoHe;
 using BELVIDEX.RENVETRO.BLL;
 using BELVIDEX.RENVETRO.Model;
 using System.Web.Script.Serialization;

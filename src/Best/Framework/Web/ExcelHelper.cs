@@ -42,7 +42,7 @@ namespace Best.Framework.Web
 			foreach (Aspose.Cells.Worksheet sheet in workbook.Worksheets)
 			{
 				DataTable table = sheet.Cells.ExportDataTable(firstDataRowIndex,
-					0, sheet.Cells.MaxDataRow, sheet.Cells.MaxDataColumn, true);
+					0, sheet.Cells.MaxDataRow - firstDataRowIndex + 1, sheet.Cells.MaxDataColumn + 1, true);
 				if (table == null || table.Rows.Count <= 0) { continue; }
 				dataSet.Tables.Add(table);
 			}

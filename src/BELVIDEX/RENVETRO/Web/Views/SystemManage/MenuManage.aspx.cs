@@ -10,7 +10,6 @@ using BELVIDEX.RENVETRO.BLL;
 using BELVIDEX.RENVETRO.Model;
 using BELVIDEX.RENVETRO.Common;
 using System.Data.OracleClient;
-using BELVIDEX.RENVETRO.DALFactory;
 
 namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
 {

@@ -1,0 +1,4 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Maticsoft.Web.Admin.toindex" %>
+<!DOCTYPE html>
+<html><head runat="server"><meta charset="utf-8" /><title>toindex</title></head>
+<body><form id="Form1" runat="server"></form></body></html>

@@ -1,0 +1,28 @@
+using System.Data;
+using BELVIDEX.RENVETRO.Model;
+using BELVIDEX.RENVETRO.OracleDAL;
+
+namespace BELVIDEX.RENVETRO.BLL
+{
+    /// <summary>
+    /// 弹单价 (TB_DDJ)
+    /// </summary>
+    public class TB_DDJBLL
+    {
+        private readonly TB_DDJDAL dal = new TB_DDJDAL();
+        public TB_DDJBLL() { }
+
+        /// <summary>最大ID (列 maxid)</summary>
+        public DataSet getMaxID() { return dal.getMaxID(); }
+        /// <summary>增加一条数据</summary>
+        public bool Add(TB_DDJInfo model) { return dal.Add(model); }
+        /// <summary>更新一条数据</summary>
+        public bool Update(TB_DDJInfo model) { return dal.Update(model); }
+        /// <summary>删除一条数据</summary>
+        public bool Delete(int ID) { return dal.Delete(ID); }
+        /// <summary>得到一个对象实体</summary>
+        public TB_DDJInfo GetModel(int ID) { return dal.GetModel(ID); }
+        /// <summary>获得数据列表</summary>
+        public DataSet GetList(string strWhere) { return dal.GetList(strWhere); }
+    }
+}
