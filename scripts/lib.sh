@@ -1,5 +1,5 @@
 # Shared steps of the start and test commands: PostgreSQL, database, build, site.
-# Settings (environment): PORT (web), FCGIPORT (FastCGI), PGPORT (database), RUN (state folder).
+# Settings (environment): PORT (web; the map server stand-in takes PORT+1), FCGIPORT (FastCGI), PGPORT (database), RUN (state folder).
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 PGBIN=$(ls -d /usr/lib/postgresql/*/bin 2>/dev/null | sort -V | tail -n 1)
 export MONO_IOMAP=all
@@ -51,11 +51,13 @@ site_start() {
   cat > "$site/local.config" <<CONF
 <appSettings>
   <add key="ConnectionString" value="Host=127.0.0.1;Port=$PGPORT;Database=ralnefen;Username=ralnefen;No Reset On Close=true" />
-  <add key="MapServer" value="http://127.0.0.1:$PORT/stubs/map" />
+  <add key="MapServer" value="http://127.0.0.1:$((PORT + 1))" />
 </appSettings>
 CONF
   sed -e "s#@PORT@#$PORT#g; s#@FCGIPORT@#$FCGIPORT#g; s#@SITE@#$site#g; s#@RUN@#$RUN#g; s#@ROOT@#$ROOT#g" \
     "$ROOT/scripts/nginx.conf" > "$RUN/nginx/nginx.conf"
+  nohup mono "$ROOT/stubs/MapServer/bin/Debug/MapServer.exe" $((PORT + 1)) > "$RUN/mapserver.log" 2>&1 &
+  echo $! > "$RUN/mapserver.pid"
   nohup fastcgi-mono-server4 /applications=/:"$site" /socket=tcp:127.0.0.1:"$FCGIPORT" \
     > "$RUN/fastcgi.log" 2>&1 &
   echo $! > "$RUN/fastcgi.pid"
@@ -70,6 +72,7 @@ CONF
 stop_all() {
   [ -f "$RUN/nginx/nginx.pid" ] && kill "$(cat "$RUN/nginx/nginx.pid")" 2>/dev/null
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null
+  [ -f "$RUN/mapserver.pid" ] && kill "$(cat "$RUN/mapserver.pid")" 2>/dev/null
   [ -d "$RUN/pg" ] && as_pg "$PGBIN/pg_ctl" -D "$RUN/pg" -m fast stop >/dev/null 2>&1
   return 0
 }
