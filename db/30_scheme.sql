@@ -268,6 +268,24 @@ COMMENT ON COLUMN tb_formula_var.tablename IS '数据表名';
 COMMENT ON COLUMN tb_formula_var.pkfieldname IS '主键字段';
 COMMENT ON COLUMN tb_formula_var.fieldname IS '数据字段';
 
+-- A design for the scheme output (FAXZ/FACX): one bookmark read directly, one computed by formula, keyed by
+-- the well's jh. ExcelBrowse reads the bookmarks of template N as faid N with their cell (x, y): template 3
+-- gets three, keyed by the well's id. The sequence is moved past both ids.
+INSERT INTO tb_sjfa (id, name, filepath, sjr, sjrq, pktablename, pkfield) VALUES
+  (1, '电缆射孔方案', 'DesignSchemeTempalte/Tempalte/电缆射孔方案.doc', '管理员', timestamp '2013-05-06', 'SKGYSJB', 'JH');
+SELECT setval('tb_sjfa_seq', 3);
+INSERT INTO tb_formula (name, value, pktablename, pkfieldname) VALUES
+  ('射孔厚度公式', 'Math.Round(射孔底界 - 射孔顶界, 2)', 'SKGYSJB', 'JH');
+INSERT INTO tb_formula_var (name, bkname, tablename, pkfieldname, fieldname) VALUES
+  ('射孔厚度公式', '射孔底界', 'SKGYSJB', 'JH', 'SKJD2'),
+  ('射孔厚度公式', '射孔顶界', 'SKGYSJB', 'JH', 'SKJD1');
+INSERT INTO tb_bookmark (faid, name, text, tablename, pkfield, fieldname, formula, x, y) VALUES
+  (1, '射孔枪型', '射孔枪型', 'SKGYSJB', 'JH', 'SKQX', NULL, NULL, NULL),
+  (1, '射孔厚度', '射孔厚度', NULL, NULL, NULL, '射孔厚度公式', NULL, NULL),
+  (3, '井号', '井号', 'SKGYSJB', 'ID', 'JH', NULL, 3, 2),
+  (3, '完井液名称', '完井液名称', 'SKGYSJB', 'ID', 'WJYMC', NULL, 4, 2),
+  (3, '完井液密度', '完井液密度', 'SKGYSJB', 'ID', 'WJYMD', NULL, 5, 2);
+
 CREATE SEQUENCE tb_bookmark1_seq START 100;
 CREATE TABLE tb_bookmark1 (
   id numeric DEFAULT nextval('tb_bookmark1_seq') PRIMARY KEY,
@@ -291,16 +309,16 @@ COMMENT ON COLUMN tb_bookmark1.formula IS '公式((控件)=表达式;)';
 COMMENT ON COLUMN tb_bookmark1.xh IS '顺序';
 COMMENT ON COLUMN tb_bookmark1.xs IS '是否显示(1显示)';
 INSERT INTO tb_bookmark1 (id, name, text, field_name, default_varl, multi_val, formula, xh, xs) VALUES
-  (1, '井号',     'jh',    'JH',         NULL,  NULL,                NULL, 1, 1),
-  (2, '采油厂',   'cb',    'CB',         NULL,  NULL,                NULL, 2, 1),
-  (3, '井别',     'jb',    'JB',         NULL,  '油井;水井;气井',    NULL, 3, 1),
-  (4, '射孔顶界', 'skjd1', 'SKJD1',      NULL,  NULL,                '(skhd)=(skjd2)-(skjd1);', 4, 1),
-  (5, '射孔底界', 'skjd2', 'SKJD2',      NULL,  NULL,                '(skhd)=(skjd2)-(skjd1);', 5, 1),
-  (6, '射孔厚度', 'skhd',  'SKHD',       NULL,  NULL,                NULL, 6, 1),
-  (7, '射孔枪型', 'skqx',  'SKQX',       NULL,  NULL,                NULL, 7, 1),
-  (8, '射孔弹型', 'skdx',  'SKDX',       NULL,  NULL,                NULL, 8, 1),
-  (9, '孔密',     'km',    NULL,         '16',  NULL,                NULL, 9, 1),
-  (10, '设计日期', 'sjrq', '_TIME_NOW_', NULL,  NULL,                NULL, 10, 1);
+  (1, '井号',     '井号',     'JH',         NULL,  NULL,                NULL, 1, 1),
+  (2, '采油厂',   '采油厂',   'CB',         NULL,  NULL,                NULL, 2, 1),
+  (3, '井别',     '井别',     'JB',         NULL,  '油井;水井;气井',    NULL, 3, 1),
+  (4, '射孔顶界', '射孔顶界', 'SKJD1',      NULL,  NULL,                '(射孔厚度)=(射孔底界)-(射孔顶界);', 4, 1),
+  (5, '射孔底界', '射孔底界', 'SKJD2',      NULL,  NULL,                '(射孔厚度)=(射孔底界)-(射孔顶界);', 5, 1),
+  (6, '射孔厚度', '射孔厚度', 'SKHD',       NULL,  NULL,                NULL, 6, 1),
+  (7, '射孔枪型', '射孔枪型', 'SKQX',       NULL,  NULL,                NULL, 7, 1),
+  (8, '射孔弹型', '射孔弹型', 'SKDX',       NULL,  NULL,                NULL, 8, 1),
+  (9, '孔密',     '孔密',     NULL,         '16',  NULL,                NULL, 9, 1),
+  (10, '设计日期', '设计日期', '_TIME_NOW_', NULL,  NULL,                NULL, 10, 1);
 
 CREATE TABLE tb_hyperlink (
   id numeric PRIMARY KEY,
@@ -334,3 +352,15 @@ COMMENT ON COLUMN tb_eys_jqxzwd.wd IS '温度(℃)';
 COMMENT ON COLUMN tb_eys_jqxzwd.jdz IS '剪切强度随温度降低百分数(%)';
 INSERT INTO tb_eys_jqxzwd (wd, jdz)
   SELECT t, round((t - 20) * 0.15, 2) FROM generate_series(20, 150) t;
+
+-- Schemes designed by admin for the scheme-management and audit lists (dates relative to the load
+-- day so that they fall into the pages' default two-month window), and the log of those audited.
+INSERT INTO tb_fa (jing_id, tmp_id, sjr, sjr_code, sjrq, word_doc, shenhe) VALUES
+  (1001, 2, '管理员', 'admin', localtimestamp(0) - interval '3 days', NULL, 0),
+  (1003, 3, '管理员', 'admin', localtimestamp(0) - interval '10 days', NULL, 1),
+  (1005, 3, '管理员', 'admin', localtimestamp(0) - interval '20 days', NULL, 3),
+  (1007, 2, '管理员', 'admin', localtimestamp(0) - interval '5 days', NULL, -1);
+INSERT INTO tb_workflow_log (objid, fromstatus, tostatus, sh_op_name, sh_rmk, use_code, use_name, sh_time)
+  SELECT id, 2, 3, '通过', '同意', 'admin', '管理员', sjrq + interval '1 day' FROM tb_fa WHERE jing_id = 1005 AND shenhe = 3
+  UNION ALL
+  SELECT id, 0, -1, '退回', '射孔井段有误', 'admin', '管理员', sjrq + interval '1 day' FROM tb_fa WHERE jing_id = 1007 AND shenhe = -1;

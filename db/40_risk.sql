@@ -40,7 +40,7 @@ COMMENT ON COLUMN tb_riskblockinfo.rank IS '风险等级(1-3)';
 COMMENT ON COLUMN tb_riskblockinfo.type IS '区域类型(polygon/circle/poly)';
 COMMENT ON COLUMN tb_riskblockinfo.des IS '描述';
 INSERT INTO tb_riskblockinfo (id, data, rank, type, des) VALUES
-  (1, '124.9,46.55,125.0,46.55,125.0,46.65,124.9,46.65,', 2, 'polygon', '高压区块');
+  (1, '124.9,46.55,125.0,46.55,125.0,46.65,124.9,46.65', 2, 'polygon', '高压区块');
 
 CREATE SEQUENCE tb_wellinfo_seq START 100;
 CREATE TABLE tb_wellinfo (

@@ -27,7 +27,8 @@ namespace Aspose.Words
         readonly MemoryStream buffer = new MemoryStream();
         internal readonly WordprocessingDocument Package;
 
-        public Document(string fileName) : this(File.ReadAllBytes(fileName)) { }
+        // A relative file name is taken from the application's folder (a web server's working folder is no fixed place).
+        public Document(string fileName) : this(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fileName))) { }
 
         // Reads the whole stream, from its beginning when it can seek (callers hand over a MemoryStream
         // they have just written).
@@ -38,6 +39,7 @@ namespace Aspose.Words
             buffer.Write(data, 0, data.Length);
             buffer.Position = 0;
             Package = WordprocessingDocument.Open(buffer, true);
+            if (Package.MainDocumentPart == null) throw new InvalidDataException("The file is not a Word (OOXML) document.");
         }
 
         static byte[] ReadAll(Stream stream)

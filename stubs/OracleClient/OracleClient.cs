@@ -1,7 +1,8 @@
 // Stand-in for System.Data.OracleClient: no Oracle server can be had here, so these types hand the
 // project's Oracle SQL on to PostgreSQL through Npgsql. The SQL passes through; only what PostgreSQL
 // cannot take is rewritten (sysdate, seq.nextval/currval, DELETE without FROM, quoted upper-case
-// identifiers, :name binds). Column names come back upper-case, as Oracle gives them.
+// identifiers, :name binds), and an empty literal '' outside a || concatenation becomes NULL, as it is
+// in Oracle. Column names come back upper-case, as Oracle gives them.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -108,6 +109,8 @@ namespace System.Data.OracleClient
             return Token.Replace(sql, m =>
             {
                 string s = m.Value;
+                if (s == "''" && !Regex.IsMatch(sql.Substring(0, m.Index), @"\|\|\s*$") && !Regex.IsMatch(sql.Substring(m.Index + 2), @"^\s*\|\|"))
+                    return "NULL";   // Oracle's '' is NULL
                 if (s[0] == '\'' || s == "::") return s;
                 if (m.Groups[1].Success) return m.Groups[1].Value == m.Groups[1].Value.ToUpperInvariant() ? "\"" + m.Groups[1].Value.ToLowerInvariant() + "\"" : s;
                 if (m.Groups[2].Success) return "@" + BindName(m.Groups[2].Value);

@@ -183,8 +183,10 @@ namespace RalneFen.FASJ
             if (ddlSource.SelectedIndex != 0)
             {
                 string tableNameString = ddlSource.SelectedItem.Text;
-                // Unlike the grid handler, the "(comment)" suffix is not cut off here, so a
-                // commented table name matches no rows.
+                if (tableNameString.Contains<char>('('))
+                {
+                    tableNameString = tableNameString.Remove(tableNameString.IndexOf('(')).Trim();
+                }
                 string strSql = " select column_name||'  ('||comments||')' COLUMN_NAME from  user_col_comments t where table_name='" + tableNameString.Replace("'", "''") + "'";
                 DataTable dt = new DataTable();
                 dt = OracleHelper.Query(strSql).Tables[0];

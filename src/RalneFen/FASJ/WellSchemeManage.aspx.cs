@@ -31,7 +31,7 @@ namespace RalneFen.FASJ
                 if (Globals.CurrentUserInfo.JSE_ID != 1)
                 {
                     txtSJR.Text = Globals.CurrentUserInfo.USE_NAME;
-                    txtSJR.Enabled = false;
+                    txtSJR.ReadOnly = true;
                 }
                 this.txtDateStart.Text = System.DateTime.Now.AddMonths(-2).ToString("yyyy-MM-dd");
                 this.txtDateEnd.Text = System.DateTime.Now.AddDays(1).ToString("yyyy-MM-dd");

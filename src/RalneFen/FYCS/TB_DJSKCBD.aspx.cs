@@ -64,6 +64,7 @@ namespace RalneFen.FYCS
                 DataTable dt = xm_tmp.GetListByPage(wheresql, p.PageIndex, p.PageSize).Tables[0];
                 this.lbxJH.DataSource = dt;
                 this.lbxJH.DataBind();
+                p.RecordCount = xm_tmp.GetRecordCount(wheresql);
                 AspNetPager1.RecordCount = p.RecordCount;
             }
             else
@@ -75,6 +76,7 @@ namespace RalneFen.FYCS
                 DataTable dt = xm_tmp.GetListByPage("", p.PageIndex, p.PageSize).Tables[0];
                 this.lbxJH.DataSource = dt;
                 this.lbxJH.DataBind();
+                p.RecordCount = xm_tmp.GetRecordCount("");
                 AspNetPager1.RecordCount = p.RecordCount;
             }
         }
@@ -340,6 +342,7 @@ namespace RalneFen.FYCS
             DataTable dt = xm_tmp.GetListByPage("", p.PageIndex, p.PageSize).Tables[0];
             this.lbxJH.DataSource = dt;
             this.lbxJH.DataBind();
+            p.RecordCount = xm_tmp.GetRecordCount("");
             AspNetPager1.RecordCount = p.RecordCount;
         }
     }

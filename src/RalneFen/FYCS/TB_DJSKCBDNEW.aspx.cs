@@ -95,6 +95,7 @@ namespace RalneFen.FYCS
                 System.Data.DataTable trigo = bll.GetListByPage(strWhere, pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
                 this.lbxJH.DataSource = trigo as DataTable;
                 this.lbxJH.DataBind();
+                pageInfo.RecordCount = bll.GetRecordCount(strWhere);
                 this.AspNetPager1.RecordCount = pageInfo.RecordCount;
             }
             else
@@ -107,6 +108,7 @@ namespace RalneFen.FYCS
                 System.Data.DataTable trigo = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
                 this.lbxJH.DataSource = trigo as DataTable;
                 this.lbxJH.DataBind();
+                pageInfo.RecordCount = bll.GetRecordCount("");
                 this.AspNetPager1.RecordCount = pageInfo.RecordCount;
             }
         }
@@ -873,6 +875,7 @@ namespace RalneFen.FYCS
             this.lbxJH.DataSource = trigo as DataTable;
             this.lbxJH.DataBind();
             // RecordCount drives how many pages AspNetPager1 offers.
+            pageInfo.RecordCount = bll.GetRecordCount("");
             this.AspNetPager1.RecordCount = pageInfo.RecordCount;
         }
     }

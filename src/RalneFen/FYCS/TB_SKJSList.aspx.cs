@@ -104,7 +104,7 @@ namespace RalneFen.FYCS
                     {
                         if (!string.IsNullOrEmpty(txtName.Text.Trim()))
                         {
-                            InitData(" SKFS like '%" + txtName.Text.Trim().Replace("'", "''") + "%'");
+                            InitData(" SK_FS like '%" + txtName.Text.Trim().Replace("'", "''") + "%'");
                         }
                         else
                         {
@@ -131,7 +131,7 @@ namespace RalneFen.FYCS
             {
                 if (!string.IsNullOrEmpty(txtName.Text))
                 {
-                    InitData(" SKFS like '%" + txtName.Text.Replace("'", "''") + "%'");
+                    InitData(" SK_FS like '%" + txtName.Text.Replace("'", "''") + "%'");
                 }
             }
             catch (Exception Err)

@@ -126,29 +126,18 @@ namespace RalneFen.RiskDB
         }
 
         /// <summary>
-        /// Returns one DataTable per sheet or named range listed by the Jet schema. Jet 4.0 with
-        /// Excel 8.0 reads only .xls workbooks.
+        /// Returns one DataTable per sheet that holds data rows (.xls or .xlsx), the first row giving
+        /// the column names; read through ExcelHelper, as the Jet provider exists only on Windows.
         /// </summary>
         public List<DataTable> InputExcel(string Path)
         {
             try
             {
                 List<DataTable> list = new List<DataTable>();
-                string selectCommandText = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Path + ";Extended Properties=Excel 8.0;";
-                OleDbConnection connection = new OleDbConnection(selectCommandText);
-                connection.Open();
-                foreach (DataRow row in connection.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null).Rows)
+                foreach (DataTable dataTable in Best.Framework.Web.ExcelHelper.ReadExcelToDataset(Path).Tables)
                 {
-                    string str2 = row["TABLE_NAME"].ToString();
-                    string str3 = "select * from [" + str2 + "]";
-                    // The adapter opens its own connection from the same string instead of reusing
-                    // the one already open.
-                    OleDbDataAdapter adapter = new OleDbDataAdapter(str3, selectCommandText);
-                    DataTable dataTable = new DataTable();
-                    adapter.Fill(dataTable);
                     list.Add(dataTable);
                 }
-                connection.Close();
                 return list;
             }
             catch (Exception exception)

@@ -77,6 +77,7 @@ namespace RalneFen.RiskDB
                 Response.Write(json);
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException) { throw; } // Response.End 的正常结束，不当作错误
             catch (System.Exception Fault)
             {
                 throw new System.Exception(Fault.Message);

@@ -228,7 +228,7 @@ namespace RalneFen.RiskDB
             {
 
                 //采用区域划分法确定风险等级，例如region[0]根据rank[1]划分风险等级
-                List<Region> region = new List<Region>();
+                List<GraphicsPath> region = new List<GraphicsPath>();//Mono的libgdiplus对大区域Region.IsVisible会中止进程，改用路径判断
                 List<int> rank = new List<int>();
                 List<int> block_id = new List<int>();
 
@@ -273,7 +273,7 @@ namespace RalneFen.RiskDB
 
                     r.MakeEmpty();
                     r.Union(gp);
-                    region.Add(r);
+                    region.Add(gp);
                     rank.Add(Convert.ToInt32(dr["rank"].ToString()));
                     block_id.Add(Convert.ToInt32(dr["id"].ToString()));
                 }

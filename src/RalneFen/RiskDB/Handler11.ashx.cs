@@ -53,7 +53,7 @@ namespace RalneFen.RiskDB
 
         public DataTable QueryWellInfo(string wellCode, string fxjb, int pageSize, int pageIndex, out int recordCount)
         {
-            string strSql3 = @"select t.id ,t.name,t.lng,t.lat, t.jb,t.gy,t.rank,t.address，b.des from tb_wellinfo t left join tb_riskblockinfo b on  t.block_id=b.id  where 1=1 ";
+            string strSql3 = @"select t.id ,t.name,t.lng,t.lat, t.jb,t.gy,t.rank,t.address,b.des from tb_wellinfo t left join tb_riskblockinfo b on  t.block_id=b.id  where 1=1 ";
             if (!string.IsNullOrWhiteSpace(wellCode))
             {
                 strSql3 += string.Format(@"  and t.name like '%{0}%' ", wellCode.Replace("'", "''"));

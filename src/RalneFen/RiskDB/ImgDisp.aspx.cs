@@ -39,7 +39,7 @@ namespace RalneFen.RiskDB
 
             string strLast = "https://chart.googleapis.com/chart?chst=d_bubble_icon_text_small&chld=ski|bb|Wheeee!|FFFFFF|000000";
 
-            webClient.DownloadFile(@"http://maps.google.com/maps/api/staticmap?&size=400x380&sensor=false&language=zh-CN&zoom=" + scale + "&maptype=" + map_type + strLoc, savePath);
+            webClient.DownloadFile(System.Configuration.ConfigurationManager.AppSettings["MapServer"] + "/maps/api/staticmap?&size=400x380&sensor=false&language=zh-CN&zoom=" + scale + "&maptype=" + map_type + strLoc, savePath);
           
             Image1.ImageUrl = "../tempImg/" + fileName;
 

@@ -137,7 +137,7 @@ namespace RalneFen.XDJS
                 jyl = Math.Round(jyl, 2);
                 //获取剪切销数参数；
                 double jxs = (jyl + Convert.ToDouble(AQYL)) / ydjsxzpscz;
-                jxs = Math.Round(jxs, 0);
+                jxs = Math.Ceiling(jxs);
                 //根据工具结果，获取井口加压计算值;
                 double jkjy2 = jxs * ydjsxzpscd - jyl;
                 jkjy2 = Math.Round(jkjy2, 2);//井口加压最大值；
@@ -235,7 +235,7 @@ namespace RalneFen.XDJS
             //获取剪切销数参数；
             double jxs_yuan = (jyl + Convert.ToDouble(AQYL)) / ydjsxzpscz;
             double jxs = jxs_yuan;
-            jxs = Math.Round(jxs, 0);
+            jxs = Math.Ceiling(jxs);
             //根据工具结果，获取井口加压计算值;
             double jkjy2 = jxs * ydjsxzpscd - jyl;
             jkjy2 = Math.Round(jkjy2, 2);//井口加压最大值；

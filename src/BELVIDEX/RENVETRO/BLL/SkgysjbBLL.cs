@@ -19,6 +19,12 @@ namespace BELVIDEX.RENVETRO.BLL
             return dal.GetListByPage(strWhere, pageIndex, pageSize);
         }
 
+        /// <summary>获取记录总数</summary>
+        public int GetRecordCount(string strWhere)
+        {
+            return dal.GetRecordCount(strWhere);
+        }
+
         /// <summary>得到一个对象实体</summary>
         public SkgysjbModel GetModel(int id)
         {

@@ -18,6 +18,8 @@ namespace BELVIDEX.RENVETRO.BLL
         public bool Add(TB_JSLXInfo model) { return dal.Add(model); }
         /// <summary>更新一条数据</summary>
         public bool Update(TB_JSLXInfo model) { return dal.Update(model); }
+        /// <summary>删除一条数据</summary>
+        public bool Delete(int ID) { return dal.Delete(ID); }
         /// <summary>得到一个对象实体</summary>
         public TB_JSLXInfo GetModel(int ID) { return dal.GetModel(ID); }
         /// <summary>获得数据列表</summary>

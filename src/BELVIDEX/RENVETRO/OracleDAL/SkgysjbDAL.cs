@@ -29,6 +29,18 @@ namespace BELVIDEX.RENVETRO.OracleDAL
             return DbHelperOra.ExecutePageQuery(strSql.ToString(), pageSize, pageIndex, out recordCount).DataSet;
         }
 
+        /// <summary>获取记录总数</summary>
+        public int GetRecordCount(string strWhere)
+        {
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("select count(1) from skgysjb");
+            if (strWhere.Trim() != "")
+            {
+                strSql.Append(" where " + strWhere);
+            }
+            return Convert.ToInt32(DbHelperOra.GetSingle(strSql.ToString()));
+        }
+
         /// <summary>得到一个对象实体</summary>
         public SkgysjbModel GetModel(int id)
         {

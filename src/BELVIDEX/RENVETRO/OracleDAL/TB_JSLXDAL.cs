@@ -33,6 +33,12 @@ namespace BELVIDEX.RENVETRO.OracleDAL
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 
+        /// <summary>删除一条数据</summary>
+        public bool Delete(int ID)
+        {
+            return DbHelperOra.ExecuteSql("delete from TB_JSLX where ID=:ID", new OracleParameter(":ID", ID)) > 0;
+        }
+
         /// <summary>得到一个对象实体</summary>
         public TB_JSLXInfo GetModel(int ID)
         {
