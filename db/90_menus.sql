@@ -33,8 +33,9 @@ INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_s
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (407, 4, '方案审核', 'FASJ/SchemeAuditView.aspx?mnu_id=407', '方案审核', '', 30, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (5, 0, '方案输出', '', '方案输出', '', 31, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (501, 5, '方案下载', 'FAXZ/FAXZ.aspx?mnu_id=501', '方案下载', '', 32, 1);
-INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (502, 5, 'Excel方案浏览', 'FAXZ/ExcelBrowse.aspx?mnu_id=502', 'Excel方案浏览', '', 33, 1);
+INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (502, 5, 'Excel方案浏览', 'FAXZ/ExcelBrowse.aspx?tempalteid=3&id=1001&mnu_id=502', 'Excel方案浏览', '', 33, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (503, 5, '文档保存', 'FAXZ/SaveDocToServer.aspx?mnu_id=503', '文档保存', '', 34, 1);
+INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (504, 5, '模板上传', 'FAXZ/TemplateUpload.html?mnu_id=504', '模板上传', '', 34, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (6, 0, '风险数据库', '', '风险数据库', '', 35, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (601, 6, '风险区块图', 'RiskDB/RiskBlockMap.aspx?mnu_id=601', '风险区块图', '', 36, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (602, 6, '风险库建立', 'RiskDB/CreateRiskDB.aspx?mnu_id=602', '风险库建立', '', 37, 1);
@@ -80,6 +81,7 @@ INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (32, 5, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (33, 501, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (34, 502, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (35, 503, 1);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (504, 504, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (36, 6, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (37, 601, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (38, 602, 1);

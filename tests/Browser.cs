@@ -46,14 +46,14 @@ namespace Tests
             return Html;
         }
 
-        /// <summary>The fields the current page's form would send: inputs, selected options, text areas.</summary>
+        /// <summary>The fields the current page's form would send: enabled inputs, selected options, text areas.</summary>
         public Dictionary<string, string> FormFields()
         {
             var f = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(Html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
             {
                 string type = Attr(m.Value, "type") ?? "text", name = Attr(m.Value, "name");
-                if (name == null || type == "submit" || type == "button" || type == "image" || type == "file") continue;
+                if (name == null || type == "submit" || type == "button" || type == "image" || type == "file" || Regex.IsMatch(m.Value, "\\bdisabled\\b")) continue;
                 if ((type == "checkbox" || type == "radio") && !Regex.IsMatch(m.Value, "\\bchecked\\b")) continue;
                 f[name] = Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : "");
             }
@@ -61,7 +61,7 @@ namespace Tests
             {
                 var opts = Regex.Matches(m.Groups[2].Value, "<option\\b[^>]*>", RegexOptions.IgnoreCase).Cast<Match>().Select(o => o.Value).ToList();
                 var sel = opts.FirstOrDefault(o => Regex.IsMatch(o, "\\bselected\\b")) ?? opts.FirstOrDefault();
-                if (Attr(m.Groups[1].Value, "name") != null && sel != null) f[Attr(m.Groups[1].Value, "name")] = Attr(sel, "value");
+                if (Attr(m.Groups[1].Value, "name") != null && sel != null && !Regex.IsMatch(m.Groups[1].Value, "\\bdisabled\\b")) f[Attr(m.Groups[1].Value, "name")] = Attr(sel, "value");
             }
             foreach (Match m in Regex.Matches(Html, "<textarea\\b([^>]*)>(.*?)</textarea>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
                 if (Attr(m.Groups[1].Value, "name") != null) f[Attr(m.Groups[1].Value, "name")] = HttpUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));

@@ -9,7 +9,7 @@ namespace Tests
     public class SystemManageTests
     {
         const string P = "/Views/SystemManage/";
-        static readonly string Tag = (DateTime.Now.Ticks / 10000 % 1000000).ToString();
+        static readonly string Tag = (DateTime.Now.Ticks % 1000000).ToString();
 
         static Dictionary<string, string> V(params string[] kv)
         {
@@ -17,11 +17,7 @@ namespace Tests
             for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
             return d;
         }
-        static string Row(string html, string text)
-        {
-            foreach (Match m in Regex.Matches(html, "<tr\\b.*?</tr>", RegexOptions.Singleline)) if (m.Value.Contains(text)) return m.Value;
-            return null;
-        }
+        static string Row(string html, string text) { return Regex.Match(html, "<tr>(?:(?!</tr>).)*" + text + ".*?</tr>", RegexOptions.Singleline).Value; }
         static string Check(string html, string text) { return Browser.Attr(Regex.Match(Row(html, text), "<input[^>]*ckFlag[^>]*>").Value, "name"); }
         static string Link(string html, string text, string id) { return Regex.Match(Row(html, text), "__doPostBack\\(&#39;([^&]*" + id + ")&#39;").Groups[1].Value; }
         static string Node(string html, string text) { return Regex.Match(html, "__doPostBack\\(&#39;tvMenu&#39;,&#39;([^&]*)&#39;\\)\">" + text + "</a>").Groups[1].Value; }
@@ -186,7 +182,7 @@ namespace Tests
         public void HelpDownloadSendsTheWordFile()
         {
             var b = Browser.LogIn();
-            var res = b.Send(new HttpRequestMessage(HttpMethod.Get, new Uri(new Uri(Browser.Site), "/WebFileExplorer/WebServices/____.aspx?mnu_id=107")));
+            var res = b.Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Browser.Site + "/WebFileExplorer/WebServices/____.aspx?mnu_id=107")));
             Assert.Equal("attachment", res.Content.Headers.ContentDisposition.DispositionType);
             Assert.Equal("help.doc", res.Content.Headers.ContentDisposition.FileName);
             var bytes = res.Content.ReadAsByteArrayAsync().Result;

@@ -25,7 +25,7 @@ function load() {
         h += '<tr><td>&nbsp;&nbsp;' + r.Name + '</td><td></td><td></td><td>' + r.Start + '</td><td>' + r.End + '</td><td>' + r.Level + '</td></tr>';
       });
     });
-    $('tree').innerHTML = h; $('c').innerHTML = o;
+    var keep = $('c').value; $('tree').innerHTML = h; $('c').innerHTML = o; if (keep) $('c').value = keep;
   });
 }
 async function save() {
