@@ -273,7 +273,7 @@ COMMENT ON COLUMN tb_formula_var.fieldname IS '数据字段';
 -- gets three, keyed by the well's id. The sequence is moved past both ids.
 INSERT INTO tb_sjfa (id, name, filepath, sjr, sjrq, pktablename, pkfield) VALUES
   (1, '电缆射孔方案', 'DesignSchemeTempalte/Tempalte/电缆射孔方案.doc', '管理员', timestamp '2013-05-06', 'SKGYSJB', 'JH');
-SELECT setval('tb_sjfa_seq', 3);
+ALTER SEQUENCE tb_sjfa_seq RESTART WITH 4;
 INSERT INTO tb_formula (name, value, pktablename, pkfieldname) VALUES
   ('射孔厚度公式', 'Math.Round(射孔底界 - 射孔顶界, 2)', 'SKGYSJB', 'JH');
 INSERT INTO tb_formula_var (name, bkname, tablename, pkfieldname, fieldname) VALUES
