@@ -45,8 +45,9 @@ build() {
   (cd "$ROOT" && dotnet build Web.csproj -nologo -v q)
 }
 
+# Serves $SITE (default site/; the test command serves a copy, so a running start is not disturbed).
 site_start() {
-  local site="$ROOT/site"
+  local site="${SITE:-$ROOT/site}"
   mkdir -p "$site"/{Files/autograph,tempDoc,tempImg,FileUpLoad,DesignSchemeTempalte/Tempalte} "$RUN/nginx"
   cat > "$site/local.config" <<CONF
 <appSettings>
