@@ -7,12 +7,6 @@ namespace Tests
     /// <summary>D1-D3: the single-well perforation cost sheets (FYCS/TB_DJSKCBD*), D5: the paged well handler.</summary>
     public class CostSheetTests
     {
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         static string Val(Browser b, string id) { return Browser.Attr(Regex.Match(b.Html, "<input[^>]*id=\"" + id + "\"[^>]*>").Value, "value"); }
         static string Msg(Browser b) { return Regex.Match(b.Html, "<span id=\"lblMsg\"[^>]*>(.*?)</span>").Groups[1].Value; }
@@ -22,7 +16,7 @@ namespace Tests
         // The typed inputs of a sheet, with the amounts that the page's 计算 button (FYCS/djskcb.js) puts beside them.
         static Dictionary<string, string> Sheet(string date, string ds, string qc, string bz, string yb, params string[] amounts)
         {
-            var f = F("txtSJRQ", date, "txtJS", "1", "txtDS", ds, "txtQC", qc, "txtQC2", "0", "txtQDJ2", "0", "txtBZQCDJXH", bz, "txtYBCLDJXH", yb);
+            var f = Browser.Fields("txtSJRQ", date, "txtJS", "1", "txtDS", ds, "txtQC", qc, "txtQC2", "0", "txtQDJ2", "0", "txtBZQCDJXH", bz, "txtYBCLDJXH", yb);
             string[] ids = { "txtDJE", "txtDJESZ", "txtQJE", "txtQJESZ", "txtJCQJE", "txtJCQJESZ", "txtQDHJJE", "txtPTYBCL", "txtDJCLCB", "txtDJCB", "txtYY" };
             for (int i = 0; i < ids.Length; i++) f[ids[i]] = amounts[i];
             return f;
@@ -35,20 +29,20 @@ namespace Tests
             var b = Browser.LogIn();
             b.Open("/FYCS/TB_DJSKCBD.aspx?mnu_id=301");
             Assert.Contains("__doPostBack(&#39;AspNetPager1&#39;,&#39;2&#39;)", b.Html);
-            b.Submit(null, F("lbxJH", ""), "AspNetPager1", "2");
-            b.Submit(null, F("lbxJH", "1012"), "lbxJH");
+            b.Submit(null, Browser.Fields("lbxJH", ""), "AspNetPager1", "2");
+            b.Submit(null, Browser.Fields("lbxJH", "1012"), "lbxJH");
             Assert.Equal("S3-8-11", Val(b, "txtJH"));
             Assert.Equal("电缆传输射孔", Val(b, "txtLX"));
-            b.Submit(null, F("ddlstDX", "1"), "ddlstDX");
+            b.Submit(null, Browser.Fields("ddlstDX", "1"), "ddlstDX");
             Assert.Equal("1200", Val(b, "hidJG"));
             Assert.Equal("普通电缆", Val(b, "txtSGFS"));
             var sheet = Sheet("2024-05-08", "160", "9", "1500", "800", "15200", "15200", "16650", "16650", "300", "300", "32150", "800", "34450", "54964.35", "-37564.35");
-            foreach (var kv in F("txtZYLQX", "25g", "txtJSLX", "分项结算", "txtCLLTF", "6600", "txtSKHD", "9", "txtDDJ", "95", "txtQDJ", "1850", "txtJCQC", "1", "txtJCQDJ", "300",
+            foreach (var kv in Browser.Fields("txtZYLQX", "25g", "txtJSLX", "分项结算", "txtCLLTF", "6600", "txtSKHD", "9", "txtDDJ", "95", "txtQDJ", "1850", "txtJCQC", "1", "txtJCQDJ", "300",
                 "txtJDDS", "1664", "txtJDDS1", "1655", "txtJD", "9", "txtJDSK", "1", "txtSKHD2", "9", "txtDJSR", "17400")) sheet[kv.Key] = kv.Value;
             b.Submit("btnAdd", sheet);
             Assert.Equal("添加成功", Msg(b));
             Assert.Equal("S3-8-11|普通电缆|102弹|17400|54964.35|-37564.35", Db.Scalar("select jh||'|'||sgfs||'|'||dx||'|'||djsr||'|'||djcb||'|'||yy from tb_djskcb where id = 1012"));
-            b.Submit("btnAdd", F("txtDS", "200", "txtDJE", "19000"));
+            b.Submit("btnAdd", Browser.Fields("txtDS", "200", "txtDJE", "19000"));
             Assert.Equal("修改成功", Msg(b));
             Assert.Equal("200|19000", Db.Scalar("select ds||'|'||dje from tb_djskcb where id = 1012"));
         }
@@ -59,20 +53,20 @@ namespace Tests
             Db.Scalar("delete from tb_djskcb where id = 1007");
             var b = Browser.LogIn();
             b.Open("/FYCS/TB_DJSKCBDNEW.aspx?mnu_id=302");
-            b.Submit("btnSearch", F("txtName", "N2-10", "lbxJH", ""));
+            b.Submit("btnSearch", Browser.Fields("txtName", "N2-10", "lbxJH", ""));
             Assert.Contains(">N2-10-P3</option>", b.Html);
             Assert.DoesNotContain("N2-11-P5", b.Html);
-            b.Submit(null, F("lbxJH", "1007"), "lbxJH");
+            b.Submit(null, Browser.Fields("lbxJH", "1007"), "lbxJH");
             Assert.Equal("11.2", Val(b, "txt_SKHD"));
             Assert.Equal("一类车", Selected(b, "ddlst_CLLTF"));
-            b.Submit(null, F("ddlst_QX", "127枪"), "ddlst_QX");
+            b.Submit(null, Browser.Fields("ddlst_QX", "127枪"), "ddlst_QX");
             Assert.Contains(">38g</option>", List(b, "ddlst_ZYLQX"));
             Assert.DoesNotContain(">25g</option>", List(b, "ddlst_ZYLQX"));
-            b.Submit(null, F("ddlst_QX", "102枪"), "ddlst_QX");
-            b.Submit(null, F("ddlst_ZYLQX", "25g"), "ddlst_ZYLQX");
+            b.Submit(null, Browser.Fields("ddlst_QX", "102枪"), "ddlst_QX");
+            b.Submit(null, Browser.Fields("ddlst_ZYLQX", "25g"), "ddlst_ZYLQX");
             Assert.Equal("95", Val(b, "txtDDJ"));
             Assert.Equal("1850", Val(b, "txtQDJ"));
-            b.Submit(null, F("ddlst_SGFS", "电缆输送"), "ddlst_SGFS");
+            b.Submit(null, Browser.Fields("ddlst_SGFS", "电缆输送"), "ddlst_SGFS");
             Assert.Equal("17640", Val(b, "txtDJSR"));
             var sheet = Sheet("2024-05-09", "180", "11.2", "1000", "500", "17100", "17100", "20720", "20720", "0", "0", "37820", "500", "39320", "59834.35", "-42194.35");
             sheet["ddlstJSLX"] = "分项结算";
@@ -88,10 +82,10 @@ namespace Tests
             var b = Browser.LogIn();
             b.Open("/FYCS/TB_DJSKCBDNEW1.aspx?mnu_id=303");
             Assert.Contains("../Handlers/DJSKCBHandler.aspx", b.Html);
-            b.Submit("btnRefresh", F("hidId", "1003"));
+            b.Submit("btnRefresh", Browser.Fields("hidId", "1003"));
             Assert.Equal("G13-21", Val(b, "txtJH"));
             Assert.Equal("4200", Regex.Match(b.Html, "<option selected=\"selected\" value=\"(\\d+)\">一类车").Groups[1].Value);
-            b.Submit(null, F("DropDownList2", "32g", "DropDownList4", "复合管输"), "DropDownList4");
+            b.Submit(null, Browser.Fields("DropDownList2", "32g", "DropDownList4", "复合管输"), "DropDownList4");
             Assert.Equal("33900", Val(b, "txtDJSRDB"));
             var sheet = Sheet("2024-05-10", "200", "16.5", "1200", "600", "22000", "22000", "34650", "34650", "0", "0", "56650", "600", "58450", "78964.35", "-45064.35");
             sheet["txtDDJ"] = "110";
@@ -109,7 +103,7 @@ namespace Tests
         public void D5_HandlerAnswersAPageOfWellsWithTheTotal()
         {
             var b = Browser.LogIn();
-            b.Post("/Handlers/DJSKCBHandler.aspx", F("jh", "G13", "rows", "1", "page", "2"));
+            b.Post("/Handlers/DJSKCBHandler.aspx", Browser.Fields("jh", "G13", "rows", "1", "page", "2"));
             Assert.StartsWith("{\"total\":2, \"rows\":[{", b.Html);
             Assert.Contains("\"JH\":\"G13-22\"", b.Html);
             Assert.DoesNotContain("G13-21", b.Html);
@@ -121,8 +115,8 @@ namespace Tests
             Db.Scalar("delete from tb_djskcb where id = 1010");
             var b = Browser.LogIn();
             b.Open("/FYCS/TB_DJSKCBD.aspx?mnu_id=301");
-            b.Submit(null, F("lbxJH", "1010"), "lbxJH");
-            b.Submit("btnAdd", F("txtSJRQ", "2024-05-11", "txtQC", "abc"));
+            b.Submit(null, Browser.Fields("lbxJH", "1010"), "lbxJH");
+            b.Submit("btnAdd", Browser.Fields("txtSJRQ", "2024-05-11", "txtQC", "abc"));
             Assert.Contains("format", Msg(b));
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_djskcb where id = 1010"));
         }

@@ -16,12 +16,6 @@ namespace Tests
 
         static string Tag() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
 
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         // A minimal .docx: one paragraph of text, then one paragraph per bookmark (name, text pairs).
         static byte[] Docx(string text, params string[] marks)
@@ -54,8 +48,8 @@ namespace Tests
             Assert.Contains("上传成功", b.Html);
             Assert.Contains("<td>井号</td><td>G12-34</td>", b.Html);
             Assert.DoesNotContain("_GoBack", b.Html);
-            b.Submit(null, F(Row + "ddlTableName", Sk), Row + "ddlTableName");
-            b.Submit("btnSave", F(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", Jh, "txtSjName", name));
+            b.Submit(null, Browser.Fields(Row + "ddlTableName", Sk), Row + "ddlTableName");
+            b.Submit("btnSave", Browser.Fields(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", Jh, "txtSjName", name));
             try
             {
                 Assert.Contains("保存成功", b.Html);
@@ -73,8 +67,8 @@ namespace Tests
             b.Open("/FASJ/GSSJ.aspx?mnu_id=402");
             b.Submit("btnUplaod", null, null, "", "FileUpload1", "f.docx", Docx("return (rho*H*0.0098).ToString();", "H", "1132", "rho", "1.0"));
             Assert.Contains("<td>rho</td><td>1.0</td>", b.Html);
-            b.Submit(null, F(Row + "ddlTableName", Sk), Row + "ddlTableName");
-            b.Submit("btnSave", F(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", "YCZBSD  (油层中部深度(m))", "txtSjName", name));
+            b.Submit(null, Browser.Fields(Row + "ddlTableName", Sk), Row + "ddlTableName");
+            b.Submit("btnSave", Browser.Fields(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", "YCZBSD  (油层中部深度(m))", "txtSjName", name));
             try
             {
                 Assert.Contains("保存成功", b.Html);
@@ -91,7 +85,7 @@ namespace Tests
             var b = Browser.LogIn();
             try
             {
-                var form = F("name", name, "text", name, "field_name", "SKHD", "default_varl", "0", "multi_val", "", "formula", "", "xh", "90", "xs", "on");
+                var form = Browser.Fields("name", name, "text", name, "field_name", "SKHD", "default_varl", "0", "multi_val", "", "formula", "", "xh", "90", "xs", "on");
                 Assert.Contains("\"success\":true", b.Post("/FASJ/bookMarkHander.ashx?action=add", form));
                 form["default_varl"] = "5"; form["xh"] = "91";
                 Assert.Contains("\"success\":true", b.Post("/FASJ/bookMarkHander.ashx?action=update", form));
@@ -113,15 +107,15 @@ namespace Tests
             Func<string> pick = () =>
             {
                 var v = HttpUtility.HtmlDecode(Regex.Match(b.Html, "<option[^>]*value=\"([^\"]*)\">TB_FORMULA_VAR<").Groups[1].Value);
-                return b.Submit(null, F("ddlTname", v), "ddlTname");
+                return b.Submit(null, Browser.Fields("ddlTname", v), "ddlTname");
             };
             try
             {
                 b.Open("/FASJ/Comment.aspx?mnu_id=404");
                 pick();
                 Assert.Contains("value=\"公式名\" name=\"GridView1$ctl03$txtComment\"", b.Html);
-                Assert.Contains("修改成功", b.Submit("btnMdyCom", F("txtComment", "变量表" + tag)));
-                Assert.Contains("保存成功", b.Submit("btnSave", F("GridView1$ctl03$txtComment", "变量名" + tag)));
+                Assert.Contains("修改成功", b.Submit("btnMdyCom", Browser.Fields("txtComment", "变量表" + tag)));
+                Assert.Contains("保存成功", b.Submit("btnSave", Browser.Fields("GridView1$ctl03$txtComment", "变量名" + tag)));
                 b.Open("/FASJ/Comment.aspx");
                 pick();
                 Assert.Contains("value=\"变量表" + tag + "\" name=\"txtComment\"", b.Html);
@@ -135,7 +129,7 @@ namespace Tests
         {
             var b = Browser.LogIn();
             b.Open("/FASJ/SchemeDesign.aspx?mnu_id=405");
-            b.Submit("btnRefresh", F("HiddenField1", "1003"));
+            b.Submit("btnRefresh", Browser.Fields("HiddenField1", "1003"));
             Assert.Contains("value=\"G13-21\" name=\"井号\"", b.Html);
             Assert.Contains("value=\"16\" name=\"孔密\"", b.Html);
             Assert.Matches("<select name=\"井别\" id=\"井别\" class=\"select\" onchange=\"showInput\\(this\\)\">\\s*<option selected=\"selected\" value=\"油井\">", b.Html);
@@ -147,7 +141,7 @@ namespace Tests
         {
             var b = Browser.LogIn();
             b.Open("/FASJ/SchemeDesign.aspx");
-            Assert.StartsWith("查询数据不存在", b.Submit("btnRefresh", F("HiddenField1", "999999")));
+            Assert.StartsWith("查询数据不存在", b.Submit("btnRefresh", Browser.Fields("HiddenField1", "999999")));
         }
 
         [Fact]
@@ -164,7 +158,7 @@ namespace Tests
         public void UpdatingAnUnknownBookmarkAnswersFailure()
         {
             var b = Browser.LogIn();
-            Assert.Contains("\"success\":false", b.Post("/FASJ/bookMarkHander.ashx?action=update", F("name", "无此书签" + Tag(), "text", "x", "xh", "")));
+            Assert.Contains("\"success\":false", b.Post("/FASJ/bookMarkHander.ashx?action=update", Browser.Fields("name", "无此书签" + Tag(), "text", "x", "xh", "")));
         }
     }
 }

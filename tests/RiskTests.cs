@@ -19,9 +19,7 @@ namespace Tests
 
         static string Post(Browser b, string path, params string[] kv)
         {
-            var f = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) f[kv[i]] = kv[i + 1];
-            return b.Post(path, f);
+            return b.Post(path, Browser.Fields(kv));
         }
 
         static string Q(string sql, params object[] args) { return Convert.ToString(Db.Scalar(sql, args)); }

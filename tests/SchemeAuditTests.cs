@@ -24,12 +24,6 @@ namespace Tests
 
         static bool Lists(string json, int id) { return Regex.IsMatch(json, "\"ID\":" + id + "(\\.0)?,"); }
 
-        static Dictionary<string, string> F(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
 
         static int Rows(string html, string jh) { return Regex.Matches(html, "<td>" + jh + "</td>").Count; }
 
@@ -41,7 +35,7 @@ namespace Tests
             Scheme(9901, 3, 0, hoursAgo: 11);
             var b = Browser.LogIn();
             b.Open("/FASJ/WellSchemeManage.aspx?mnu_id=406");
-            b.Submit("btnQuery", F("txtJH", "T9-PG"));
+            b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PG"));
             Assert.Equal(10, Rows(b.Html, "T9-PG"));
             b.Submit(null, null, "aspNetPagerSearch", "2");
             Assert.Equal(1, Rows(b.Html, "T9-PG"));
@@ -58,13 +52,13 @@ namespace Tests
             int pass = Scheme(9902, 2, 2), back = Scheme(9902, 3, 0);
             var b = Browser.LogIn();
             Assert.Contains("SchemeAuditHandler.aspx", b.Open("/FASJ/SchemeAuditView.aspx?mnu_id=407"));
-            string wait = b.Post(Audit + "?op=getwait", F("rows", "1000", "page", "1"));
+            string wait = b.Post(Audit + "?op=getwait", Browser.Fields("rows", "1000", "page", "1"));
             Assert.True(Lists(wait, pass) && Lists(wait, back));
-            Assert.Contains("\"success\":true", b.Post(Audit + "?op=pass", F("ty", "second", "fromstatus", "2", "objid", pass + "", "opname", "通过", "rmk", "同意T9")));
-            Assert.Contains("\"success\":true", b.Post(Audit + "?op=back", F("fromstatus", "0", "objid", back + "", "opname", "退回", "rmk", "重做T9")));
-            wait = b.Post(Audit + "?op=getwait", F("rows", "1000", "page", "1"));
+            Assert.Contains("\"success\":true", b.Post(Audit + "?op=pass", Browser.Fields("ty", "second", "fromstatus", "2", "objid", pass + "", "opname", "通过", "rmk", "同意T9")));
+            Assert.Contains("\"success\":true", b.Post(Audit + "?op=back", Browser.Fields("fromstatus", "0", "objid", back + "", "opname", "退回", "rmk", "重做T9")));
+            wait = b.Post(Audit + "?op=getwait", Browser.Fields("rows", "1000", "page", "1"));
             Assert.False(Lists(wait, pass) || Lists(wait, back));
-            string done = b.Post(Audit + "?op=getdone", F("rows", "1000", "page", "1"));
+            string done = b.Post(Audit + "?op=getdone", Browser.Fields("rows", "1000", "page", "1"));
             Assert.True(Lists(done, pass) && Lists(done, back));
             Assert.Matches("\"FROMSTATUS\":2(\\.0)?,\"TOSTATUS\":3(\\.0)?,\"SH_OP_NAME\":\"通过\",\"SH_RMK\":\"同意T9\"", b.Open(Audit + "?objid=" + pass));
             Assert.Equal(-1m, Db.Scalar("select shenhe from tb_fa where id=@p0", back));
@@ -75,7 +69,7 @@ namespace Tests
         {
             Well(9903, "T9-DW");
             var b = Browser.LogIn();
-            string wells = b.Post("/Handlers/SchemeDesignHandler.aspx?op=getschemedesignwell", F("jh", "T9-DW", "rows", "15", "page", "1"));
+            string wells = b.Post("/Handlers/SchemeDesignHandler.aspx?op=getschemedesignwell", Browser.Fields("jh", "T9-DW", "rows", "15", "page", "1"));
             Assert.StartsWith("{\"total\":1, \"rows\":[{\"ID\":9903", wells);
             string tree = b.Open("/Handlers/SchemeDesignHandler.aspx?op=gettemplatetree&pid=1");
             Assert.Contains("\"_parentId\":1,\"TMP_MC\":\"电缆射孔方案\"", tree);
@@ -88,11 +82,11 @@ namespace Tests
             Well(9904, "T9-YG");
             int yg = (int)(decimal)Db.Scalar("insert into ygcs (skgysjb_id,yggg,ptcd,yggs,dwdj) values (9904,'73mm',9,100,1) returning id");
             var b = Browser.LogIn();
-            Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updateskgysjb", F("id", "9904", "jb", "水井", "qcyzsd", "1500.5", "skjd1", "1490",
+            Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updateskgysjb", Browser.Fields("id", "9904", "jb", "水井", "qcyzsd", "1500.5", "skjd1", "1490",
                 "skjd2", "1510", "yggg", "89mm", "wjymc", "清水", "wjymd", "1.02", "skqx", "102枪", "skdx", "102弹")));
             Assert.Equal("水井|1500.50|1510.00|102弹", Db.Scalar("select jb||'|'||yczbsd||'|'||skjd2||'|'||skdx from skgysjb where id=9904"));
-            Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updatesygcs", F("id", yg + "", "ptcd", "12", "yggs", "130", "dwdj", "2")));
-            Assert.Contains("\"PTCD\":12.0,\"YGGS\":130.0,\"DWDJ\":2.0", b.Post(Skgy + "?op=getygcs", F("id", "9904")));
+            Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updatesygcs", Browser.Fields("id", yg + "", "ptcd", "12", "yggs", "130", "dwdj", "2")));
+            Assert.Contains("\"PTCD\":12.0,\"YGGS\":130.0,\"DWDJ\":2.0", b.Post(Skgy + "?op=getygcs", Browser.Fields("id", "9904")));
         }
 
         [Fact]
@@ -114,7 +108,7 @@ namespace Tests
         public void WellUpdateWithoutAUsableIdFails(string id, string message)
         {
             var b = Browser.LogIn();
-            string json = b.Post(Skgy + "?op=updateskgysjb", F("id", id, "jb", "水井"));
+            string json = b.Post(Skgy + "?op=updateskgysjb", Browser.Fields("id", id, "jb", "水井"));
             Assert.Contains("\"success\":false", json);
             Assert.Contains(message, json);
         }
@@ -123,7 +117,7 @@ namespace Tests
         public void PassOfAMissingSchemeFailsAndLogsNothing()
         {
             var b = Browser.LogIn();
-            Assert.Contains("\"success\":false", b.Post(Audit + "?op=pass", F("ty", "third", "objid", "-99", "opname", "通过", "rmk", "")));
+            Assert.Contains("\"success\":false", b.Post(Audit + "?op=pass", Browser.Fields("ty", "third", "objid", "-99", "opname", "通过", "rmk", "")));
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_workflow_log where objid=-99"));
         }
 
