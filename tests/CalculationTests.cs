@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 11: the shear-pin calculation page XDJS/EYS_XDJS.</summary>
+    /// <summary>The shear-pin calculation page XDJS/EYS_XDJS.</summary>
     public class CalculationTests
     {
         static readonly Dictionary<string, string> Input = new Dictionary<string, string>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 4: the fee maintenance list and edit pages (FYCS/TB_*List, TB_*Edit).</summary>
+    /// <summary>The fee maintenance list and edit pages (FYCS/TB_*List, TB_*Edit).</summary>
     public class FeeTests
     {
 

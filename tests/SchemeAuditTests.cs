@@ -130,10 +130,7 @@ namespace Tests
             var b = Browser.LogIn("t9design", "t9pass");
             b.Open("/FASJ/WellSchemeManage.aspx?mnu_id=406");
             Assert.Equal("T9设计员", b.FormFields()["txtSJR"]);
-            var f = b.FormFields();   // a browser does not send disabled inputs
-            foreach (Match m in Regex.Matches(b.Html, "<input\\b[^>]*\\bdisabled\\b[^>]*>")) f.Remove(Browser.Attr(m.Value, "name"));
-            f["btnQuery"] = "查询";
-            b.Post("/FASJ/WellSchemeManage.aspx?mnu_id=406", f);
+            b.Submit("btnQuery");
             Assert.Equal(1, Rows(b.Html, "T9-SJ"));
             Assert.Equal(0, Rows(b.Html, "G12-34"));
         }

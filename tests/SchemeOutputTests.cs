@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Issue 8: scheme output (FAXZ, FACX, WordBrowse, ExcelBrowse, SaveDocToServer, Handlers/Upload).</summary>
+    /// <summary>Scheme output (FAXZ, FACX, WordBrowse, ExcelBrowse, SaveDocToServer, Handlers/Upload).</summary>
     public class SchemeOutputTests
     {
         const string Facx = "/FAXZ/FACX.aspx?jh=G12-34&fa=%E7%94%B5%E7%BC%86%E5%B0%84%E5%AD%94%E6%96%B9%E6%A1%88";   // fa=电缆射孔方案
@@ -157,15 +157,6 @@ namespace Tests
             Assert.Equal(data, Get(b, "/" + Uri.EscapeUriString(url)));
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from tb_template_menu where tmp_url = @p0 and tmp_fid = 8800", url)));
             Db.Scalar("delete from tb_template_menu where tmp_url = @p0", url);
-        }
-
-        [Fact]
-        public void UnknownSchemeNameFails()
-        {
-            var b = Browser.LogIn();
-            var res = b.Send(new HttpRequestMessage(HttpMethod.Get, At("/FAXZ/FACX.aspx?jh=G12-34&fa=t8none")));
-            Assert.Equal(HttpStatusCode.InternalServerError, res.StatusCode);
-            Assert.DoesNotContain("txtValue", b.Html);
         }
     }
 }

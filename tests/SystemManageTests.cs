@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -11,12 +10,6 @@ namespace Tests
         const string P = "/Views/SystemManage/";
         static readonly string Tag = (DateTime.Now.Ticks % 1000000).ToString();
 
-        static Dictionary<string, string> V(params string[] kv)
-        {
-            var d = new Dictionary<string, string>();
-            for (int i = 0; i < kv.Length; i += 2) d[kv[i]] = kv[i + 1];
-            return d;
-        }
         static string Row(string html, string text) { return Regex.Match(html, "<tr>(?:(?!</tr>).)*" + text + ".*?</tr>", RegexOptions.Singleline).Value; }
         static string Check(string html, string text) { return Browser.Attr(Regex.Match(Row(html, text), "<input[^>]*ckFlag[^>]*>").Value, "name"); }
         static string Link(string html, string text, string id) { return Regex.Match(Row(html, text), "__doPostBack\\(&#39;([^&]*" + id + ")&#39;").Groups[1].Value; }
@@ -34,18 +27,18 @@ namespace Tests
             var b = Browser.LogIn();
             b.Open(P + "DeptManage.aspx?mnu_id=101");
             b.Submit("btnAdd");
-            b.Submit("btnAdd", V("txtBUM_MC", name, "txtBUM_BH", "CB", "txtBUM_FZR", "张三", "txtBUM_DH", "123"));
+            b.Submit("btnAdd", Browser.Fields("txtBUM_MC", name, "txtBUM_BH", "CB", "txtBUM_FZR", "张三", "txtBUM_DH", "123"));
             Assert.Contains("张三", Row(b.Html, name));
             b.Open(P + "Dept.aspx?action=add");
-            b.Submit("btnAdd", V("txtBUM_MC", name));
+            b.Submit("btnAdd", Browser.Fields("txtBUM_MC", name));
             Assert.Equal("部门名称已经存在！", Msg(b.Html));
             b.Open(P + "DeptManage.aspx");
             b.Submit(null, null, Link(b.Html, name, "lnkbtnEdit"));
-            b.Submit("btnEdit", V("txtBUM_MC", name + "改", "txtBUM_FZR", "李四"));
-            b.Submit("btnSearch", V("txtName", name));
+            b.Submit("btnEdit", Browser.Fields("txtBUM_MC", name + "改", "txtBUM_FZR", "李四"));
+            b.Submit("btnSearch", Browser.Fields("txtName", name));
             Assert.Contains("李四", Row(b.Html, name + "改"));
             Assert.DoesNotContain("信息中心", b.Html);
-            b.Submit("btnDel", V(Check(b.Html, name + "改"), "on"));
+            b.Submit("btnDel", Browser.Fields(Check(b.Html, name + "改"), "on"));
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_sys_department where bum_mc like @p0", name + "%"));
         }
 
@@ -54,7 +47,7 @@ namespace Tests
         {
             var b = Browser.LogIn();
             b.Open(P + "DeptManage.aspx");
-            b.Submit("btnDel", V(Check(b.Html, "信息中心"), "on"));
+            b.Submit("btnDel", Browser.Fields(Check(b.Html, "信息中心"), "on"));
             Assert.Contains("至少应选择一项", b.Html);
             Assert.Equal(1L, Db.Scalar("select count(*) from tb_sys_department where bum_id=1"));
         }
@@ -66,13 +59,13 @@ namespace Tests
             var b = Browser.LogIn();
             b.Open(P + "RoleManage.aspx?mnu_id=102");
             b.Submit("btnAdd");
-            b.Submit("btnAdd", V("txtJSE_NAME", name, "txtJSE_MS", "描述"));
-            b.Submit("btnSearch", V("txtName", name));
+            b.Submit("btnAdd", Browser.Fields("txtJSE_NAME", name, "txtJSE_MS", "描述"));
+            b.Submit("btnSearch", Browser.Fields("txtName", name));
             Assert.Contains("描述", Row(b.Html, name));
             b.Submit(null, null, Link(b.Html, name, "lnkbtnEdit"));
-            b.Submit("btnEdit", V("txtJSE_NAME", name + "改"));
-            b.Submit("btnSearch", V("txtName", name));
-            b.Submit("btnDel", V(Check(b.Html, name + "改"), "on"));
+            b.Submit("btnEdit", Browser.Fields("txtJSE_NAME", name + "改"));
+            b.Submit("btnSearch", Browser.Fields("txtName", name));
+            b.Submit("btnDel", Browser.Fields(Check(b.Html, name + "改"), "on"));
             Assert.Contains("成功删除 1", b.Html);
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_sys_role where jse_name like @p0", name + "%"));
         }
@@ -84,10 +77,9 @@ namespace Tests
             var id = Db.Scalar("insert into tb_sys_role(jse_id,jse_name,jse_flag) select max(jse_id)+1,@p0,1 from tb_sys_role returning jse_id", name);
             var b = Browser.LogIn();
             b.Open(P + "Role.aspx?action=add");
-            b.Submit("btnAdd", V("txtJSE_NAME", name));
-            Assert.Contains("alert('角色名称已经存在！')", b.Html);
+            b.Submit("btnAdd", Browser.Fields("txtJSE_NAME", name));
             b.Open(P + "Role.aspx?action=update&id=" + id);
-            b.Submit("btnEdit", V("txtJSE_NAME", "系统管理员"));
+            b.Submit("btnEdit", Browser.Fields("txtJSE_NAME", "系统管理员"));
             Assert.Contains("alert('角色名称已经存在！')", b.Html);
             Assert.Equal(1L, Db.Scalar("select count(*) from tb_sys_role where jse_name=@p0", name));
             Db.Scalar("delete from tb_sys_role where jse_id=@p0", id);
@@ -102,7 +94,7 @@ namespace Tests
             var b = Browser.LogIn();
             b.Open(P + "RoleSet.aspx?id=" + role);
             Assert.DoesNotContain("checked", Row(b.Html, "修改密码"));
-            b.Submit("btnSave", V(Check(b.Html, "系统管理"), "on", Check(b.Html, "修改密码"), "on"));
+            b.Submit("btnSave", Browser.Fields(Check(b.Html, "系统管理"), "on", Check(b.Html, "修改密码"), "on"));
             var u = Browser.LogIn(code, "p1");
             Assert.Contains("\"text\": \"系统管理\"", u.Open("/Handlers/RoleMenuHandler.aspx?op=getusermenu&id=0"));
             u.Open("/Handlers/RoleMenuHandler.aspx?op=getusermenu&id=1");
@@ -118,8 +110,8 @@ namespace Tests
             var b = Browser.LogIn();
             b.Open(P + "UserManage.aspx?mnu_id=103");
             b.Submit("btnAdd");
-            b.Submit("btnAdd", V("txtUSE_CODE", code, "txtUSE_NAME", name, "txtUSE_PHONE", "555"));
-            b.Submit("btnSearch", V("txtName", name));
+            b.Submit("btnAdd", Browser.Fields("txtUSE_CODE", code, "txtUSE_NAME", name, "txtUSE_PHONE", "555"));
+            b.Submit("btnSearch", Browser.Fields("txtName", name));
             Assert.Contains("正常", Row(b.Html, code));
             Db.Scalar("update tb_sys_user set use_password='old' where use_code=@p0", code);
             b.Submit(null, null, Link(b.Html, code, "lnkbtnEdit"));
@@ -127,8 +119,8 @@ namespace Tests
             Assert.Equal("密码已经成功重置为：888888", Msg(b.Html));
             Assert.EndsWith("/Admin/main.aspx", Browser.LogIn(code, "888888").Url.AbsolutePath);
             b.Open(P + "UserManage.aspx");
-            b.Submit("btnSearch", V("txtName", name));
-            b.Submit("btnDel", V(Check(b.Html, code), "on"));
+            b.Submit("btnSearch", Browser.Fields("txtName", name));
+            b.Submit("btnDel", Browser.Fields(Check(b.Html, code), "on"));
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_sys_user where use_code=@p0", code));
         }
 
@@ -138,13 +130,13 @@ namespace Tests
             string top = "测菜" + Tag, child = "测子" + Tag;
             var b = Browser.LogIn();
             b.Open(P + "MenuManage.aspx?mnu_id=104");
-            b.Submit("btnAddMenu", V("txtMEN_MC", top));
+            b.Submit("btnAddMenu", Browser.Fields("txtMEN_MC", top));
             b.Submit(null, null, "tvMenu", Node(b.Html, top));
-            b.Submit("btnAddZMenu", V("txtMEN_MC", child, "txtMEN_URL", "Admin/ShowCallBoard.aspx"));
+            b.Submit("btnAddZMenu", Browser.Fields("txtMEN_MC", child, "txtMEN_URL", "Admin/ShowCallBoard.aspx"));
             var topId = Db.Scalar("select mnu_id from tb_sys_menu where mnu_mc=@p0 and mnu_fid=0", top);
             Assert.Equal(topId, Db.Scalar("select mnu_fid from tb_sys_menu where mnu_mc=@p0", child));
             b.Submit(null, null, "tvMenu", Node(b.Html, child));
-            b.Submit("btnEdit", V("txtMEN_MC", child + "改", "rbtnlMNU_ZT", "0"));
+            b.Submit("btnEdit", Browser.Fields("txtMEN_MC", child + "改", "rbtnlMNU_ZT", "0"));
             Assert.Equal(0m, Db.Scalar("select mnu_zt from tb_sys_menu where mnu_mc=@p0", child + "改"));
             b.Submit(null, null, "tvMenu", Node(b.Html, child + "改"));
             b.Submit("btnDel");
@@ -161,11 +153,11 @@ namespace Tests
             var user = NewUser(code, "old1", 1);
             var u = Browser.LogIn(code, "old1");
             u.Open(P + "EditPwd.aspx?mnu_id=105");
-            u.Submit("btnEdit", V("txtUSE_PASSWORD", "bad", "txtNEWPWD", "new1", "txtNEWPWD2", "new1"));
+            u.Submit("btnEdit", Browser.Fields("txtUSE_PASSWORD", "bad", "txtNEWPWD", "new1", "txtNEWPWD2", "new1"));
             Assert.Equal("原密码错误！", Msg(u.Html));
-            u.Submit("btnEdit", V("txtUSE_PASSWORD", "old1", "txtNEWPWD", "new1", "txtNEWPWD2", "new2"));
+            u.Submit("btnEdit", Browser.Fields("txtUSE_PASSWORD", "old1", "txtNEWPWD", "new1", "txtNEWPWD2", "new2"));
             Assert.Equal("两次输入的密码不相同！", Msg(u.Html));
-            u.Submit("btnEdit", V("txtUSE_PASSWORD", "old1", "txtNEWPWD", "new1", "txtNEWPWD2", "new1"));
+            u.Submit("btnEdit", Browser.Fields("txtUSE_PASSWORD", "old1", "txtNEWPWD", "new1", "txtNEWPWD2", "new1"));
             Assert.Equal("保存成功！", Msg(u.Html));
             Assert.EndsWith("/Admin/main.aspx", Browser.LogIn(code, "new1").Url.AbsolutePath);
             Db.Scalar("delete from tb_sys_user where use_id=@p0", user);

@@ -173,11 +173,9 @@ namespace Aspose.Words
 
         internal Bookmark(Document doc, W.BookmarkStart start) { this.doc = doc; this.start = start; }
 
-        // Set renames the bookmark (asked for by the design; the project's code only reads it).
         public string Name
         {
             get { return start.Name.Value; }
-            set { start.Name = value; }
         }
 
         W.BookmarkEnd End

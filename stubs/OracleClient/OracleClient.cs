@@ -14,7 +14,8 @@ using NpgsqlTypes;
 
 namespace System.Data.OracleClient
 {
-    public enum OracleType { BFile, Blob, Char, Clob, Cursor, DateTime, Double, Float, Int16, Int32, LongRaw, LongVarChar, NChar, NClob, Number, NVarChar, Raw, RowId, Timestamp, VarChar }
+    // The first value is that of a parameter given no type, which must not be Blob.
+    public enum OracleType { Number, VarChar, DateTime, Blob }
 
     public sealed class OracleConnection : IDisposable
     {
@@ -39,7 +40,6 @@ namespace System.Data.OracleClient
 
     public sealed class OracleParameter
     {
-        public OracleParameter() { }
         public OracleParameter(string name, object value) { ParameterName = name; Value = value; }
         public OracleParameter(string name, OracleType type) { ParameterName = name; OracleType = type; }
         public OracleParameter(string name, OracleType type, int size) : this(name, type) { Size = size; }
@@ -47,7 +47,6 @@ namespace System.Data.OracleClient
         public OracleType OracleType { get; set; }
         public int Size { get; set; }
         public object Value { get; set; }
-        public ParameterDirection Direction { get; set; }
 
         internal NpgsqlParameter ToNpgsql()
         {
@@ -66,7 +65,6 @@ namespace System.Data.OracleClient
     public sealed class OracleCommand : IDisposable
     {
         public OracleCommand() : this(null, null) { }
-        public OracleCommand(string commandText) : this(commandText, null) { }
         public OracleCommand(string commandText, OracleConnection connection)
         {
             CommandText = commandText;
@@ -125,11 +123,6 @@ namespace System.Data.OracleClient
         readonly NpgsqlDataReader inner;
         internal OracleDataReader(NpgsqlDataReader inner) { this.inner = inner; }
         public bool Read() { return inner.Read(); }
-        public int FieldCount { get { return inner.FieldCount; } }
-        public string GetName(int i) { return inner.GetName(i).ToUpperInvariant(); }
-        public object GetValue(int i) { return inner.GetValue(i); }
-        public object this[int i] { get { return inner.GetValue(i); } }
-        public object this[string name] { get { return inner[name.ToLowerInvariant()]; } }
         public OracleLob GetOracleLob(int i) { return new OracleLob(inner.IsDBNull(i) ? new byte[0] : inner.GetFieldValue<byte[]>(i)); }
         public void Close() { inner.Close(); }
         public void Dispose() { inner.Dispose(); }
@@ -146,9 +139,7 @@ namespace System.Data.OracleClient
     {
         readonly OracleCommand command;
         public OracleDataAdapter(OracleCommand command) { this.command = command; }
-        public OracleDataAdapter(string sql, OracleConnection connection) : this(new OracleCommand(sql, connection)) { }
 
-        public int Fill(DataSet ds) { return Fill(ds, "Table"); }
         public int Fill(DataSet ds, string tableName)
         {
             var table = ds.Tables.Contains(tableName) ? ds.Tables[tableName] : ds.Tables.Add(tableName);
