@@ -101,5 +101,6 @@ COMMENT ON COLUMN tb_sys_role_menu.jse_id IS '角色编号';
 INSERT INTO tb_sys_department (bum_id, bum_fid, bum_bh, bum_mc, bum_zt) VALUES (1, 0, 'XXZX', '信息中心', 1);
 INSERT INTO tb_sys_role (jse_id, jse_name, jse_description, jse_flag) VALUES (1, '系统管理员', '管理系统的全部功能', 1);
 INSERT INTO tb_sys_role (jse_id, jse_name, jse_description, jse_flag) VALUES (2, '设计员', '设计并管理本人的方案', 1);
+INSERT INTO tb_sys_role (jse_id, jse_name, jse_description, jse_flag) VALUES (100000, '审核员', '审核全部设计员的方案并输出方案', 1);
 INSERT INTO tb_sys_user (use_id, use_code, use_name, use_password, bum_id, jse_id, use_zt)
   VALUES (1, 'admin', '管理员', 'admin123', 1, 1, 1);

@@ -1,5 +1,7 @@
 -- Menus: one entry for every page a user opens (url relative to the site root, with mnu_id for
--- the breadcrumb), all granted to the administrator role (JSE_ID 1).
+-- the breadcrumb), all granted to the administrator role (JSE_ID 1); the design pages to the designer
+-- role (2); the audit and output pages to the auditor role (100000, which SchemeAuditHandler gives
+-- every user's waiting designs).
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (1, 0, '系统管理', '', '系统管理', '', 0, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (101, 1, '部门管理', 'Views/SystemManage/DeptManage.aspx?mnu_id=101', '部门管理', '', 1, 1);
 INSERT INTO tb_sys_menu (mnu_id, mnu_fid, mnu_mc, mnu_url, mnu_ms, mnu_bz, mnu_sx, mnu_zt) VALUES (102, 1, '角色管理', 'Views/SystemManage/RoleManage.aspx?mnu_id=102', '角色管理', '', 2, 1);
@@ -92,3 +94,17 @@ INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (42, 606, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (43, 7, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (44, 701, 1);
 INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (45, 702, 1);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (46, 4, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (47, 401, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (48, 402, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (49, 403, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (50, 404, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (51, 405, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (52, 406, 2);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (53, 4, 100000);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (54, 407, 100000);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (55, 5, 100000);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (56, 501, 100000);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (57, 502, 100000);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (58, 503, 100000);
+INSERT INTO tb_sys_role_menu (jsd_id, mnu_id, jse_id) VALUES (59, 504, 100000);

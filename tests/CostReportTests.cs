@@ -20,20 +20,20 @@ namespace Tests
         static Browser Report(string date)
         {
             Db.Scalar("delete from tb_djskcb where id in (960701, 960702)");
-            Db.Scalar("insert into tb_djskcb (id, jh, sjrq, sgfs, djsr, djcb, yy, skhd2) values (960701, 'T6-1', @p0, '电缆输送', 52000.5, 41000, 11000.5, 12),"
-                + " (960702, 'T6-2', @p0, '油管输送', 61000, 50000, 11000, 8)", Day);
+            Db.Scalar("insert into tb_djskcb (id, jh, sjrq, sgfs, djsr, djcb, yy, skhd2, jcqje, jcqjesz) values (960701, 'T6-1', @p0, '电缆输送', 52000.5, 41000, 11000.5, 12, 300, 450),"
+                + " (960702, 'T6-2', @p0, '油管输送', 61000, 50000, 11000, 8, 0, 0)", Day);
             var b = Browser.LogIn();
             b.Open(Page);
             b.Submit("btnTJ", new Dictionary<string, string> { { "txtSHRQ", date } });
             return b;
         }
 
-        static string[] Row(Func<int, string> cell) { return new[] { cell(0), cell(1), cell(9), cell(11), cell(35), cell(36), cell(41) }; }
+        static string[] Row(Func<int, string> cell) { return new[] { cell(0), cell(1), cell(9), cell(11), cell(27), cell(35), cell(36), cell(41) }; }
 
         static readonly string[][] Saved =
         {
-            new[] { "960701", "电缆输送", "T6-1", "52000.5", "41000", "11000.5", "12" },
-            new[] { "960702", "油管输送", "T6-2", "61000", "50000", "11000", "8" },
+            new[] { "960701", "电缆输送", "T6-1", "52000.5", "450", "41000", "11000.5", "12" },
+            new[] { "960702", "油管输送", "T6-2", "61000", "0", "50000", "11000", "8" },
         };
 
         [Fact]

@@ -84,6 +84,7 @@ namespace Tests
             Assert.Contains("../Handlers/DJSKCBHandler.aspx", b.Html);
             b.Submit("btnRefresh", Browser.Fields("hidId", "1003"));
             Assert.Equal("G13-21", Val(b, "txtJH"));
+            Assert.Equal("16.5", Val(b, "txtJD"));
             Assert.Equal("4200", Regex.Match(b.Html, "<option selected=\"selected\" value=\"(\\d+)\">一类车").Groups[1].Value);
             b.Submit(null, Browser.Fields("DropDownList2", "32g", "DropDownList4", "复合管输"), "DropDownList4");
             Assert.Equal("33900", Val(b, "txtDJSRDB"));

@@ -140,7 +140,8 @@ namespace Tests
         public void SchemeDesignReportsAMissingWell()
         {
             var b = Browser.LogIn();
-            b.Open("/FASJ/SchemeDesign.aspx");
+            // btnRefresh posts back in full, so the browser shows the message rather than a partial-update error.
+            Assert.Contains("_updateControls(['tUpdatePanel1'], [], ['btnRefresh']", b.Open("/FASJ/SchemeDesign.aspx"));
             Assert.StartsWith("查询数据不存在", b.Submit("btnRefresh", Browser.Fields("HiddenField1", "999999")));
         }
 

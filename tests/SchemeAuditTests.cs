@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Scheme management and audit (G1-G5). Each test works on its own wells (ids 9901-9906).</summary>
+    /// <summary>Scheme management and audit (G1-G5). Each test works on its own wells (ids 9901-9909).</summary>
     public class SchemeAuditTests
     {
         const string Audit = "/Handlers/SchemeAuditHandler.aspx", Skgy = "/Handlers/SkgysjbHandler.aspx";
@@ -46,6 +46,37 @@ namespace Tests
         }
 
         [Fact]
+        public void SearchAfterAPagedSearchStartsOnTheFirstPage()
+        {
+            Well(9907, "T9-PA");
+            Well(9908, "T9-PB");
+            for (int i = 1; i <= 11; i++) Scheme(9907, 2, 0, hoursAgo: i);
+            Scheme(9908, 2, 0);
+            var b = Browser.LogIn();
+            b.Open("/FASJ/WellSchemeManage.aspx?mnu_id=406");
+            b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PA"));
+            b.Submit(null, null, "aspNetPagerSearch", "2");
+            b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PB"));
+            b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PB"));
+            Assert.Equal(1, Rows(b.Html, "T9-PB"));
+        }
+
+        [Fact]
+        public void AuditorWaitsOnEveryDesignerAndEachRoleHasItsMenus()
+        {
+            Db.Scalar("insert into tb_sys_user (use_id,use_code,use_name,use_password,bum_id,jse_id,use_zt) values (9906,'t9design','T9设计员','t9pass',1,2,1),"
+                + " (9907,'t9audit','T9审核员','t9pass',1,100000,1) on conflict do nothing");
+            Well(9909, "T9-AU");
+            int id = Scheme(9909, 2, 0, "T9设计员", "t9design");
+            var a = Browser.LogIn("t9audit", "t9pass");
+            Assert.True(Lists(a.Post(Audit + "?op=getwait", Browser.Fields("rows", "1000", "page", "1")), id));
+            Assert.Contains("方案审核", a.Open("/Handlers/RoleMenuHandler.aspx?op=getusermenu&id=4"));
+            Assert.Contains("方案下载", a.Open("/Handlers/RoleMenuHandler.aspx?op=getusermenu&id=5"));
+            var d = Browser.LogIn("t9design", "t9pass");
+            Assert.Contains("井方案设计", d.Open("/Handlers/RoleMenuHandler.aspx?op=getusermenu&id=4"));
+        }
+
+        [Fact]
         public void PassAndBackMoveSchemesFromWaitingToDone()
         {
             Well(9902, "T9-SH");
@@ -82,9 +113,9 @@ namespace Tests
             Well(9904, "T9-YG");
             int yg = (int)(decimal)Db.Scalar("insert into ygcs (skgysjb_id,yggg,ptcd,yggs,dwdj) values (9904,'73mm',9,100,1) returning id");
             var b = Browser.LogIn();
-            Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updateskgysjb", Browser.Fields("id", "9904", "jb", "水井", "qcyzsd", "1500.5", "skjd1", "1490",
-                "skjd2", "1510", "yggg", "89mm", "wjymc", "清水", "wjymd", "1.02", "skqx", "102枪", "skdx", "102弹")));
-            Assert.Equal("水井|1500.50|1510.00|102弹", Db.Scalar("select jb||'|'||yczbsd||'|'||skjd2||'|'||skdx from skgysjb where id=9904"));
+            Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updateskgysjb", Browser.Fields("id", "9904", "jb", "水井", "qcyzsd", "1500.5", "skjd1", "1510",
+                "skjd2", "1490", "yggg", "89mm", "wjymc", "清水", "wjymd", "1.02", "skqx", "102枪", "skdx", "102弹")));
+            Assert.Equal("水井|1500.50|1490.00|102弹", Db.Scalar("select jb||'|'||yczbsd||'|'||skjd2||'|'||skdx from skgysjb where id=9904"));
             Assert.Equal("{\"success\":true}", b.Post(Skgy + "?op=updatesygcs", Browser.Fields("id", yg + "", "ptcd", "12", "yggs", "130", "dwdj", "2")));
             Assert.Contains("\"PTCD\":12.0,\"YGGS\":130.0,\"DWDJ\":2.0", b.Post(Skgy + "?op=getygcs", Browser.Fields("id", "9904")));
         }

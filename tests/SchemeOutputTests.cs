@@ -56,9 +56,20 @@ namespace Tests
             var url = Encoding.UTF8.GetString(Encoding.GetEncoding(28591).GetBytes(Uri.UnescapeDataString(b.Url.PathAndQuery)));
             Assert.Equal("/FAXZ/FACX.aspx?jh=G12-34&fa=电缆射孔方案", url);
             b.Open(url);
-            // 射孔枪型 read directly; 射孔厚度 by the formula Math.Round(skjd2 - skjd1, 2) = 1138.60 - 1125.40.
+            // 射孔枪型 read directly; 射孔厚度 by the formula Math.Round(skjd1 - skjd2, 2) = 1138.60 - 1125.40.
             Assert.Contains("value=\"102枪\" name=\"gv$ctl02$txtValue\"", b.Html);
             Assert.Contains("value=\"13.2\" name=\"gv$ctl03$txtValue\"", b.Html);
+        }
+
+        [Fact]
+        public void WellListSearchKeepsTheMatchingWells()
+        {
+            var b = Browser.LogIn();
+            b.Open("/FAXZ/FAXZ.aspx?mnu_id=501");
+            b.Submit("ButtonSeach", Browser.Fields("TextBoxTABLE_CODE_S", "g13"));
+            Assert.Contains("<td>G13-21</td>", b.Html);
+            Assert.Contains("<td>G13-22</td>", b.Html);
+            Assert.DoesNotContain("<td>G12-34</td>", b.Html);
         }
 
         [Fact]
@@ -98,6 +109,18 @@ namespace Tests
             Assert.DoesNotMatch("w:name=\"first\"[^>]*><w:r><w:drawing\\b", xml);
             Assert.Equal(DateTime.Now.ToString("yyyy年M月d日"), BookmarkText(xml, "初审日期"));
             Db.Scalar("delete from tb_fa where jing_id = 8801");
+        }
+
+        [Fact]
+        public void SavedPageSavesTheNextDocumentToo()
+        {
+            var b = Browser.LogIn();
+            Db.Scalar("delete from tb_fa where jing_id = 8802");
+            b.Open("/FAXZ/WordBrowse.aspx?tempalteid=2&id=8802");
+            foreach (var doc in new[] { "first", "second" })
+                PostFile(b, new Uri(b.Url, Browser.Attr(Regex.Match(b.Html, "<form method=\"post\" enctype[^>]*>").Value, "action")).PathAndQuery, "editfile", "a.doc", Encoding.UTF8.GetBytes(doc));
+            Assert.Equal("second", Encoding.UTF8.GetString((byte[])Db.Scalar("select word_doc from tb_fa where jing_id = 8802")));
+            Db.Scalar("delete from tb_fa where jing_id = 8802");
         }
 
         [Fact]

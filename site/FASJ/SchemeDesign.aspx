@@ -12,7 +12,7 @@
       <asp:HiddenField ID="HiddenField1" runat="server" />
       <asp:Button ID="btnRefresh" runat="server" Text="生成设计表" OnClick="btnRefresh_Click" />
       <asp:Table ID="tab_data" runat="server" />
-    </ContentTemplate></asp:UpdatePanel>
+    </ContentTemplate><Triggers><asp:PostBackTrigger ControlID="btnRefresh" /></Triggers></asp:UpdatePanel>
   </form>
   <script>
     // Lists the wells the user may design (SchemeDesignHandler); picking one builds its design form.

@@ -10,7 +10,8 @@
       <asp:Button ID="btnSubmit" runat="server" Text="提交方案" OnClick="btnSubmit_Click" />
       <asp:HiddenField ID="hidFJ" runat="server" /> <span id="fj"></span></p>
   </form>
-  <form method="post" enctype="multipart/form-data" action="WordBrowse.aspx?op=saveWordDoc&amp;<%= Server.HtmlEncode(Request.QueryString.ToString()) %>">
+  <% var query = HttpUtility.ParseQueryString(Request.QueryString.ToString()); query.Remove("op"); %>
+  <form method="post" enctype="multipart/form-data" action="WordBrowse.aspx?op=saveWordDoc&amp;<%= Server.HtmlEncode(query.ToString()) %>">
     <p>修改后的文档：<input type="file" name="editfile" /> <input type="submit" value="保存到数据库" /></p>
   </form>
   <p>温度(℃)：<input id="wd" size="5" /> <button onclick="pm('GetBfl', { wd: document.getElementById('wd').value }).then(function (d) { document.getElementById('bfl').textContent = d + '%'; })">剪切强度保持率</button> <span id="bfl"></span></p>

@@ -24,10 +24,10 @@ namespace Wuqi.Webdiyer
         /// <summary>Raised after CurrentPageIndex has been set to the new page.</summary>
         public event EventHandler PageChanged;
 
-        /// <summary>Current page, from 1.</summary>
+        /// <summary>Current page, from 1; never past PageCount.</summary>
         public int CurrentPageIndex
         {
-            get { object v = ViewState["CurrentPageIndex"]; return v == null ? 1 : (int)v; }
+            get { object v = ViewState["CurrentPageIndex"]; return v == null ? 1 : Math.Min((int)v, PageCount); }
             set { ViewState["CurrentPageIndex"] = Math.Max(1, value); }
         }
 
@@ -69,7 +69,7 @@ namespace Wuqi.Webdiyer
         protected override void RenderContents(HtmlTextWriter writer)
         {
             int count = PageCount;
-            int current = Math.Min(CurrentPageIndex, count);
+            int current = CurrentPageIndex;
             int first = Math.Max(1, current - NumericButtonCount / 2);
             int last = Math.Min(count, first + NumericButtonCount - 1);
             first = Math.Max(1, last - NumericButtonCount + 1);

@@ -64,7 +64,9 @@ namespace RalneFen.FAXZ
             
             // Every row is fetched and the GridView pages the bound data itself, so PageCount
             // comes from the full result.
-            dtQuery = OracleHelper.Query("select jh,xh,qyrq from as03").Tables[0];
+            string filter = ViewState["Filter"].ToString();
+            dtQuery = filter.Length == 0 ? OracleHelper.Query("select jh,xh,qyrq from as03").Tables[0]
+                : DbHelperOra.Query("select jh,xh,qyrq from as03 where upper(jh) like :jh", new System.Data.OracleClient.OracleParameter(":jh", filter)).Tables[0];
             
                       this.GridViewTable.DataSource = dtQuery.DefaultView;
             this.GridViewTable.DataBind();

@@ -220,7 +220,7 @@ namespace RalneFen.FYCS
                 this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 24].Text = dt.Rows[j]["JCQDJ"].ToString();
                 this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 25].Text = dt.Rows[j]["JCQJE"].ToString();
                 this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 26].Text = dt.Rows[j]["QDHJJE"].ToString();
-                this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 27].Text = dt.Rows[j]["JCQJE"].ToString();
+                this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 27].Text = dt.Rows[j]["JCQJESZ"].ToString();
                 this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 28].Text = dt.Rows[j]["BZQCDJXH"].ToString();
                 this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 29].Text = dt.Rows[j]["YBCLDJXH"].ToString();
                 this.fpSpread1.Sheets[0].Cells[j + mTouRowNum, 30].Text = dt.Rows[j]["PTYBCL"].ToString();
