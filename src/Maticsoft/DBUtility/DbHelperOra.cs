@@ -20,6 +20,12 @@ namespace Maticsoft.DBUtility
             return obj == null ? 1 : int.Parse(obj.ToString());
         }
 
+        /// <summary>" where " and the condition, or nothing when the condition is empty.</summary>
+        public static string Where(string strWhere)
+        {
+            return strWhere.Trim() == "" ? "" : " where " + strWhere;
+        }
+
         public static bool Exists(string strSql, params OracleParameter[] cmdParms)
         {
             object obj = GetSingle(strSql, cmdParms);

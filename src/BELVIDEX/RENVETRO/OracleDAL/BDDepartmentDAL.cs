@@ -96,10 +96,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select d.*,(select count(1) from tb_sys_user u where u.BUM_ID=d.BUM_ID) BUM_RS from tb_sys_department d");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by d.BUM_ID");
             return DbHelperOra.Query(strSql.ToString());
         }

@@ -25,10 +25,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from tb_sys_menu");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             return Convert.ToInt32(DbHelperOra.GetSingle(strSql.ToString()));
         }
 
@@ -108,10 +105,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from tb_sys_menu");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by MNU_SX,MNU_ID");
             return DbHelperOra.Query(strSql.ToString());
         }

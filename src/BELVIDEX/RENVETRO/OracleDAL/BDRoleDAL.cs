@@ -33,10 +33,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from tb_sys_role");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             return Convert.ToInt32(DbHelperOra.GetSingle(strSql.ToString()));
         }
 
@@ -107,10 +104,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from tb_sys_role");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by JSE_ID");
             return DbHelperOra.Query(strSql.ToString());
         }
@@ -121,10 +115,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select j.JSE_ID,j.JSE_NAME,(select count(1) from tb_sys_user u where u.JSE_ID=j.JSE_ID) JSE_RS,j.JSE_DESCRIPTION,j.JSE_FLAG");
             strSql.Append(" from tb_sys_role j");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by j.JSE_ID");
             return DbHelperOra.Query(strSql.ToString()).Tables[0];
         }

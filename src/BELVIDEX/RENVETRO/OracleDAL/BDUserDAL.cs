@@ -169,10 +169,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
             strSql.Append("select u.USE_ID,u.BUM_ID,u.JSE_ID,u.USE_CODE,u.USE_NAME,u.USE_BH,d.BUM_MC,j.JSE_NAME,u.USE_PHONE,u.USE_EMAIL,");
             strSql.Append("u.USE_IPADRESS,u.USE_MACDRESS,u.USE_LASTTIME,u.USE_ZT,u.USE_BZ");
             strSql.Append(" from tb_sys_user u left join tb_sys_department d on d.BUM_ID=u.BUM_ID left join tb_sys_role j on j.JSE_ID=u.JSE_ID");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by u.USE_ID");
             return DbHelperOra.Query(strSql.ToString()).Tables[0];
         }

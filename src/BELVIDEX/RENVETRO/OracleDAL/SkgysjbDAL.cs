@@ -20,10 +20,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from skgysjb");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by ID");
             int recordCount;
             return DbHelperOra.ExecutePageQuery(strSql.ToString(), pageSize, pageIndex, out recordCount).DataSet;
@@ -34,10 +31,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select count(1) from skgysjb");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             return Convert.ToInt32(DbHelperOra.GetSingle(strSql.ToString()));
         }
 

@@ -58,10 +58,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select * from TB_DDJ");
-            if (strWhere.Trim() != "")
-            {
-                strSql.Append(" where " + strWhere);
-            }
+            strSql.Append(DbHelperOra.Where(strWhere));
             strSql.Append(" order by ID");
             return DbHelperOra.Query(strSql.ToString());
         }

@@ -97,10 +97,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         public DataSet GetList(string strWhere)
         {
             string strSql = "select * from tb_djskcb";
-            if (strWhere.Trim() != "")
-            {
-                strSql += " where " + strWhere;
-            }
+            strSql += DbHelperOra.Where(strWhere);
             return DbHelperOra.Query(strSql + " order by ID");
         }
 
