@@ -22,6 +22,12 @@ namespace Tests
                 well, tmp, sjr, code, hoursAgo, shenhe);
         }
 
+        // A user with the password t9pass, unless one with that id exists.
+        static void User(int id, string code, string name, int role)
+        {
+            Db.Scalar("insert into tb_sys_user (use_id,use_code,use_name,use_password,bum_id,jse_id,use_zt) values (@p0,@p1,@p2,'t9pass',1,@p3,1) on conflict do nothing", id, code, name, role);
+        }
+
         static bool Lists(string json, int id) { return Regex.IsMatch(json, "\"ID\":" + id + "(\\.0)?,"); }
 
 
@@ -64,8 +70,8 @@ namespace Tests
         [Fact]
         public void AuditorWaitsOnEveryDesignerAndEachRoleHasItsMenus()
         {
-            Db.Scalar("insert into tb_sys_user (use_id,use_code,use_name,use_password,bum_id,jse_id,use_zt) values (9906,'t9design','T9设计员','t9pass',1,2,1),"
-                + " (9907,'t9audit','T9审核员','t9pass',1,100000,1) on conflict do nothing");
+            User(9906, "t9design", "T9设计员", 2);
+            User(9907, "t9audit", "T9审核员", 100000);
             Well(9909, "T9-AU");
             int id = Scheme(9909, 2, 0, "T9设计员", "t9design");
             var a = Browser.LogIn("t9audit", "t9pass");
@@ -155,7 +161,7 @@ namespace Tests
         [Fact]
         public void DesignerSearchesOnlyHisOwnSchemes()
         {
-            Db.Scalar("insert into tb_sys_user (use_id,use_code,use_name,use_password,bum_id,jse_id,use_zt) values (9906,'t9design','T9设计员','t9pass',1,2,1) on conflict do nothing");
+            User(9906, "t9design", "T9设计员", 2);
             Well(9905, "T9-SJ");
             Scheme(9905, 2, 0, "T9设计员", "t9design");
             var b = Browser.LogIn("t9design", "t9pass");
