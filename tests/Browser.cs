@@ -7,6 +7,10 @@ using System.Text.RegularExpressions;
 using System.Web;
 using Npgsql;
 
+// The tests share one site and database, and parts of the program assume one request at a time (FASJ reads the
+// sequence's currval on a pooled connection, CodeDriver captures the process-wide console): one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Drives the running site as a browser does: cookies, forms with their hidden fields, postbacks.</summary>
