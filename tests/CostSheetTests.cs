@@ -30,6 +30,8 @@ namespace Tests
             b.Open("/FYCS/TB_DJSKCBD.aspx?mnu_id=301");
             Assert.Contains("__doPostBack(&#39;AspNetPager1&#39;,&#39;2&#39;)", b.Html);
             b.Submit(null, Browser.Fields("lbxJH", ""), "AspNetPager1", "2");
+            b.Submit("btnSearch", Browser.Fields("txtName", "S3-8", "lbxJH", ""));
+            Assert.Contains(">S3-8-11</option>", b.Html);
             b.Submit(null, Browser.Fields("lbxJH", "1012"), "lbxJH");
             Assert.Equal("S3-8-11", Val(b, "txtJH"));
             Assert.Equal("电缆传输射孔", Val(b, "txtLX"));
@@ -53,6 +55,7 @@ namespace Tests
             Db.Scalar("delete from tb_djskcb where id = 1007");
             var b = Browser.LogIn();
             b.Open("/FYCS/TB_DJSKCBDNEW.aspx?mnu_id=302");
+            b.Submit(null, Browser.Fields("lbxJH", ""), "AspNetPager1", "2");
             b.Submit("btnSearch", Browser.Fields("txtName", "N2-10", "lbxJH", ""));
             Assert.Contains(">N2-10-P3</option>", b.Html);
             Assert.DoesNotContain("N2-11-P5", b.Html);

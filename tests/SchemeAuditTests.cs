@@ -63,7 +63,6 @@ namespace Tests
             b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PA"));
             b.Submit(null, null, "aspNetPagerSearch", "2");
             b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PB"));
-            b.Submit("btnQuery", Browser.Fields("txtJH", "T9-PB"));
             Assert.Equal(1, Rows(b.Html, "T9-PB"));
         }
 

@@ -79,6 +79,7 @@ namespace RalneFen.FASJ
         /// <param name="e"></param>
         protected void btnQuery_Click(object sender, EventArgs e)
         {
+            this.aspNetPagerSearch.CurrentPageIndex = 1;
             SearchData(Request.Form["txtJH"].Trim(), Request.Form["txtSJR"].Trim(), Request.Form["txtDateStart"], Request.Form["txtDateEnd"]);
         }
         protected void btnDelete_Click(object sender, EventArgs e)

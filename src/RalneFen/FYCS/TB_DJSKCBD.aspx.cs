@@ -51,6 +51,7 @@ namespace RalneFen.FYCS
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
+            AspNetPager1.CurrentPageIndex = 1;
             // Blank or whitespace-only input lists every well.
             if (!string.IsNullOrEmpty(txtName.Text.Trim()))
             {

@@ -83,6 +83,7 @@ namespace RalneFen.FYCS
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
+            this.AspNetPager1.CurrentPageIndex = 1;
             //判断非空
             if (!string.IsNullOrEmpty(txtName.Text.Trim()))
             {
