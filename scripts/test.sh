@@ -12,4 +12,4 @@ build
 SITE="$RUN/site"; cp -a "$ROOT/site" "$SITE"; rm -f "$SITE/local.config"
 site_start
 SITE_URL="http://127.0.0.1:$PORT" PG_CONN="Host=127.0.0.1;Port=$PGPORT;Database=ralnefen;Username=ralnefen" \
-  dotnet test "$ROOT/tests/Tests.csproj" -nologo
+  dotnet test "$ROOT/tests/Tests.csproj" -nologo "$@"
