@@ -111,17 +111,51 @@ namespace Tests
             b.Open(P + "UserManage.aspx?mnu_id=103");
             b.Submit("btnAdd");
             b.Submit("btnAdd", Browser.Fields("txtUSE_CODE", code, "txtUSE_NAME", name, "txtUSE_PHONE", "555"));
-            b.Submit("btnSearch", Browser.Fields("txtName", name));
-            Assert.Contains("正常", Row(b.Html, code));
-            Db.Scalar("update tb_sys_user set use_password='old' where use_code=@p0", code);
-            b.Submit(null, null, Link(b.Html, code, "lnkbtnEdit"));
-            b.Submit("btnCZMM");
-            Assert.Equal("密码已经成功重置为：888888", Msg(b.Html));
-            Assert.EndsWith("/Admin/main.aspx", Browser.LogIn(code, "888888").Url.AbsolutePath);
+            string pwd = Regex.Match(Msg(b.Html), "初始密码为：(\\w+)").Groups[1].Value;
+            Assert.EndsWith("/Admin/main.aspx", Browser.LogIn(code, pwd).Url.AbsolutePath);
             b.Open(P + "UserManage.aspx");
             b.Submit("btnSearch", Browser.Fields("txtName", name));
+            Assert.Contains("正常", Row(b.Html, code));
+            b.Submit(null, null, Link(b.Html, code, "lnkbtnEdit"));
+            b.Submit("btnCZMM");
+            string reset = Regex.Match(Msg(b.Html), "密码已经成功重置为：(\\w+)").Groups[1].Value;
+            Assert.NotEqual(pwd, reset);
+            Assert.EndsWith("/Admin/main.aspx", Browser.LogIn(code, reset).Url.AbsolutePath);
+            b.Open(P + "UserManage.aspx");
+            b.Submit("btnSearch", Browser.Fields("txtName", name));
+            b.Submit("btnCZPWD", Browser.Fields(Check(b.Html, code), "on"));
+            string many = Regex.Match(Msg(b.Html), code + "：(\\w+)").Groups[1].Value;
+            Assert.NotEqual(reset, many);
+            Assert.EndsWith("/Admin/main.aspx", Browser.LogIn(code, many).Url.AbsolutePath);
             b.Submit("btnDel", Browser.Fields(Check(b.Html, code), "on"));
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_sys_user where use_code=@p0", code));
+        }
+
+        [Fact]
+        public void SearchIsKeptOnOtherGridPages()
+        {
+            string name = "测页" + Tag;
+            Db.Scalar("insert into tb_sys_role(jse_id,jse_name,jse_flag) select m+g,@p0||g,1 from (select max(jse_id) m from tb_sys_role) x, generate_series(1,11) g", name);
+            Db.Scalar("insert into tb_sys_user(use_id,use_code,use_name,use_password,bum_id,jse_id,use_zt) select m+g,@p0||g,@p0||g,'p',1,1,1 from (select max(use_id) m from tb_sys_user) x, generate_series(1,11) g", name);
+            var b = Browser.LogIn();
+            foreach (var page in new[] { "RoleManage.aspx", "UserManage.aspx" })
+            {
+                b.Open(P + page);
+                b.Submit("btnSearch", Browser.Fields("txtName", name));
+                b.Submit(null, null, "gvData", "Page$2");
+                Assert.Single(Regex.Matches(b.Html, "<input[^>]*ckFlag"));
+            }
+            Db.Scalar("delete from tb_sys_user where use_name like @p0; delete from tb_sys_role where jse_name like @p0", name + "%");
+        }
+
+        [Fact]
+        public void RoleDeleteErrorIsShown()
+        {
+            var b = Browser.LogIn();
+            b.Open(P + "RoleManage.aspx");
+            b.Submit("btnSearch", Browser.Fields("txtName", "无" + Tag));
+            b.Submit("btnDel", Browser.Fields(Browser.Attr(Regex.Match(b.Html, "<input[^>]*ckFlag[^>]*>").Value, "name"), "on"));
+            Assert.StartsWith("错误信息：", Msg(b.Html));
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace RalneFen.XDJS
             try
             {
                 JiSuan();
-                btn_Word.Visible = true;//计算完成后再导出word
+                btn_Word.Visible = lbl_err.Text == "";//计算成功后再导出word
             }
             catch (Exception ex)
             {

@@ -19,7 +19,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 //全局控件
                 lblMsg.Text = "";
                 // The stored user name is URL-decoded before display.
-                lbUserName.Text = Server.UrlDecode(Globals.CurrentUserInfo.USE_NAME);
+                lbUserName.Text = Server.UrlDecode(Globals.CurrentUserInfo?.USE_NAME);
                 
                 if (!IsPostBack)
                 {

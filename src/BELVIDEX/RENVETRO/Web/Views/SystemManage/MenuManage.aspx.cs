@@ -144,6 +144,11 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 BELVIDEX.RENVETRO.BLL.BDMenuBLL Menu_bll = new BDMenuBLL();
                 bool flag;
                 flag = Menu_bll.Delete(Convert.ToInt32(Hidden1.Value.ToString()));
+                if (!flag)
+                {
+                    lblMsg0.Text = "删除失败";
+                    return;
+                }
                 txtMEN_MC.Text = "";
                 txtMEN_URL.Text = "";
                 txtMEN_MS.Text = "";

@@ -87,6 +87,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 bool isExist = bll.CheckMC(mc);//检查名称是否已经存在
                 if (isExist == true)
                 {
+                    this.ClientScript.RegisterStartupScript(typeof(Page), "aa", "alert('角色名称已经存在！')", true);
                     return;
                 }
                 BDRoleModel model = new BDRoleModel();

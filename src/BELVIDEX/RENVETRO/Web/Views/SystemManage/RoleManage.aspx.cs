@@ -31,9 +31,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
 
                     QueryData("");
                 }
-                catch (Exception )
+                catch (Exception ex)
                 {
-                   
+                    this.lblMsg.Text = "错误信息：" + ex.Message;
                 }
             }
         }
@@ -152,8 +152,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.lblMsg.Text = "错误信息：" + ex.Message;
             }
         }
 
@@ -202,7 +203,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             this.gvData.PageIndex = e.NewPageIndex;//设置当前页
-            QueryData("");
+            QueryData(txtName.Text.Trim());
         }
         
     }

@@ -26,9 +26,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-               
+                lblMsg.Text = "错误信息：" + ex.Message;
             }
         }
         private void InitData()

@@ -86,7 +86,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 usMD.USE_IPADRESS = txtUSE_IPADRESS.Text.Trim();
                 usMD.USE_MACDRESS = txtUSE_MACDRESS.Text.Trim();
                 usMD.USE_LASTTIME = "";
-                usMD.USE_PASSWORD = "888888";//默认密码
+                usMD.USE_PASSWORD = Guid.NewGuid().ToString("N").Substring(0, 8);//随机初始密码
                 usMD.USE_PHONE = txtUSE_PHONE.Text.Trim();
                 if (ddlUSE_ZT.Text == "正常")
                 {
@@ -101,7 +101,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 bool flag_Add = us.Add(usMD);
                 if (flag_Add)
                 {
-                    Response.Redirect("UserManage.aspx");
+                    lblMsg.Text = "保存成功！初始密码为：" + usMD.USE_PASSWORD;
                 }
                 else
                 {
@@ -259,10 +259,11 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 string id = Request["id"].ToString();
                 int str_code = Convert.ToInt32(id);
                 BDUserBLL us = new BDUserBLL();
-                bool flag = us.UpdatePwd(str_code, "888888");
+                string pwd = Guid.NewGuid().ToString("N").Substring(0, 8);//随机密码
+                bool flag = us.UpdatePwd(str_code, pwd);
                 if (flag)
                 {
-                    lblMsg.Text = "密码已经成功重置为：888888";
+                    lblMsg.Text = "密码已经成功重置为：" + pwd;
                 }
                 else
                 {

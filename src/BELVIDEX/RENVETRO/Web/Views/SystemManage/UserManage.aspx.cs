@@ -34,8 +34,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 }
             }
 
-            catch (Exception)
+            catch (Exception er)
             {
+                lblMsg.Text = "错误信息：" + er.Message;
             }
         }
 
@@ -177,6 +178,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             try
             {
                 int iCount = 0;
+                string strPwd = "";
                 if (gvData.Rows.Count > 0)
                 {
                     BDUserBLL Bll = new BDUserBLL();
@@ -188,7 +190,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                             iCount++;
                             string strKey = gvData.DataKeys[i]["USE_ID"].ToString();
                             int iKey = Convert.ToInt32(strKey);
-                            Bll.UpdatePwd(iKey, "888888");
+                            string pwd = Guid.NewGuid().ToString("N").Substring(0, 8);//随机密码
+                            Bll.UpdatePwd(iKey, pwd);
+                            strPwd += " " + gvData.Rows[i].Cells[4].Text + "：" + pwd;
 
 
                         }
@@ -197,7 +201,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                     {
                         ClientScript.RegisterStartupScript(typeof(Page), "aa", "alert('至少应选择一项')", true);
                     }
-                    lblMsg.Text = "成功初始化 " + iCount.ToString() + " 个用户密码！";
+                    lblMsg.Text = "成功初始化 " + iCount.ToString() + " 个用户密码！" + strPwd;
                 }
             }
             catch (Exception er)
@@ -210,7 +214,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         protected void gvData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gvData.PageIndex = e.NewPageIndex;
-            QueryData("");
+            QueryData(txtName.Text.Trim());
         }
     }
 }
