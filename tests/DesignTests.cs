@@ -48,12 +48,13 @@ namespace Tests
             Assert.Contains("上传成功", b.Html);
             Assert.Contains("<td>井号</td><td>G12-34</td>", b.Html);
             Assert.DoesNotContain("_GoBack", b.Html);
+            b.Submit(null, Browser.Fields("ddlTbName", Sk), "ddlTbName");
             b.Submit(null, Browser.Fields(Row + "ddlTableName", Sk), Row + "ddlTableName");
             b.Submit("btnSave", Browser.Fields(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", Jh, "txtSjName", name));
             try
             {
                 Assert.Contains("保存成功", b.Html);
-                Assert.Equal(1L, Db.Scalar("select count(*) from tb_bookmark b join tb_sjfa s on s.id=b.faid where s.name=@p0 and s.filepath like '%Files/t'||@p1||'.docx'"
+                Assert.Equal(1L, Db.Scalar("select count(*) from tb_bookmark b join tb_sjfa s on s.id=b.faid where s.name=@p0 and s.pktablename='SKGYSJB' and s.filepath like '%Files/t'||@p1||'.docx'"
                     + " and b.name='井号' and b.text='G12-34' and b.tablename='SKGYSJB' and b.pkfield='JH' and b.fieldname='JH'", name, tag));
             }
             finally { Db.Scalar("delete from tb_bookmark where faid in (select id from tb_sjfa where name=@p0); delete from tb_sjfa where name=@p0", name); }
@@ -67,12 +68,13 @@ namespace Tests
             b.Open("/FASJ/GSSJ.aspx?mnu_id=402");
             b.Submit("btnUplaod", null, null, "", "FileUpload1", "f.docx", Docx("return (rho*H*0.0098).ToString();", "H", "1132", "rho", "1.0"));
             Assert.Contains("<td>rho</td><td>1.0</td>", b.Html);
+            b.Submit(null, Browser.Fields("ddlTbName", Sk), "ddlTbName");
             b.Submit(null, Browser.Fields(Row + "ddlTableName", Sk), Row + "ddlTableName");
-            b.Submit("btnSave", Browser.Fields(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", "YCZBSD  (油层中部深度(m))", "txtSjName", name));
+            b.Submit("btnSave", Browser.Fields(Row + "ddlPkFieldName", Jh, Row + "ddlFieldName", "YCZBSD  (油层中部深度(m))", "ddlFieldName", Jh, "txtSjName", name));
             try
             {
                 Assert.Contains("保存成功", b.Html);
-                Assert.StartsWith("return (rho*H*0.0098).ToString();", (string)Db.Scalar("select value from tb_formula where name=@p0", name));
+                Assert.StartsWith("return (rho*H*0.0098).ToString();", (string)Db.Scalar("select value from tb_formula where name=@p0 and pktablename='SKGYSJB' and pkfieldname='JH'", name));
                 Assert.Equal(1L, Db.Scalar("select count(*) from tb_formula_var where name=@p0 and bkname='H' and tablename='SKGYSJB' and pkfieldname='JH' and fieldname='YCZBSD'", name));
             }
             finally { Db.Scalar("delete from tb_formula_var where name=@p0; delete from tb_formula where name=@p0", name); }
@@ -160,6 +162,15 @@ namespace Tests
         {
             var b = Browser.LogIn();
             Assert.Contains("\"success\":false", b.Post("/FASJ/bookMarkHander.ashx?action=update", Browser.Fields("name", "无此书签" + Tag(), "text", "x", "xh", "")));
+        }
+
+        [Fact]
+        public void ABookmarkWithoutAnOrderNumberIsAdded()
+        {
+            string name = "书签" + Tag();
+            var b = Browser.LogIn();
+            try { Assert.Contains("\"success\":true", b.Post("/FASJ/bookMarkHander.ashx?action=add", Browser.Fields("name", name, "text", name, "xh", ""))); }
+            finally { Db.Scalar("delete from tb_bookmark1 where name=@p0", name); }
         }
     }
 }

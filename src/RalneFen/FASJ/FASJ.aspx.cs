@@ -45,6 +45,10 @@ namespace RalneFen.FASJ
             string filepath = this.hiddenPath.Value.Replace("'", "''");
             string sjr = "";
             string pkTable = this.ddlTbName.Text.Replace("'", "''");
+            if (pkTable.Contains<char>('('))
+            {
+                pkTable = pkTable.Remove(pkTable.IndexOf('(')).Trim();
+            }
             string pkField = "ID";
             string strSql = "insert into tb_sjfa(name,filepath,sjr,sjrq,pktablename,pkfield) values('" + name + "','" + filepath + "','" + sjr + "', sysdate ,'" + pkTable + "','" + pkField + "') ";
             OracleHelper.ExecuteSql(strSql);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Data.OracleClient;
 using System.Linq;
 using System.Web;
 using System.Web.Security;
@@ -264,15 +265,19 @@ namespace RalneFen.FASJ
         {
             //定义文件公式名
             string formula_name = txtSjName.Text.Trim();
-            // The header selections are saved as the list text, including any comment suffix.
+            // The header selections are saved without their comment suffix, as the variable rows are.
             string pkTableName = this.ddlTbName.Text;
             string pkFieldName = this.ddlFieldName.Text;
+            if (pkTableName.Contains('('))
+                pkTableName = pkTableName.Remove(pkTableName.IndexOf('(')).Trim();
+            if (pkFieldName.Contains('('))
+                pkFieldName = pkFieldName.Remove(pkFieldName.IndexOf('(')).Trim();
             //保存WORD文档中的文件公式信息
             string sqlFormula;
-            sqlFormula = "insert into tb_formula(name,value,pktablename,pkfieldname) values('"
-                + EscapeSql(formula_name) + "','"+ EscapeSql(hiddenPath.Value) + "' ,'"+EscapeSql(pkTableName)+"','"+EscapeSql(pkFieldName)+"') ";
+            sqlFormula = "insert into tb_formula(name,value,pktablename,pkfieldname) values(:FORMULA_NAME,:FORMULA_VALUE,:PKTABLENAME,:PKFIELDNAME) ";
             // The formula row is written on its own, before the variable rows below.
-            OracleHelper.ExecuteSql(sqlFormula);
+            OracleHelper.ExecuteNonQuery(CommandType.Text, sqlFormula, new OracleParameter(":FORMULA_NAME", formula_name), new OracleParameter(":FORMULA_VALUE", hiddenPath.Value),
+                new OracleParameter(":PKTABLENAME", pkTableName), new OracleParameter(":PKFIELDNAME", pkFieldName));
          
             //保存文件变量
             ArrayList mySqlList = new ArrayList();

@@ -43,7 +43,7 @@ namespace RalneFen.FASJ
         protected void aspNetPagerSearch_PageChanging(object sender, Wuqi.Webdiyer.PageChangingEventArgs e)
         {
             this.aspNetPagerSearch.CurrentPageIndex = e.NewPageIndex;
-            SearchData(Request.Form["txtJH"].Trim(), Request.Form["txtSJR"].Trim(), Request.Form["txtDateStart"], Request.Form["txtDateEnd"]);
+            SearchData(Request.Form["txtJH"].Trim(), Globals.CurrentUserInfo.JSE_ID != 1 ? Globals.CurrentUserInfo.USE_NAME : Request.Form["txtSJR"].Trim(), Request.Form["txtDateStart"], Request.Form["txtDateEnd"]);
         }
         #endregion
 
@@ -80,7 +80,7 @@ namespace RalneFen.FASJ
         protected void btnQuery_Click(object sender, EventArgs e)
         {
             this.aspNetPagerSearch.CurrentPageIndex = 1;
-            SearchData(Request.Form["txtJH"].Trim(), Request.Form["txtSJR"].Trim(), Request.Form["txtDateStart"], Request.Form["txtDateEnd"]);
+            SearchData(Request.Form["txtJH"].Trim(), Globals.CurrentUserInfo.JSE_ID != 1 ? Globals.CurrentUserInfo.USE_NAME : Request.Form["txtSJR"].Trim(), Request.Form["txtDateStart"], Request.Form["txtDateEnd"]);
         }
         protected void btnDelete_Click(object sender, EventArgs e)
         {
@@ -100,7 +100,7 @@ namespace RalneFen.FASJ
             //查询数据
             this.txtDateStart.Text = System.DateTime.Now.AddMonths(-2).ToString("yyyy-MM-dd");
             this.txtDateEnd.Text = System.DateTime.Now.ToString("yyyy-MM-dd");
-            SearchData(txtJH.Text.Trim(), txtSJR.Text.Trim(), txtDateStart.Text, txtDateEnd.Text);
+            SearchData(txtJH.Text.Trim(), Globals.CurrentUserInfo.JSE_ID != 1 ? Globals.CurrentUserInfo.USE_NAME : txtSJR.Text.Trim(), txtDateStart.Text, txtDateEnd.Text);
         }
         #endregion
     }

@@ -35,7 +35,7 @@ namespace RalneFen.FASJ
                 string strXs = (Request.Form["xs"] == "on" ? "1" : "0");
 
                 string sql = "insert into tb_bookmark1(name,text,field_name,default_varl,multi_val,formula,xh,xs) values('"
-                                + SqlText(strName) + "','" + SqlText(strText) + "','" + SqlText(strFieName) + "','" + SqlText(strDefaultValue) + "','" + SqlText(strMultiVal) + "','" + SqlText(strFormual) + "'," + SqlNumber(strXh) + "," + strXs + ")";
+                                + SqlText(strName) + "','" + SqlText(strText) + "','" + SqlText(strFieName) + "','" + SqlText(strDefaultValue) + "','" + SqlText(strMultiVal) + "','" + SqlText(strFormual) + "'," + (string.IsNullOrEmpty(strXh) ? "null" : SqlNumber(strXh)) + "," + strXs + ")";
                 // Exactly one inserted row counts as success; any other count reports failure.
                 if (Maticsoft.DBUtility.DbHelperOra.ExecuteSql(sql) != 1)
                 {
