@@ -47,6 +47,14 @@ namespace Tests
             b.Submit("btnAdd", Browser.Fields("txtDS", "200", "txtDJE", "19000"));
             Assert.Equal("修改成功", Msg(b));
             Assert.Equal("200|19000", Db.Scalar("select ds||'|'||dje from tb_djskcb where id = 1012"));
+            // A search leaves no well selected: the save still succeeds; reloading the sheet selects its own charge type.
+            b.Submit("btnSearch", Browser.Fields("txtName", "S3-8"));
+            b.Submit("btnAdd", Browser.Fields("lbxJH", "", "txtDS", "210"));
+            Assert.Equal("修改成功", Msg(b));
+            b.Submit(null, Browser.Fields("lbxJH", "", "ddlstDX", "2"), "ddlstDX");
+            b.Submit(null, Browser.Fields("lbxJH", "1012"), "lbxJH");
+            Assert.Equal("102弹", Selected(b, "ddlstDX"));
+            Assert.Contains(">127弹</option>", List(b, "ddlstDX"));
         }
 
         [Fact]
@@ -123,6 +131,17 @@ namespace Tests
             b.Submit("btnAdd", Browser.Fields("txtSJRQ", "2024-05-11", "txtQC", "abc"));
             Assert.Contains("format", Msg(b));
             Assert.Equal(0L, Db.Scalar("select count(*) from tb_djskcb where id = 1010"));
+        }
+
+        [Fact]
+        public void ChargeTypeWithTwoSlashesGivesItsBracketedPartToTheItem()
+        {
+            Db.Scalar("delete from tb_skjs where id = 961; insert into tb_skjs (id, sk_xm, sk_xm_xl, jg) values (961, '甲/乙/丙(丁)', '电缆传输射孔', 1300)");
+            var b = Browser.LogIn();
+            b.Open("/FYCS/TB_DJSKCBD.aspx?mnu_id=301");
+            b.Submit(null, Browser.Fields("lbxJH", "", "ddlstDX", "961"), "ddlstDX");
+            Db.Scalar("delete from tb_skjs where id = 961");
+            Assert.Equal("丁", Val(b, "txtXM"));
         }
     }
 }

@@ -85,7 +85,8 @@ namespace Tests
             b.Submit("btnAdd", Browser.Fields("ddlst_qx", "3", "ddlst_DX", "3", "txtSGLX", "T4小类", "ddlst_sgfs", "2", "txtJSDW", "元/米", "txtJG", "2100", "txtBZ", "T4备注"));
             Assert.Contains("<td>127枪</td><td>127弹</td><td>T4小类</td><td>油管输送</td><td>元/米</td><td>2100</td><td>T4备注</td>", b.Html);
             b.Submit(Row(b, "<td>T4小类</td>") + "$btnEditRow");
-            Assert.Equal("2100", b.FormFields()["txtJG"]);
+            var f = b.FormFields();
+            Assert.Equal("2100|3|3|2", f["txtJG"] + "|" + f["ddlst_qx"] + "|" + f["ddlst_DX"] + "|" + f["ddlst_sgfs"]);
             b.Submit("btnEdit", Browser.Fields("txtSGLX", "T4小类B", "txtJG", "2200"));
             Assert.Contains("<td>T4小类B</td><td>油管输送</td><td>元/米</td><td>2200</td>", b.Html);
             b.Submit("btnSearch", Browser.Fields("txtName", "127"));

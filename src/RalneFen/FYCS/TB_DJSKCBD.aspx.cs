@@ -123,8 +123,8 @@ namespace RalneFen.FYCS
                 if (secondeIndexOfXieGang >= 0)
                 {
                     str = str.Substring(secondeIndexOfXieGang + 1);
-                    int strIndexOfKuohao = strSelectXb.IndexOf("(");
-                    int strIndexOfKuohao2 = strSelectXb.IndexOf(")");
+                    int strIndexOfKuohao = str.IndexOf("(");
+                    int strIndexOfKuohao2 = str.IndexOf(")");
                     if (strIndexOfKuohao >= 0 && strIndexOfKuohao2 >= 0)
                     {
                         str = str.Substring(strIndexOfKuohao + 1, strIndexOfKuohao2 - strIndexOfKuohao - 1);
@@ -267,8 +267,8 @@ namespace RalneFen.FYCS
                 drInfo = drBll.GetModel(Int32.Parse(strid));
                 skgysjbModel = sgysjbBLL.GetModel(Int32.Parse(strid));
                 this.txtID.Value = hidId.Value;
-                // Needs a selected item in lbxJH, or SelectedItem is null.
-                this.txtJH.Text = lbxJH.SelectedItem.Text;
+                // Taken from the well record, as lbxJH loses its selection when a search or page change rebinds it.
+                this.txtJH.Text = skgysjbModel.JH;
                 // 1900-1-1 stands for no date and shows as blank.
                 this.txtSJRQ.Text = (drInfo.SJRQ == Convert.ToDateTime("1900-1-1") ? String.Empty : drInfo.SJRQ.ToString());
                 if (!string.IsNullOrEmpty(drInfo.SGFS))
@@ -285,9 +285,8 @@ namespace RalneFen.FYCS
                 // compare against it the same way.
                 this.txtJS.Text = (drInfo.JS == Int32.MinValue ? String.Empty : drInfo.JS.ToString());
                 if (!string.IsNullOrEmpty(drInfo.XM)) this.txtXM.Text = drInfo.XM.ToString(); else this.txtXM.Text = "";
-                // Rewrites the text of whichever item is selected; it does not select a matching
-                // item.
-                if (!string.IsNullOrEmpty(drInfo.DX)) this.ddlstDX.SelectedItem.Text = drInfo.DX.ToString(); else this.ddlstDX.SelectedItem.Text = "";
+                // Selects the first item with the stored text; with none stored, the blank first item.
+                if (!string.IsNullOrEmpty(drInfo.DX)) this.ddlstDX.SelectedIndex = this.ddlstDX.Items.IndexOf(this.ddlstDX.Items.FindByText(drInfo.DX.ToString())); else this.ddlstDX.SelectedIndex = 0;
                 if (!string.IsNullOrEmpty(drInfo.QX)) this.txtQX.Text = drInfo.QX.ToString(); else this.txtQX.Text = skgysjbModel.SKQX;
                 if (!string.IsNullOrEmpty(drInfo.ZYLQX)) this.txtZYLQX.Text = drInfo.ZYLQX.ToString(); else this.txtZYLQX.Text = "";
                 if (!string.IsNullOrEmpty(drInfo.FHLX)) this.txtFHLX.Text = drInfo.FHLX.ToString(); else this.txtFHLX.Text = skgysjbModel.TSSGLX;

@@ -50,13 +50,12 @@ namespace RalneFen.FYCS
                     if (!string.IsNullOrEmpty(table.Rows[0]["maxid"].ToString()))
                     {
                         // MAX over an empty table comes back as a DBNull, whose text is empty, so
-                        // maxID stays 0 and the first ID is 1.
+                        // maxID stays 0.
                         maxID = System.Int32.Parse(table.Rows[0]["maxid"].ToString());
                     }
                 }
                    
-                // The new ID is the current maximum plus one, read before the insert, so two saves
-                // made at the same time can compute the same ID.
+                // The stored ID is drawn from TB_SKJS_SEQ by the insert itself, not this maximum plus one.
                 tbc.ID = maxID + 1;
                 // The settlement record stores the selected display texts, not the values, so
                 // renaming a list entry does not change saved rows.
@@ -153,12 +152,11 @@ namespace RalneFen.FYCS
                 BELVIDEX.RENVETRO.BLL.TB_SKJSBLL bll = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
                 tb_skjs = bll.GetModel(skjsbh);
                 hidId.Value = (skjsbh).ToString();
-                // This sets the text of whichever item is selected by default, rather than
-                // selecting the stored item, so the list item is renamed to the saved value.
-                ddlst_qx.SelectedItem.Text = tb_skjs.SK_FS.ToString();
-                ddlst_DX.SelectedItem.Text = tb_skjs.SK_XM.ToString();
+                // Selects the first item of each list whose text is the stored value.
+                ddlst_qx.SelectedIndex = ddlst_qx.Items.IndexOf(ddlst_qx.Items.FindByText(tb_skjs.SK_FS.ToString()));
+                ddlst_DX.SelectedIndex = ddlst_DX.Items.IndexOf(ddlst_DX.Items.FindByText(tb_skjs.SK_XM.ToString()));
                 txtSGLX.Text = tb_skjs.SK_XM_XL.ToString();
-                ddlst_sgfs.SelectedItem.Text = tb_skjs.SK_XM_MX.ToString();  
+                ddlst_sgfs.SelectedIndex = ddlst_sgfs.Items.IndexOf(ddlst_sgfs.Items.FindByText(tb_skjs.SK_XM_MX.ToString()));
                 txtJSDW.Text = tb_skjs.JSDW.ToString();
                 // Int32.MinValue stands for an empty price and is shown as a blank box.
                 txtJG.Text = tb_skjs.JG == System.Int32.MinValue ? string.Empty : tb_skjs.JG.ToString();
