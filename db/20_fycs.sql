@@ -1,8 +1,9 @@
 -- Fee maintenance (price tables read by the single-well cost sheets) and the single-well perforation
--- cost sheet. Ids of the price tables are drawn by the pages as max+1; tb_djskcb.id is the well's
+-- cost sheet. Ids of the price tables are drawn by the inserts from their sequences; tb_djskcb.id is the well's
 -- skgysjb.id. Amounts are plain numeric, so a stored 4200 reads back as "4200" (the cost sheets
 -- select the travel fee by that text).
 
+CREATE SEQUENCE tb_clltf_seq START 100;
 CREATE TABLE tb_clltf (
   id numeric PRIMARY KEY,
   cllt varchar(50),
@@ -13,6 +14,7 @@ COMMENT ON COLUMN tb_clltf.id IS '编号';
 COMMENT ON COLUMN tb_clltf.cllt IS '车辆类别';
 COMMENT ON COLUMN tb_clltf.clltf IS '车辆路途费(元)';
 
+CREATE SEQUENCE tb_ddj_seq START 100;
 CREATE TABLE tb_ddj (
   id numeric PRIMARY KEY,
   dx varchar(50),
@@ -23,6 +25,7 @@ COMMENT ON COLUMN tb_ddj.id IS '编号';
 COMMENT ON COLUMN tb_ddj.dx IS '弹型';
 COMMENT ON COLUMN tb_ddj.ddj IS '弹单价(元/发)';
 
+CREATE SEQUENCE tb_qdj_seq START 100;
 CREATE TABLE tb_qdj (
   id numeric PRIMARY KEY,
   qx varchar(50),
@@ -39,6 +42,7 @@ COMMENT ON COLUMN tb_qdj.dx IS '弹型';
 COMMENT ON COLUMN tb_qdj.qdj IS '枪单价(元/米)';
 COMMENT ON COLUMN tb_qdj.ddj IS '弹单价(元/发)';
 
+CREATE SEQUENCE tb_sgfs_seq START 100;
 CREATE TABLE tb_sgfs (
   id numeric PRIMARY KEY,
   sgfs varchar(50)
@@ -47,6 +51,7 @@ COMMENT ON TABLE tb_sgfs IS '施工方式';
 COMMENT ON COLUMN tb_sgfs.id IS '编号';
 COMMENT ON COLUMN tb_sgfs.sgfs IS '施工方式';
 
+CREATE SEQUENCE tb_jslx_seq START 100;
 CREATE TABLE tb_jslx (
   id numeric PRIMARY KEY,
   jslx varchar(50)
@@ -55,6 +60,7 @@ COMMENT ON TABLE tb_jslx IS '结算类型';
 COMMENT ON COLUMN tb_jslx.id IS '编号';
 COMMENT ON COLUMN tb_jslx.jslx IS '结算类型';
 
+CREATE SEQUENCE tb_skjs_seq START 100;
 CREATE TABLE tb_skjs (
   id numeric PRIMARY KEY,
   sk_fs varchar(50),

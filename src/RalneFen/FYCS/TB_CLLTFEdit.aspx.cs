@@ -35,8 +35,7 @@ namespace RalneFen.FYCS
             {
                 TB_CLLTFInfo model = new TB_CLLTFInfo();
                 TB_CLLTFBLL yffpjlb = new TB_CLLTFBLL();
-                // The new ID is max(ID)+1, read before the insert. Two concurrent adds can get the
-                // same ID; with an empty table or a null max, the first ID is 1.
+                // The stored ID is drawn from TB_CLLTF_SEQ by the insert itself, not this max(ID)+1.
                 int num = 0;
                 DataTable dataTable = yffpjlb.getMaxID().Tables[0];
                 if (((dataTable != null) && (dataTable.Rows.Count > 0)) && !string.IsNullOrEmpty(dataTable.Rows[0]["maxid"].ToString()))

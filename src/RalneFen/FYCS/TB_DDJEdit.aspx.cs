@@ -62,8 +62,7 @@ namespace RalneFen.FYCS
                     if (!string.IsNullOrEmpty(dt.Rows[0]["maxid"].ToString()))
                         id = int.Parse(dt.Rows[0]["maxid"].ToString());
                 }
-                // The new ID is the current maximum plus one. For example, a maxid of 7 gives 8,
-                // and an empty table or a null maxid gives 1.
+                // The stored ID is drawn from TB_DDJ_SEQ by the insert itself, not this maximum plus one.
                 TB_DDJInfo.ID = id + 1;
                 TB_DDJInfo.DX = this.txtDX.Text.Trim();              
                 // A blank price leaves DDJ at the model default. Non-numeric text throws, and the

@@ -41,7 +41,7 @@ namespace RalneFen.FYCS
                 TB_QDJInfo info = new TB_QDJInfo();
                 BELVIDEX.RENVETRO.BLL.TB_QDJBLL bll = new BELVIDEX.RENVETRO.BLL.TB_QDJBLL();
                 int maxID = 0;
-                // A DBNull maximum has empty text, so numbering then starts at 1.
+                // A DBNull maximum has empty text, so maxID then stays 0.
                 DataTable table = bll.getMaxID().Tables[0];
                 if (table != null && table.Rows.Count > 0)
                 {
@@ -51,8 +51,7 @@ namespace RalneFen.FYCS
                     }
                 }
 
-                // The ID is the current maximum plus one and is not reserved, so two adds made at
-                // once may collide.
+                // The stored ID is drawn from TB_QDJ_SEQ by the insert itself, not this maximum plus one.
                 info.ID = maxID + 1;
                 info.QX = txtQX.Text.Trim();
                 if (!txtQDJ.Text.Trim().Equals(string.Empty))

@@ -22,7 +22,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         /// <summary>增加一条数据</summary>
         public bool Add(TB_CLLTFInfo model)
         {
-            string strSql = "insert into TB_CLLTF(ID,CLLT,CLLTF) values (:ID,:CLLT,:CLLTF)";
+            string strSql = "insert into TB_CLLTF(ID,CLLT,CLLTF) values (TB_CLLTF_SEQ.nextval,:CLLT,:CLLTF)";
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 

@@ -22,7 +22,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         /// <summary>增加一条数据</summary>
         public bool Add(TB_DDJInfo model)
         {
-            string strSql = "insert into TB_DDJ(ID,DX,DDJ) values (:ID,:DX,:DDJ)";
+            string strSql = "insert into TB_DDJ(ID,DX,DDJ) values (TB_DDJ_SEQ.nextval,:DX,:DDJ)";
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 

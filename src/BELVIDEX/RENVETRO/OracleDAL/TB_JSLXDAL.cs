@@ -22,7 +22,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         /// <summary>增加一条数据</summary>
         public bool Add(TB_JSLXInfo model)
         {
-            string strSql = "insert into TB_JSLX(ID,JSLX) values (:ID,:JSLX)";
+            string strSql = "insert into TB_JSLX(ID,JSLX) values (TB_JSLX_SEQ.nextval,:JSLX)";
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 

@@ -22,7 +22,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         /// <summary>增加一条数据</summary>
         public bool Add(TB_QDJInfo model)
         {
-            string strSql = "insert into TB_QDJ(ID,QX,ZYLQX,DX,QDJ,DDJ) values (:ID,:QX,:ZYLQX,:DX,:QDJ,:DDJ)";
+            string strSql = "insert into TB_QDJ(ID,QX,ZYLQX,DX,QDJ,DDJ) values (TB_QDJ_SEQ.nextval,:QX,:ZYLQX,:DX,:QDJ,:DDJ)";
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 

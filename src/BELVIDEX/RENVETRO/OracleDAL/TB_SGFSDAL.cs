@@ -22,7 +22,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         /// <summary>增加一条数据</summary>
         public bool Add(TB_SGFSInfo model)
         {
-            string strSql = "insert into TB_SGFS(ID,SGFS) values (:ID,:SGFS)";
+            string strSql = "insert into TB_SGFS(ID,SGFS) values (TB_SGFS_SEQ.nextval,:SGFS)";
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 

@@ -22,7 +22,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         /// <summary>增加一条数据</summary>
         public bool Add(TB_SKJSInfo model)
         {
-            string strSql = "insert into TB_SKJS(ID,SK_FS,SK_XM,SK_XM_XL,SK_XM_MX,JSDW,JG,BZ) values (:ID,:SK_FS,:SK_XM,:SK_XM_XL,:SK_XM_MX,:JSDW,:JG,:BZ)";
+            string strSql = "insert into TB_SKJS(ID,SK_FS,SK_XM,SK_XM_XL,SK_XM_MX,JSDW,JG,BZ) values (TB_SKJS_SEQ.nextval,:SK_FS,:SK_XM,:SK_XM_XL,:SK_XM_MX,:JSDW,:JG,:BZ)";
             return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
         }
 
