@@ -1,5 +1,6 @@
 using System.Data;
 using System.Data.OracleClient;
+using System.Linq;
 using System.Text;
 using BELVIDEX.RENVETRO.Model;
 using Maticsoft.DBUtility;
@@ -23,7 +24,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         public bool Add(TB_CLLTFInfo model)
         {
             string strSql = "insert into TB_CLLTF(ID,CLLT,CLLTF) values (TB_CLLTF_SEQ.nextval,:CLLT,:CLLTF)";
-            return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
+            return DbHelperOra.ExecuteSql(strSql, Parameters(model).Skip(1).ToArray()) > 0; // the sequence gives the ID
         }
 
         /// <summary>更新一条数据</summary>

@@ -1,5 +1,6 @@
 using System.Data;
 using System.Data.OracleClient;
+using System.Linq;
 using System.Text;
 using BELVIDEX.RENVETRO.Model;
 using Maticsoft.DBUtility;
@@ -23,7 +24,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         public bool Add(TB_QDJInfo model)
         {
             string strSql = "insert into TB_QDJ(ID,QX,ZYLQX,DX,QDJ,DDJ) values (TB_QDJ_SEQ.nextval,:QX,:ZYLQX,:DX,:QDJ,:DDJ)";
-            return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
+            return DbHelperOra.ExecuteSql(strSql, Parameters(model).Skip(1).ToArray()) > 0; // the sequence gives the ID
         }
 
         /// <summary>更新一条数据</summary>

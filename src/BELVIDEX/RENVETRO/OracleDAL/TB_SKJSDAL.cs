@@ -1,5 +1,6 @@
 using System.Data;
 using System.Data.OracleClient;
+using System.Linq;
 using System.Text;
 using BELVIDEX.RENVETRO.Model;
 using Maticsoft.DBUtility;
@@ -23,7 +24,7 @@ namespace BELVIDEX.RENVETRO.OracleDAL
         public bool Add(TB_SKJSInfo model)
         {
             string strSql = "insert into TB_SKJS(ID,SK_FS,SK_XM,SK_XM_XL,SK_XM_MX,JSDW,JG,BZ) values (TB_SKJS_SEQ.nextval,:SK_FS,:SK_XM,:SK_XM_XL,:SK_XM_MX,:JSDW,:JG,:BZ)";
-            return DbHelperOra.ExecuteSql(strSql, Parameters(model)) > 0;
+            return DbHelperOra.ExecuteSql(strSql, Parameters(model).Skip(1).ToArray()) > 0; // the sequence gives the ID
         }
 
         /// <summary>更新一条数据</summary>
