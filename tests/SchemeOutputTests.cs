@@ -96,6 +96,9 @@ namespace Tests
             var second = Get(b, "/DesignSchemeTempalte/Tempalte/%E6%B2%B9%E7%AE%A1%E4%BC%A0%E8%BE%93%E5%B0%84%E5%AD%94%E6%96%B9%E6%A1%88.doc");
             PostFile(b, "/FAXZ/WordBrowse.aspx?op=saveWordDoc&tempalteid=2&id=8801", "editfile", "a.doc", first);
             var id = Db.Scalar("select id from tb_fa where jing_id = 8801 and sjr_code = 'admin' and shenhe = 0");
+            // A save that fails says so.
+            PostFile(b, "/FAXZ/WordBrowse.aspx?op=saveWordDoc&tempalteid=2&id=x", "editfile", "a.doc", first);
+            Assert.Contains("Input string was not in a correct format", b.Html);
             // In audit the document is replaced in the same row.
             PostFile(b, "/FAXZ/WordBrowse.aspx?op=saveWordDoc&audit=1&tempalteid=2&id=8801", "editfile", "a.doc", second);
             Assert.Equal(id, Db.Scalar("select id from tb_fa where jing_id = 8801"));
@@ -135,6 +138,10 @@ namespace Tests
                 "DesignSchemeTempalte/Tempalte/t8压力+压力开孔（30-60）.doc");
             try { Assert.Equal("{\"d\":\"压力+压力开孔30-60\"}", call("GetFJ", "{\"tmp_id\":\"" + tmp + "\"}")); }
             finally { Db.Scalar("delete from tb_template_menu where tmp_id = @p0", tmp); }
+            tmp = Db.Scalar("insert into tb_template_menu (tmp_fid, tmp_mc, tmp_url, typ_code) values (8800, 't8开孔模板', @p0, 30) returning tmp_id",
+                "DesignSchemeTempalte/Tempalte/t8压力+压力开孔（60-120）+（30-60）.doc");
+            try { Assert.Equal("{\"d\":\"压力+压力开孔（60-120）+（30-60）\"}", call("GetFJ", "{\"tmp_id\":\"" + tmp + "\"}")); }
+            finally { Db.Scalar("delete from tb_template_menu where tmp_id = @p0", tmp); }
         }
 
         [Fact]
@@ -152,6 +159,50 @@ namespace Tests
                 Assert.Equal("t8盐水", Db.Scalar("select wjymc from skgysjb where id = 1012"));
             }
             finally { Db.Scalar("update skgysjb set wjymc = '清水' where id = 1012"); }
+        }
+
+        [Fact]
+        public void TemplateSignedForEditingIsSubmitted()
+        {
+            var b = Browser.LogIn();
+            Db.Scalar("delete from tb_fa where jing_id = 8803");
+            b.Open("/FAXZ/WordBrowse.aspx?op=browseFromLFS&tempalteid=2&id=8803&data=x&cs=y");
+            b.Submit("btnSubmit");
+            Assert.Matches("w:name=\"first\"[^>]*><w:r><w:drawing\\b", DocXml((byte[])Db.Scalar("select word_doc from tb_fa where jing_id = 8803")));
+            Db.Scalar("delete from tb_fa where jing_id = 8803");
+        }
+
+        [Fact]
+        public void FormulaVariableTextStaysText()
+        {
+            // The variables read text fields (102枪, S3-8-11): each goes into its formula as a string, not as code.
+            Db.Scalar("insert into tb_formula (name, value) values ('t8公式', 't8变量'), ('t8公式2', 't8变量');" +
+                "insert into tb_formula_var (name, bkname, tablename, pkfieldname, fieldname) values ('t8公式', 't8变量', 'SKGYSJB', 'JH', 'SKQX'), ('t8公式2', 't8变量', 'SKGYSJB', 'ID', 'JH');" +
+                "insert into tb_bookmark (faid, name, formula, x, y) values (1, 't8书签', 't8公式', null, null), (3, 't8书签', 't8公式2', 7, 2)");
+            try
+            {
+                var b = Browser.LogIn();
+                Assert.Contains("value=\"102枪\" name=\"gv$ctl04$txtValue\"", b.Open(Facx));
+                b.Open("/FAXZ/ExcelBrowse.aspx?tempalteid=3&id=1012");
+                Assert.Equal("S3-8-11", b.FormFields()["FpSpread2$r6c1"]);
+            }
+            finally { Db.Scalar("delete from tb_formula where name like 't8%'; delete from tb_formula_var where name like 't8%'; delete from tb_bookmark where name = 't8书签'"); }
+        }
+
+        [Fact]
+        public void WorkbookWithoutImageFolderIsFilled()
+        {
+            // The workbook is uploaded beside the Word templates, where it has no image folder.
+            var b = Browser.LogIn();
+            PostFile(b, "/Handlers/Upload.ashx", "file", "t8无图.xls", Get(b, "/Files/%E6%B2%B9%E7%AE%A1%E4%BC%A0%E8%BE%93%E5%B0%84%E5%AD%94%E6%96%B9%E6%A1%88.xls"),
+                Browser.Fields("name", "t8无图.xls", "TmpID", "8800"));
+            var tmp = Db.Scalar("update tb_template_menu set tmp_mc = '../DesignSchemeTempalte/Tempalte/t8无图' where tmp_mc = 't8无图.xls' returning tmp_id");
+            try
+            {
+                b.Open("/FAXZ/ExcelBrowse.aspx?tempalteid=" + tmp + "&id=1012");
+                Assert.Equal(DateTime.Now.ToString("yyyy年MM月dd日"), b.FormFields()["FpSpread2$r46c3"]);
+            }
+            finally { Db.Scalar("delete from tb_template_menu where tmp_id = @p0", tmp); }
         }
 
         [Fact]

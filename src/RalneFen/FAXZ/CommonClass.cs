@@ -161,6 +161,19 @@ namespace RalneFen.FAXZ
                       "Console.Write( ";
         private string postfix = ");}}";
 
+        // A variable's value goes into the formula as data: a number as its literal, other text as a string
+        // literal of \u escapes, which no later variable name can match inside.
+        public static string Literal(string value)
+        {
+            decimal number;
+            if (decimal.TryParse(value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+                return number.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("\"");
+            foreach (char c in value)
+                sb.AppendFormat("\\u{0:X4}", (int)c);
+            return sb.Append('"').ToString();
+        }
+
         public string ComplileAndRun(string input, out bool hasError)
         {
             hasError = false;
@@ -200,13 +213,18 @@ namespace RalneFen.FAXZ
 
             Console.SetOut(sout);
 
+            try
+            {
             Type driver = r.CompiledAssembly.GetType("Driver");
 
             driver.InvokeMember( "Run",System.Reflection.BindingFlags.Static |
          System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.InvokeMethod,
          null,null, null);
-
+            }
+            finally
+            {
             Console.SetOut(saveout);
+            }
 
             output = sout.ToString();
             return output;

@@ -32,8 +32,8 @@ namespace RalneFen.FAXZ
                     Session["jing_id"] = strJingId;
 
                     string strSql = "select tmp_mc from tb_template_menu t where tmp_id=" + ToSqlNumber(strTemplateId);
-                    // If the template id is unknown, Rows[0] throws and the outer catch leaves the
-                    // page empty.
+                    // If the template id is unknown, Rows[0] throws and the outer catch shows its
+                    // message on the empty page.
                     string tmpname = OracleHelper.Query(strSql).Tables[0].Rows[0][0].ToString();
                     FpSpread2.OpenExcel(Server.MapPath("~/") + "Files/" + tmpname + ".xls");
                     // Each page holds 49 rows; ListBox1_SelectedIndexChanged divides a row number
@@ -68,10 +68,10 @@ namespace RalneFen.FAXZ
                 }
 
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
-                // Any failure during first load is swallowed and the page renders without data or
-                // an error message.
+                // Any failure during first load is shown, and the page renders without data.
+                Response.Write(HttpUtility.HtmlEncode(ex.Message));
                 return;
             }
         }
@@ -92,7 +92,7 @@ namespace RalneFen.FAXZ
         public void fileExcecDoc(string path)
         {
             DirectoryInfo dir = new DirectoryInfo(path);
-            FileInfo[] fileArr = dir.GetFiles();
+            FileInfo[] fileArr = dir.Exists ? dir.GetFiles() : new FileInfo[0];
             for (int i = 0; i < fileArr.Length; i++)
             {
                 FileInfo f = fileArr[i];
@@ -212,7 +212,7 @@ namespace RalneFen.FAXZ
                             // the result is compiled and run. A missing row throws, which stops
                             // the whole fill without the remaining values.
                             string varValue = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
-                            _formula = _formula.Replace(bkName, varValue);
+                            _formula = _formula.Replace(bkName, CodeDriver.Literal(varValue));
                         }
                         CodeDriver cd = new CodeDriver();
                         bool blSuccess;

@@ -88,7 +88,7 @@ namespace RalneFen.FAXZ
                             string pkfield = row1["PKFIELDNAME"].ToString();
                             string sql = " select " + fieldname + " from " + tablename + " where " + pkfield + "='" + pkValue.Replace("'", "''") + "' ";
                             string valuestr = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
-                            script = script.Replace(bkname, valuestr);
+                            script = script.Replace(bkname, CodeDriver.Literal(valuestr));
                         }
                         CodeDriver codeDriver = new CodeDriver();
                         bool compiled;

@@ -33,7 +33,7 @@ namespace RalneFen.FAXZ
             switch (onlyPubID)
             {
                 case "saveWordDoc":
-                    insertNewSchemeToOracle();
+                    Response.Write(HttpUtility.HtmlEncode(insertNewSchemeToOracle()));
                     break;
                 case "browsefromDB":
                     browseFromDB();
@@ -86,19 +86,19 @@ namespace RalneFen.FAXZ
             string TmpUrl = OracleHelper.Query(strSql).Tables[0].Rows[0]["TMP_URL"].ToString();
             if (!string.IsNullOrEmpty(TmpUrl))
             {
-                if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("（30-60）.doc") != -1)
+                if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("开孔（30-60）.doc") != -1)
                 {
                     fs = "压力+压力开孔30-60";
                 }
-                else if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("（60-120）.doc") != -1)
+                else if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("开孔（60-120）.doc") != -1)
                 {
                     fs = "压力+压力开孔60-120";
                 }
-                else if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("（60-120）+（30-60）.doc") != -1)
+                else if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("开孔（60-120）+（30-60）.doc") != -1)
                 {
                     fs = "压力+压力开孔（60-120）+（30-60）";
                 }
-                else if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("（30+60）+（30-60）+（30-60）.doc") != -1)
+                else if (TmpUrl.IndexOf("压力+压力开孔") != -1 && TmpUrl.IndexOf("开孔（30+60）+（30-60）+（30-60）.doc") != -1)
                 {
                     fs = "压力+压力开孔（30+60）+（30-60）+（30-60）";
                 }
@@ -315,8 +315,8 @@ namespace RalneFen.FAXZ
             { pic += ".jpg"; }
             else { pic += ".png"; }
             sh.InsertImage(pic);
-            dd.Save(Server.MapPath("~/tmp.doc"));
-            localPath = "tmp.doc";
+            localPath = Guid.NewGuid().ToString("N") + ".doc";
+            dd.Save(Server.MapPath("~/tempDoc/") + localPath);
             Response.Cookies["bookMarkAndData"].Value = Microsoft.JScript.GlobalObject.escape(data);
             localPath = localPath.Replace('\\', '/');
             Response.Redirect("WordBrowse.aspx?tempalteid=" + tempalteid + "&id=" + id + "&name=" + Server.UrlEncode(localPath)+"&cs="+cs);
@@ -447,7 +447,7 @@ namespace RalneFen.FAXZ
                 youg_gg = "";
                 for (int i = 0; i < stryouguan.Length; i++)
                 {
-                    if (char.IsNumber(stryouguan[i]))//如果是数字 
+                    if (char.IsNumber(stryouguan[i]) || stryouguan[i] == '.')//如果是数字或小数点
                         youg_gg += stryouguan[i];
                     else
                     {
@@ -455,7 +455,7 @@ namespace RalneFen.FAXZ
                             break;
                     }
                 }
-                youg_gg = string.Format("{0:0}", (int)(Convert.ToSingle(youg_gg) + 0.5));
+                youg_gg = string.Format("{0:0}", (int)(Convert.ToSingle(youg_gg, System.Globalization.CultureInfo.InvariantCulture) + 0.5));
             }
 
             tempDocument.Range.Bookmarks["起爆装置接头"].Text = gq_gg;
@@ -511,7 +511,7 @@ namespace RalneFen.FAXZ
 
                         string strValue = OracleHelper.Query(" select " + strFieldName + " from " + strTableName + " where " + pkfieldName + "='" + safePk + "' ").Tables[0].Rows[0][0].ToString();
                         //把公式变量替换成对应的值
-                        value = value.Replace(strBkName, strValue);
+                        value = value.Replace(strBkName, CodeDriver.Literal(strValue));
                     }
                     CodeDriver cd = new CodeDriver();
                     //动态编译并执行code方法返回结果
@@ -704,9 +704,7 @@ namespace RalneFen.FAXZ
                 {
                     return;
                 }
-                FileStream fs = new FileStream(name, FileMode.Open);
-                byte[] bytes = new byte[fs.Length];
-                fs.Read(bytes, 0, (int)fs.Length);
+                byte[] bytes = File.ReadAllBytes(name);
 
                 string selectCmd = "select * from  tb_fa  where JING_ID=" + Convert.ToInt32(id) + " and tmp_id= " + Convert.ToInt32(tempalteid);
                 DataTable dt = OracleHelper.Query(selectCmd).Tables[0];
