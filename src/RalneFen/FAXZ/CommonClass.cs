@@ -106,8 +106,11 @@ namespace RalneFen.FAXZ
                                             }
                                             else
                                             {
-                                                System.Drawing.Bitmap b = new System.Drawing.Bitmap(image);
-                                                b.Save(path);
+                                                using (image)
+                                                using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(image))
+                                                {
+                                                    b.Save(path);
+                                                }
                                             }
                                         }
 
