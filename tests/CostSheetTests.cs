@@ -111,6 +111,7 @@ namespace Tests
             Assert.StartsWith("{\"total\":2, \"rows\":[{", b.Html);
             Assert.Contains("\"JH\":\"G13-22\"", b.Html);
             Assert.DoesNotContain("G13-21", b.Html);
+            Assert.StartsWith("{\"total\":", b.Post("/Handlers/DJSKCBHandler.aspx", Browser.Fields("rows", "1")));
         }
 
         [Fact]

@@ -107,6 +107,7 @@ namespace Tests
             var b = Browser.LogIn();
             string wells = b.Post("/Handlers/SchemeDesignHandler.aspx?op=getschemedesignwell", Browser.Fields("jh", "T9-DW", "rows", "15", "page", "1"));
             Assert.StartsWith("{\"total\":1, \"rows\":[{\"ID\":9903", wells);
+            Assert.StartsWith("{\"total\":", b.Post("/Handlers/SchemeDesignHandler.aspx?op=getschemedesignwell", Browser.Fields("rows", "1")));
             string tree = b.Open("/Handlers/SchemeDesignHandler.aspx?op=gettemplatetree&pid=1");
             Assert.Contains("\"_parentId\":1,\"TMP_MC\":\"电缆射孔方案\"", tree);
             Assert.Contains("\"TMP_MC\":\"油管传输射孔方案\"", tree);

@@ -179,6 +179,8 @@ namespace Tests
             }
             Assert.Equal(data, Get(b, "/" + Uri.EscapeUriString(url)));
             Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select count(*) from tb_template_menu where tmp_url = @p0 and tmp_fid = 8800", url)));
+            var txt = new Dictionary<string, string> { { "name", "t8说明.txt" }, { "chunk", "0" }, { "chunks", "1" }, { "TmpID", "8800" } };
+            Assert.Contains("\"error\"", PostFile(b, "/Handlers/Upload.ashx", "file", "t8说明.txt", data, txt).Content.ReadAsStringAsync().Result);
             Db.Scalar("delete from tb_template_menu where tmp_url = @p0", url);
         }
     }

@@ -22,7 +22,7 @@ namespace RalneFen.Handlers
             int rows, page,total;
             // Request.Form["jh"] may be absent; the value is unescaped before the quote, backslash
             // and ampersand characters are stripped from it.
-            String jh = Uri.UnescapeDataString(Request.Form["jh"]);
+            String jh = Uri.UnescapeDataString(Request.Form["jh"] ?? "");
             int.TryParse(Request.Form["rows"], out rows);
             int.TryParse(Request.Form["page"], out page);
             // An unparsed or zero page size falls back to 15 rows, and page 0 falls back to the

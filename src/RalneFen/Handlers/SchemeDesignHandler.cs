@@ -32,7 +32,7 @@ namespace RalneFen.Handlers
             {
                 //根据井号编码获取方案设计基础信息列表
                 case "getschemedesignwell":
-                    wellCode = Uri.UnescapeDataString(Request.Form["jh"]);
+                    wellCode = Uri.UnescapeDataString(Request.Form["jh"] ?? "");
                     int.TryParse(Request.Form["rows"], out rows);
                     int.TryParse(Request.Form["page"], out page);
                     if (rows == 0) rows = 15;

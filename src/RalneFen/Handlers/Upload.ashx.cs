@@ -28,6 +28,8 @@ namespace RalneFen.Handlers
             string folderPrefix = targetFolder.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             if (!targetPath.StartsWith(folderPrefix, StringComparison.OrdinalIgnoreCase))
                 throw new ArgumentException("Invalid file name", "name");
+            if (!new[] { ".doc", ".docx" }.Contains(Path.GetExtension(fileName).ToLower()))
+                throw new ArgumentException("Invalid file type");
             using (FileStream fs = new FileStream(targetPath, currentChunk == 0 ? FileMode.Create : FileMode.Append))
             {
                 #region Read Stream
