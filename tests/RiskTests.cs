@@ -140,7 +140,27 @@ namespace Tests
             }
             Assert.Equal("YXHD/RT7偏高/1/2/3", Q("select string_agg(cname||'/'||describe||'/'||vstart||'/'||vend||'/'||nlevel, ';') from risk_table where id::text = @p0", id));
             Assert.Contains("\"Name\": \"RT7偏高\", \"Type\": \"\",\"Precision\": \"\", \"Start\": \"1\",\"End\": \"2\",\"Level\": \"3\"", b.Open(H + "x&name=TB_EXCEPTION_INFO"));
+            string tooLong = ("{'id':" + id + ",'Describe':'RT7','Start':'" + new string('1', 60) + "','End':'2','Level':'3'}").Replace("'", "\\\"");
+            Assert.NotEqual("OK", call("updateNode", "{\"nodeData\":\"" + tooLong + "\",\"pCname\":\"YXHD\",\"Tname\":\"TB_EXCEPTION_INFO\"}"));
+            Assert.Equal("{\"rows\":[]}", b.Open(H + "x&name=RT7_NONE"));
             Q("delete from risk_table where id::text = @p0", id);
+        }
+
+        [Fact]
+        public void WellPageUploadTakesAWorkbookAndAnswersOnce()
+        {
+            var b = Browser.LogIn();
+            Func<string, string> upload = name =>
+            {
+                var mp = new MultipartFormDataContent();
+                mp.Add(new ByteArrayContent(Workbook(new object[] { "井号" })), "file", name);
+                b.Send(new HttpRequestMessage(HttpMethod.Post, new Uri(new Uri(Browser.Site), "/RiskDB/FormAction.aspx?action=upload")) { Content = mp });
+                return b.Html;
+            };
+            Assert.DoesNotContain(Ok, upload("rt10.xlsx"));
+            Assert.Contains("'/FileUpLoad/rt10.xlsx'", b.Html);
+            Assert.Contains("status : 'error'", upload("rt10.txt"));
+            Assert.Contains("\"success\":false", Post(b, "/RiskDB/FormAction.aspx?action=upload"));
         }
 
         static string Upload(byte[] workbook, string fileName)

@@ -82,6 +82,7 @@ namespace RalneFen.RiskDB
             catch (Exception xx)
             {
                 string exp = xx.Message;
+                return exp;
             }
             return "OK";
         }

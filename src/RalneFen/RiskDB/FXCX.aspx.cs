@@ -115,13 +115,14 @@ namespace RalneFen.RiskDB
                 OracleHelper.ExecuteSqlTran(arrayListStr);
                 base.Response.Write("<script>alert('文件导入成功')</script>");
                 // Response.End stops the request by throwing ThreadAbortException; the catch below
-                // also catches it and discards it, along with any SQL error, so a failure shows no
-                // message.
+                // also catches it and lets it pass, and tells any SQL error with an alert.
                 base.Response.End();
             }
             catch (Exception exception)
             {
                 string str4 = exception.Message;
+                if (!(exception is System.Threading.ThreadAbortException))
+                    base.Response.Write("<script>alert('文件导入失败')</script>");
             }
         }
 
@@ -154,6 +155,7 @@ namespace RalneFen.RiskDB
                 // The handler is attached only on a first request, not on postbacks, so uploads
                 // reach it only through requests that are not postbacks.
                 this.FileUploader1.FileReceived += new EventHandler<com.flajaxian.FileReceivedEventArgs>(this.FileUploader1_FileReceived);
+                lock (dic_col_par)
                 if (dic_col_par.Count == 0)
                 {
                     dic_col_par.Add("厂别", "cb");
@@ -174,6 +176,7 @@ namespace RalneFen.RiskDB
                     dic_col_par.Add("有效渗透率", "yxstl");
                     dic_col_par.Add("完井液密度", "wjymd");
                 }
+                lock (dic_type_par)
                 if (dic_type_par.Count == 0)
                 {
                     dic_type_par.Add("厂别", true);

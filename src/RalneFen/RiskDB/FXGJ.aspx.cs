@@ -22,6 +22,7 @@ namespace RalneFen.RiskDB
         {
             if (!IsPostBack)
             {
+                lock (dic_col_par)
                 if (dic_col_par.Count == 0)
                 {
                     dic_col_par.Add("厂别", "cb");
@@ -45,6 +46,7 @@ namespace RalneFen.RiskDB
 
                 // This map must hold the same labels as dic_col_par; a label added to one needs an
                 // entry in the other.
+                lock (dic_type_par)
                 if (dic_type_par.Count == 0)
                 {
                     // Add true if the field are dictionary type, otherwise add false

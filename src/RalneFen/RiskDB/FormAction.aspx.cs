@@ -71,6 +71,7 @@ namespace RalneFen.RiskDB
                         break;
                     case "upload":
                         SaveFile();
+                        json = "{\"success\":false, \"msg\":\"" + "请选择上传文件" + "\"}";//收到文件时SaveFile自己应答并结束
                         break;
                 }
                 Response.ContentType = "text/plain";
@@ -93,7 +94,7 @@ namespace RalneFen.RiskDB
         }
 
         /// <summary>
-        /// 文件上传，文件存储到根目录下的FileUpload文件夹里面
+        /// 文件上传（Excel工作簿），文件存储到根目录下的FileUpload文件夹里面
         /// </summary>
         protected void SaveFile()
         {
@@ -106,6 +107,8 @@ namespace RalneFen.RiskDB
                
                 try
                 {
+                    if (Array.IndexOf(new[] { ".xls", ".xlsx" }, Path.GetExtension(fileName).ToLower()) < 0)
+                        throw new Exception("不支持该文件格式");
                     postedFile.SaveAs(path + fileName);
                     Response.Write(@"{
                     status : 'success', 
@@ -122,6 +125,7 @@ namespace RalneFen.RiskDB
                 }");
                     Response.End();
                 }
+                Response.End();
 
             }
         }

@@ -29,7 +29,7 @@ namespace RalneFen.RiskDB
                 if (context.Request.QueryString["op"] == "SaveRiskBlockInfo")
                 {
                     SaveRiskBlockInfo(context);
-                    context.Response.Write("保存成功！");
+                    context.Response.Write("保存失败！");//保存成功时SaveRiskBlockInfo已写出新id并结束应答
                 }
                 else if (context.Request.QueryString["op"] == "queryrisk")
                 {
@@ -87,6 +87,7 @@ namespace RalneFen.RiskDB
             catch (Exception e)
             {
                 var errmsg = e.Message;
+                throw;
             }
         }
 
@@ -209,7 +210,7 @@ namespace RalneFen.RiskDB
 
 
             
-            if (sb.Length > 1)
+            if (sb[sb.Length - 1] == ',')
             {
                 sb = sb.Remove(sb.Length - 1, 1);
             }
@@ -273,6 +274,7 @@ namespace RalneFen.RiskDB
 
                     r.MakeEmpty();
                     r.Union(gp);
+                    r.Dispose();
                     region.Add(gp);
                     rank.Add(Convert.ToInt32(dr["rank"].ToString()));
                     block_id.Add(Convert.ToInt32(dr["id"].ToString()));
@@ -307,9 +309,11 @@ namespace RalneFen.RiskDB
                 }
 
                 DbHelperOra.ExecuteSqlTran(sqllist);
+                foreach (GraphicsPath g in region) g.Dispose();
             }
             catch (Exception e)
             {
+                throw;
             }
         }
 

@@ -48,6 +48,7 @@ namespace RalneFen.RiskDB
             catch (Exception ex)
             {
                 string log = ex.Message;
+                throw;
             }
         }
 
