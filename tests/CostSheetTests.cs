@@ -62,6 +62,7 @@ namespace Tests
             b.Submit(null, Browser.Fields("lbxJH", "1007"), "lbxJH");
             Assert.Equal("11.2", Val(b, "txt_SKHD"));
             Assert.Equal("一类车", Selected(b, "ddlst_CLLTF"));
+            Assert.Contains("<option selected=\"selected\" value=\"1\">102弹</option>", List(b, "ddlst_DX"));
             b.Submit(null, Browser.Fields("ddlst_QX", "127枪"), "ddlst_QX");
             Assert.Contains(">38g</option>", List(b, "ddlst_ZYLQX"));
             Assert.DoesNotContain(">25g</option>", List(b, "ddlst_ZYLQX"));
@@ -69,7 +70,13 @@ namespace Tests
             b.Submit(null, Browser.Fields("ddlst_ZYLQX", "25g"), "ddlst_ZYLQX");
             Assert.Equal("95", Val(b, "txtDDJ"));
             Assert.Equal("1850", Val(b, "txtQDJ"));
+            b.Submit(null, Browser.Fields("DropDownList3", "2", "DropDownList4", "电缆输送"), "DropDownList3");
+            b.Submit(null, Browser.Fields("DropDownList3", "1"), "DropDownList3");
+            Assert.Equal("17640", Val(b, "txtDJSRDB"));
             b.Submit(null, Browser.Fields("ddlst_SGFS", "电缆输送"), "ddlst_SGFS");
+            Assert.Equal("17640", Val(b, "txtDJSR"));
+            b.Submit(null, Browser.Fields("ddlst_CLLTF", "6600"), "ddlst_CLLTF");
+            b.Submit(null, Browser.Fields("ddlst_CLLTF", "4200"), "ddlst_CLLTF");
             Assert.Equal("17640", Val(b, "txtDJSR"));
             var sheet = Sheet("2024-05-09", "180", "11.2", "1000", "500", "17100", "17100", "20720", "20720", "0", "0", "37820", "500", "39320", "59834.35", "-42194.35");
             sheet["ddlstJSLX"] = "分项结算";
@@ -88,9 +95,13 @@ namespace Tests
             b.Submit("btnRefresh", Browser.Fields("hidId", "1003"));
             Assert.Equal("G13-21", Val(b, "txtJH"));
             Assert.Equal("16.5", Val(b, "txtJD"));
+            Assert.Contains("<option selected=\"selected\" value=\"1\">102弹</option>", List(b, "ddlst_DX"));
             Assert.Equal("4200", Regex.Match(b.Html, "<option selected=\"selected\" value=\"(\\d+)\">一类车").Groups[1].Value);
             b.Submit(null, Browser.Fields("DropDownList2", "32g", "DropDownList4", "复合管输"), "DropDownList4");
             Assert.Equal("33900", Val(b, "txtDJSRDB"));
+            b.Submit(null, Browser.Fields("ddlst_SGFS", "复合管输", "ddlst_CLLTF", "6600"), "ddlst_CLLTF");
+            b.Submit(null, Browser.Fields("ddlst_CLLTF", "4200"), "ddlst_CLLTF");
+            Assert.Equal("33900", Val(b, "txtDJSR"));
             var sheet = Sheet("2024-05-10", "200", "16.5", "1200", "600", "22000", "22000", "34650", "34650", "0", "0", "56650", "600", "58450", "78964.35", "-45064.35");
             sheet["txtDDJ"] = "110";
             sheet["txtQDJ"] = "2100";
@@ -101,6 +112,23 @@ namespace Tests
             b.Submit("btnAdd", sheet);
             Assert.Equal("添加成功", Msg(b));
             Assert.Equal("G13-21|2024-05-10|16.5|33900|78964.35", Db.Scalar("select jh||'|'||to_char(sjrq,'yyyy-mm-dd')||'|'||skhd||'|'||djsr||'|'||djcb from tb_djskcb where id = 1003"));
+        }
+
+        [Fact]
+        public void D2_D3_BlankEntriesCountAsZero()
+        {
+            Db.Scalar("delete from tb_djskcb where id = 1005");
+            var blanks = Browser.Fields("ddlst_DX", "", "ddlst_CLLTF", "", "DropDownList1", "127枪", "DropDownList3", "2", "DropDownList4", "油管输送");
+            var b = Browser.LogIn();
+            b.Open("/FYCS/TB_DJSKCBDNEW1.aspx?mnu_id=303");
+            b.Submit("btnRefresh", Browser.Fields("hidId", "1005"));
+            b.Submit(null, blanks, "DropDownList4");
+            Assert.Equal("18600", Val(b, "txtDJSRDB"));
+            b.Open("/FYCS/TB_DJSKCBDNEW.aspx?mnu_id=302");
+            b.Submit(null, Browser.Fields("lbxJH", "1005"), "lbxJH");
+            blanks["txt_SKHD"] = "";
+            b.Submit(null, blanks, "DropDownList4");
+            Assert.Equal("0", Val(b, "txtDJSRDB"));
         }
 
         [Fact]

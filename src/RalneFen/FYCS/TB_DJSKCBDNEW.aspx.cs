@@ -117,6 +117,7 @@ namespace RalneFen.FYCS
         protected void ddlstDX_SelectedIndexChanged(object sender, EventArgs e)
         {
             string selectedValue = this.ddlst_DX.SelectedValue.Trim();
+            if (string.IsNullOrEmpty(selectedValue)) return;
             TB_SKJSBLL skjsBll = new TB_SKJSBLL();
             TB_SKJSInfo skjsMedel = skjsBll.GetModel(int.Parse(selectedValue));
             string SK_XM_XL = skjsMedel.SK_XM_XL.Trim();
@@ -251,9 +252,9 @@ namespace RalneFen.FYCS
             }
             if (!string.IsNullOrEmpty(jg))
             {
-                double dbdays = System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                double dbdays = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
                 double dbdjc = System.Convert.ToDouble(jg);
-                double dblltf = System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
+                double dblltf = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? 0 : System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
                 this.txtDJSRDB.Text = (dbdays * dbdjc + dblltf).ToString();
             }
 
@@ -276,7 +277,7 @@ namespace RalneFen.FYCS
             }
             if (!string.IsNullOrEmpty(SK_CB))
             {
-                double iSkje_Day = System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                double iSkje_Day = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
                 double iSkje_SKCB = System.Convert.ToDouble(SK_CB);
                 // Itemised income starts as SKHD × JG, for example 120 × 50 = 6000.
                 this.txtDJSR.Text = (iSkje_Day * iSkje_SKCB).ToString();
@@ -322,11 +323,9 @@ namespace RalneFen.FYCS
             this.txtQDJDB.Text = qdj;
             //获取工艺参数
             string txtsklx = this.txt_LX.Text.Trim();
-            string skjs = this.ddlst_SGFS.SelectedItem.Text.Trim();
+            string skjs = this.DropDownList4.SelectedItem.Text.Trim();
             string jg = string.Empty;
             TB_SKJSBLL SKJSBLL = new TB_SKJSBLL();
-            // Unlike DropDownList4_SelectedIndexChanged, SK_XM_MX here comes from ddlst_SGFS, not
-            // DropDownList4.
             System.Data.DataTable dataSKJS = SKJSBLL.GetList(" SK_FS ='" + qx.Replace("'", "''") + "' AND SK_XM='" + dx.Replace("'", "''") + "' AND SK_XM_XL ='" + txtsklx.Replace("'", "''") + "' AND SK_XM_MX='" + skjs.Replace("'", "''") + "'").Tables[0];
             if (dataSKJS.Rows.Count > 0)
             {
@@ -334,45 +333,20 @@ namespace RalneFen.FYCS
             }
             if (!string.IsNullOrEmpty(jg))
             {
-                double dbdays = System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                double dbdays = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
                 double dbdjc = System.Convert.ToDouble(jg);
-                double dblltf = System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
+                double dblltf = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? 0 : System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
                 this.txtDJSRDB.Text = (dbdays * dbdjc + dblltf).ToString();
             }
         }
 
         /// <summary>
-        /// Each change adds the newly selected CLLTF value to whatever txtDJSR already shows.
-        /// Nothing is recomputed from SKHD and JG, so changing the selection twice adds twice.
+        /// Each change recomputes txtDJSR as SKHD × JG plus the newly selected CLLTF, as a change of
+        /// the construction method does, so changing the selection twice adds the fee once.
         /// </summary>
         protected void ddlst_CLLTF_SelectedIndexChanged(object sender, EventArgs e)
         {
-            double strJCGLGCP;
-            double strJSGLGCP;
-
-            bool isChoose_6600 = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? false : true;
-            if (isChoose_6600 == true)
-            {
-                strJCGLGCP = System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
-
-                bool isChoose_JSGLGC = string.IsNullOrEmpty(this.txtDJSR.Text.Trim()) ? false : true;
-                if (isChoose_JSGLGC == true)
-                {
-                    strJSGLGCP = System.Convert.ToDouble(this.txtDJSR.Text.Trim());
-                    this.txtDJSR.Text = (strJCGLGCP + strJSGLGCP).ToString();
-                }
-            }
-            else
-            {
-                strJCGLGCP = 0;
-
-                bool isChoose_JSGLGC = string.IsNullOrEmpty(this.txtDJSR.Text.Trim()) ? false : true;
-                if (isChoose_JSGLGC == true)
-                {
-                    strJSGLGCP = System.Convert.ToDouble(this.txtDJSR.Text.Trim());
-                    this.txtDJSR.Text = (strJCGLGCP + strJSGLGCP).ToString();
-                }
-            }
+            ddlst_SGFS_SelectedIndexChanged(sender, e);
       }
         /// <summary>
         /// Package-price calculation. It copies the itemised quantities into the DB boxes, then
@@ -738,22 +712,20 @@ namespace RalneFen.FYCS
                 // the lines below it becomes an empty box or a fallback value.
                 this.txtJS.Text = (model.JS == int.MinValue) ? "0" : model.JS.ToString();
 
-                // Assigning SelectedItem.Text renames the currently selected entry instead of
-                // selecting a matching one.
                 if (!string.IsNullOrEmpty(model.DX))
-                    this.ddlst_DX.SelectedItem.Text = model.DX.ToString();
+                    this.ddlst_DX.SelectedIndex = this.ddlst_DX.Items.IndexOf(this.ddlst_DX.Items.FindByText(model.DX.ToString()));
                 else
-                    this.ddlst_DX.SelectedItem.Text = gysjbMode.SKDX;
+                    this.ddlst_DX.SelectedIndex = this.ddlst_DX.Items.IndexOf(this.ddlst_DX.Items.FindByText(gysjbMode.SKDX));
 
                 if (!string.IsNullOrEmpty(model.QX))
-                    this.ddlst_QX.SelectedItem.Text = model.QX.ToString();
+                    this.ddlst_QX.SelectedIndex = this.ddlst_QX.Items.IndexOf(this.ddlst_QX.Items.FindByText(model.QX.ToString()));
                 else
-                    this.ddlst_QX.SelectedItem.Text = gysjbMode.SKQX;
+                    this.ddlst_QX.SelectedIndex = this.ddlst_QX.Items.IndexOf(this.ddlst_QX.Items.FindByText(gysjbMode.SKQX));
 
                 // FHLX is filled only when ZYLQX is empty. Otherwise the txt_FHLX box keeps its
                 // previous content.
                 if (!string.IsNullOrEmpty(model.ZYLQX))
-                    this.ddlst_ZYLQX.SelectedItem.Text = model.ZYLQX.ToString();
+                    this.ddlst_ZYLQX.SelectedIndex = this.ddlst_ZYLQX.Items.IndexOf(this.ddlst_ZYLQX.Items.FindByText(model.ZYLQX.ToString()));
                 else
                 {
                     if (!string.IsNullOrEmpty(model.FHLX))

@@ -60,9 +60,9 @@ namespace RalneFen.FYCS
         protected void ddlstDX_SelectedIndexChanged(object sender, EventArgs e)
         {
             string fs = ddlst_DX.SelectedValue.Trim();
+            if (string.IsNullOrEmpty(fs)) return;
             BELVIDEX.RENVETRO.BLL.TB_SKJSBLL bll = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
-            // GetModel is keyed by the DX item value, so every selectable item needs an integer
-            // value.
+            // GetModel is keyed by the DX item value; the blank first item leaves the name as it is.
             BELVIDEX.RENVETRO.Model.TB_SKJSInfo model = bll.GetModel(int.Parse(fs));
             string sk_xm_xl = model.SK_XM_XL.Trim();
             string jj = ddlst_DX.SelectedItem.Text;
@@ -184,9 +184,9 @@ namespace RalneFen.FYCS
 
             if (!string.IsNullOrEmpty(jg))
             {     
-                double sk = Convert.ToDouble(txt_SKHD.Text.Trim());
+                double sk = string.IsNullOrEmpty(txt_SKHD.Text.Trim()) ? 0 : Convert.ToDouble(txt_SKHD.Text.Trim());
                 double jgxx = Convert.ToDouble(jg);
-                double cl = Convert.ToDouble(ddlst_CLLTF.SelectedValue.Trim());
+                double cl = string.IsNullOrEmpty(ddlst_CLLTF.SelectedValue.Trim()) ? 0 : Convert.ToDouble(ddlst_CLLTF.SelectedValue.Trim());
                 txtDJSRDB.Text = (sk * jgxx + cl).ToString();
             }
 
@@ -215,9 +215,9 @@ namespace RalneFen.FYCS
 
             if (!string.IsNullOrEmpty(jg))
             {
-                // txt_SKHD must hold a number here. An empty or non-numeric value throws, and
-                // nothing in this handler catches it.
-                double sk = Convert.ToDouble(txt_SKHD.Text.Trim());
+                // An empty txt_SKHD counts as 0. A non-numeric value throws, and nothing in this
+                // handler catches it.
+                double sk = string.IsNullOrEmpty(txt_SKHD.Text.Trim()) ? 0 : Convert.ToDouble(txt_SKHD.Text.Trim());
                 double jgxx = Convert.ToDouble(jg);
                 txtDJSR.Text = (sk * jgxx).ToString();
                 if (!string.IsNullOrEmpty(ddlst_CLLTF.SelectedValue.Trim()))
@@ -244,8 +244,7 @@ namespace RalneFen.FYCS
         }
 
         /// <summary>
-        /// Same comparison lookup as DropDownList4, but the construction method comes from the main
-        /// ddlst_SGFS.
+        /// Same comparison lookup as DropDownList4, with the construction method in DropDownList4.
         /// </summary>
         protected void DropDownList3_SelectedIndexChanged1(object sender, EventArgs e)
         {
@@ -265,7 +264,7 @@ namespace RalneFen.FYCS
             txtQDJDB.Text = qdj;
 
             string lx = txt_LX.Text.Trim();
-            string sgfs = ddlst_SGFS.SelectedItem.Text.Trim();
+            string sgfs = DropDownList4.SelectedItem.Text.Trim();
             string jg = string.Empty;
             BELVIDEX.RENVETRO.BLL.TB_SKJSBLL bll2 = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
             System.Data.DataTable dt2 = bll2.GetList(" SK_FS ='" + SqlText(qx) + "' AND SK_XM='" + SqlText(dx) + "' AND SK_XM_XL ='" + SqlText(lx) + "' AND SK_XM_MX='" + SqlText(sgfs) + "'").Tables[0];
@@ -276,40 +275,21 @@ namespace RalneFen.FYCS
 
             if (!string.IsNullOrEmpty(jg))
             {
-                double sk = Convert.ToDouble(txt_SKHD.Text.Trim());
+                double sk = string.IsNullOrEmpty(txt_SKHD.Text.Trim()) ? 0 : Convert.ToDouble(txt_SKHD.Text.Trim());
                 double jgxx = Convert.ToDouble(jg);
-                double cl = Convert.ToDouble(ddlst_CLLTF.SelectedValue.Trim());
+                double cl = string.IsNullOrEmpty(ddlst_CLLTF.SelectedValue.Trim()) ? 0 : Convert.ToDouble(ddlst_CLLTF.SelectedValue.Trim());
                 txtDJSRDB.Text = (sk * jgxx + cl).ToString();
             }
         }
 
 
         /// <summary>
-        /// Adds the selected CLLTF to whatever txtDJSR currently holds. It does not rebuild the
-        /// total from SKHD * JG, so the result depends on the box's current content.
+        /// Recomputes txtDJSR as SKHD * JG plus the selected CLLTF, as a change of the construction
+        /// method does, so the result does not depend on the box's current content.
         /// </summary>
         protected void ddlst_CLLTF_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(ddlst_CLLTF.SelectedValue.Trim()))
-            {
-                double cl = Convert.ToDouble(ddlst_CLLTF.SelectedValue.Trim());
-                double djsr = 0;
-                if (!string.IsNullOrEmpty(txtDJSR.Text.Trim()))
-                {
-                    djsr = Convert.ToDouble(txtDJSR.Text.Trim());
-                    txtDJSR.Text = (cl + djsr).ToString();
-                }
-            }
-            else
-            {
-                double cl = 0;
-                double djsr = 0;
-                if (!string.IsNullOrEmpty(txtDJSR.Text.Trim()))
-                {
-                    djsr = Convert.ToDouble(txtDJSR.Text.Trim());
-                    txtDJSR.Text = (cl + djsr).ToString();
-                }
-            }
+            ddlst_SGFS_SelectedIndexChanged(sender, e);
         }
 
         /// <summary>
@@ -776,19 +756,19 @@ namespace RalneFen.FYCS
                 // fixed default.
                 txtJS.Text = (model.JS == Int32.MinValue) ? "0" : model.JS.ToString();
                 if (!string.IsNullOrEmpty(model.DX))
-                    ddlst_DX.SelectedItem.Text = model.DX.ToString();
+                    ddlst_DX.SelectedIndex = ddlst_DX.Items.IndexOf(ddlst_DX.Items.FindByText(model.DX.ToString()));
                 else
-                    ddlst_DX.SelectedItem.Text = sM.SKDX;
+                    ddlst_DX.SelectedIndex = ddlst_DX.Items.IndexOf(ddlst_DX.Items.FindByText(sM.SKDX));
 
                 if (!string.IsNullOrEmpty(model.QX))
-                    ddlst_QX.SelectedItem.Text = model.QX.ToString();
+                    ddlst_QX.SelectedIndex = ddlst_QX.Items.IndexOf(ddlst_QX.Items.FindByText(model.QX.ToString()));
                 else
-                    ddlst_QX.SelectedItem.Text = sM.SKQX;
+                    ddlst_QX.SelectedIndex = ddlst_QX.Items.IndexOf(ddlst_QX.Items.FindByText(sM.SKQX));
 
                 // FHLX is only filled when ZYLQX is not saved. A record with ZYLQX saved leaves
                 // txt_FHLX as the page last had it.
                 if (!string.IsNullOrEmpty(model.ZYLQX))
-                    ddlst_ZYLQX.SelectedItem.Text = model.ZYLQX.ToString();
+                    ddlst_ZYLQX.SelectedIndex = ddlst_ZYLQX.Items.IndexOf(ddlst_ZYLQX.Items.FindByText(model.ZYLQX.ToString()));
                 else
                 {
                     if (!string.IsNullOrEmpty(model.FHLX))
