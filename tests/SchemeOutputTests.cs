@@ -192,11 +192,10 @@ namespace Tests
         [Fact]
         public void WorkbookWithoutImageFolderIsFilled()
         {
-            // The workbook is uploaded beside the Word templates, where it has no image folder.
+            // The workbook is uploaded to FileUpLoad, where it has no image folder.
             var b = Browser.LogIn();
-            PostFile(b, "/Handlers/Upload.ashx", "file", "t8无图.xls", Get(b, "/Files/%E6%B2%B9%E7%AE%A1%E4%BC%A0%E8%BE%93%E5%B0%84%E5%AD%94%E6%96%B9%E6%A1%88.xls"),
-                Browser.Fields("name", "t8无图.xls", "TmpID", "8800"));
-            var tmp = Db.Scalar("update tb_template_menu set tmp_mc = '../DesignSchemeTempalte/Tempalte/t8无图' where tmp_mc = 't8无图.xls' returning tmp_id");
+            PostFile(b, "/RiskDB/FormAction.aspx?action=upload", "file", "t8noimg.xls", Get(b, "/Files/%E6%B2%B9%E7%AE%A1%E4%BC%A0%E8%BE%93%E5%B0%84%E5%AD%94%E6%96%B9%E6%A1%88.xls"));
+            var tmp = Db.Scalar("insert into tb_template_menu(tmp_fid,tmp_mc,tmp_sx,tmp_zt,typ_code) values (1,'../FileUpLoad/t8noimg',9,1,30) returning tmp_id");
             try
             {
                 b.Open("/FAXZ/ExcelBrowse.aspx?tempalteid=" + tmp + "&id=1012");
