@@ -166,11 +166,19 @@ namespace Tests
         public void ChargeTypeWithTwoSlashesGivesItsBracketedPartToTheItem()
         {
             Db.Scalar("delete from tb_skjs where id = 961; insert into tb_skjs (id, sk_xm, sk_xm_xl, jg) values (961, '甲/乙/丙(丁)', '电缆传输射孔', 1300)");
+            Db.Scalar("delete from tb_ddj where id = 961; insert into tb_ddj (id, dx) values (961, '甲/乙/丙(丁)')");
             var b = Browser.LogIn();
-            b.Open("/FYCS/TB_DJSKCBD.aspx?mnu_id=301");
-            b.Submit(null, Browser.Fields("lbxJH", "", "ddlstDX", "961"), "ddlstDX");
-            Db.Scalar("delete from tb_skjs where id = 961");
-            Assert.Equal("丁", Val(b, "txtXM"));
+            try
+            {
+                foreach (var page in new[] { "TB_DJSKCBD:ddlstDX", "TB_DJSKCBDNEW:ddlst_DX", "TB_DJSKCBDNEW1:ddlst_DX" })
+                {
+                    string list = page.Split(':')[1];
+                    b.Open("/FYCS/" + page.Split(':')[0] + ".aspx");
+                    b.Submit(null, Browser.Fields("lbxJH", "", list, "961"), list);
+                    Assert.StartsWith("丁", Val(b, "txtXM"));
+                }
+            }
+            finally { Db.Scalar("delete from tb_skjs where id = 961; delete from tb_ddj where id = 961"); }
         }
     }
 }

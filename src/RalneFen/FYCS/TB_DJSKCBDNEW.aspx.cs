@@ -152,11 +152,8 @@ namespace RalneFen.FYCS
                 if (index >= 0)
                 {
                     txtGM = txtGM.Substring(index + 1);
-                    start = selectText.IndexOf("(");
-                    end = selectText.IndexOf(")");
-                    // These indices come from selectText, which has already been cut down to the
-                    // bracket contents above, not from txtGM. Substring throws if they fall
-                    // outside txtGM.
+                    start = txtGM.IndexOf("(");
+                    end = txtGM.IndexOf(")");
                     if ((start >= 0) && (end >= 0))
                     {
                         txtGM = txtGM.Substring(start + 1, end - start - 1);

@@ -89,8 +89,8 @@ namespace RalneFen.FYCS
                 {
                     str = str.Substring(a + 1);
 
-                    int n = jj.IndexOf("(");
-                    int l = jj.IndexOf(")");
+                    int n = str.IndexOf("(");
+                    int l = str.IndexOf(")");
                     if (n >= 0 && l >= 0)
                     {
                         str = str.Substring(n + 1, l - n - 1);
