@@ -91,6 +91,9 @@ namespace Tests
             b.Submit("btnAdd", sheet);
             Assert.Equal("添加成功", Msg(b));
             Assert.Equal("电缆输送|102枪|25g|分项结算|17640|4200|59834.35", Db.Scalar("select sgfs||'|'||qx||'|'||zylqx||'|'||jslx||'|'||djsr||'|'||clltf||'|'||djcb from tb_djskcb where id = 1007"));
+            b.Submit("btnSearch", Browser.Fields("txtName", "N2-10"));
+            b.Submit("btnAdd", Browser.Fields("lbxJH", ""));
+            Assert.Equal("修改成功", Msg(b));
         }
 
         [Fact]

@@ -691,7 +691,7 @@ namespace RalneFen.FYCS
                 model = bll.GetModel(int.Parse(id));
                 gysjbMode = skgysjb.GetModel(int.Parse(id));
                 this.txtID.Value = hidId.Value;
-                this.txtJH.Text = lbxJH.SelectedItem.Text;
+                this.txtJH.Text = gysjbMode.JH;
                 // 1900-1-1 is treated as "no date" and shown as an empty box.
                 this.txtSJRQ.Text = model.SJRQ == Convert.ToDateTime("1900-1-1") ? "" : model.SJRQ.ToString();
 
