@@ -170,16 +170,7 @@ namespace Tests
             b.Submit("btnQuery");
             Assert.Equal(1, Rows(b.Html, "T9-SJ"));
             Assert.Equal(0, Rows(b.Html, "G12-34"));
-        }
-
-        [Fact]
-        public void DesignerPostingAnotherNameStillGetsOnlyHisOwnSchemes()
-        {
-            User(9906, "t9design", "T9设计员", 2);
-            Well(9905, "T9-SJ");
-            Scheme(9905, 2, 0, "T9设计员", "t9design");
-            var b = Browser.LogIn("t9design", "t9pass");
-            b.Open("/FASJ/WellSchemeManage.aspx?mnu_id=406");
+            // Another name posted in the box changes nothing: query, paging and the reload after a delete.
             b.Submit("btnQuery", Browser.Fields("txtSJR", "管理员"));
             Assert.Equal(0, Rows(b.Html, "G12-34"));
             b.Submit(null, Browser.Fields("txtSJR", "管理员"), "aspNetPagerSearch", "1");
