@@ -93,8 +93,8 @@ namespace RalneFen.FYCS
                 pageInfo.PageIndex = this.AspNetPager1.CurrentPageIndex;
 
                 SkgysjbBLL bll = new SkgysjbBLL();
-                System.Data.DataTable trigo = bll.GetListByPage(strWhere, pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
-                this.lbxJH.DataSource = trigo as DataTable;
+                System.Data.DataTable dt = bll.GetListByPage(strWhere, pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
+                this.lbxJH.DataSource = dt as DataTable;
                 this.lbxJH.DataBind();
                 pageInfo.RecordCount = bll.GetRecordCount(strWhere);
                 this.AspNetPager1.RecordCount = pageInfo.RecordCount;
@@ -106,8 +106,8 @@ namespace RalneFen.FYCS
                 pageInfo.PageIndex = this.AspNetPager1.CurrentPageIndex;
 
                 SkgysjbBLL bll = new SkgysjbBLL();
-                System.Data.DataTable trigo = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
-                this.lbxJH.DataSource = trigo as DataTable;
+                System.Data.DataTable dt = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
+                this.lbxJH.DataSource = dt as DataTable;
                 this.lbxJH.DataBind();
                 pageInfo.RecordCount = bll.GetRecordCount("");
                 this.AspNetPager1.RecordCount = pageInfo.RecordCount;
@@ -841,8 +841,8 @@ namespace RalneFen.FYCS
             pageInfo.PageIndex = this.AspNetPager1.CurrentPageIndex;
 
             SkgysjbBLL bll = new SkgysjbBLL();
-            System.Data.DataTable trigo = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
-            this.lbxJH.DataSource = trigo as DataTable;
+            System.Data.DataTable dt = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
+            this.lbxJH.DataSource = dt as DataTable;
             this.lbxJH.DataBind();
             // RecordCount drives how many pages AspNetPager1 offers.
             pageInfo.RecordCount = bll.GetRecordCount("");
