@@ -94,7 +94,7 @@ namespace RalneFen.FYCS
 
                 SkgysjbBLL bll = new SkgysjbBLL();
                 System.Data.DataTable dt = bll.GetListByPage(strWhere, pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
-                this.lbxJH.DataSource = dt as DataTable;
+                this.lbxJH.DataSource = dt;
                 this.lbxJH.DataBind();
                 pageInfo.RecordCount = bll.GetRecordCount(strWhere);
                 this.AspNetPager1.RecordCount = pageInfo.RecordCount;
@@ -107,7 +107,7 @@ namespace RalneFen.FYCS
 
                 SkgysjbBLL bll = new SkgysjbBLL();
                 System.Data.DataTable dt = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
-                this.lbxJH.DataSource = dt as DataTable;
+                this.lbxJH.DataSource = dt;
                 this.lbxJH.DataBind();
                 pageInfo.RecordCount = bll.GetRecordCount("");
                 this.AspNetPager1.RecordCount = pageInfo.RecordCount;
@@ -195,9 +195,9 @@ namespace RalneFen.FYCS
             System.Data.DataTable dataTable = tb_qdjBLL.GetList("").Tables[0];
             // A leading empty entry lets the list start with nothing chosen.
             this.ddlst_ZYLQX.Items.Add("");
-            this.ddlst_ZYLQX.DataSource = dataTable as DataTable;
+            this.ddlst_ZYLQX.DataSource = dataTable;
             this.ddlst_ZYLQX.DataBind();
-            this.DropDownList2.DataSource = dataTable as DataTable;
+            this.DropDownList2.DataSource = dataTable;
             this.DropDownList2.DataBind();
         }
         protected void ddlst_QX_SelectedIndexChanged(object sender, EventArgs e)
@@ -519,7 +519,7 @@ namespace RalneFen.FYCS
         {
             TB_JSLXBLL bll = new TB_JSLXBLL();
             System.Data.DataTable dataTable = bll.GetList("").Tables[0];
-            this.ddlstJSLX.DataSource = dataTable as DataTable;
+            this.ddlstJSLX.DataSource = dataTable;
             this.ddlstJSLX.DataBind();
         }
         public void BindSGFS()
@@ -527,10 +527,10 @@ namespace RalneFen.FYCS
             TB_SGFSBLL bll = new TB_SGFSBLL();
             System.Data.DataTable dataTable = bll.GetList("").Tables[0];
             this.ddlst_SGFS.Items.Add("");
-            this.ddlst_SGFS.DataSource = dataTable as DataTable;
+            this.ddlst_SGFS.DataSource = dataTable;
             this.ddlst_SGFS.DataBind();
             this.DropDownList4.Items.Add("");
-            this.DropDownList4.DataSource = dataTable as DataTable;
+            this.DropDownList4.DataSource = dataTable;
             this.DropDownList4.DataBind();
         }
 
@@ -539,7 +539,7 @@ namespace RalneFen.FYCS
             TB_CLLTFBLL bll = new TB_CLLTFBLL();
             System.Data.DataTable dataTable = bll.GetList("").Tables[0];
             this.ddlst_CLLTF.Items.Add("");
-            this.ddlst_CLLTF.DataSource = dataTable as DataTable;
+            this.ddlst_CLLTF.DataSource = dataTable;
             this.ddlst_CLLTF.DataBind();
         }
 
@@ -548,9 +548,9 @@ namespace RalneFen.FYCS
             TB_DDJBLL bll = new TB_DDJBLL();
             System.Data.DataTable dataTable = bll.GetList("").Tables[0];
             this.ddlst_DX.Items.Add("");
-            this.ddlst_DX.DataSource = dataTable as DataTable;
+            this.ddlst_DX.DataSource = dataTable;
             this.ddlst_DX.DataBind();
-            this.DropDownList3.DataSource = dataTable as DataTable;
+            this.DropDownList3.DataSource = dataTable;
             this.DropDownList3.DataBind();
         }
 
@@ -559,9 +559,9 @@ namespace RalneFen.FYCS
             TB_QDJBLL tb_qdjBLL = new TB_QDJBLL();
             System.Data.DataTable dataTable = tb_qdjBLL.GetList("").Tables[0];
             this.ddlst_QX.Items.Add("");
-            this.ddlst_QX.DataSource = dataTable as DataTable;
+            this.ddlst_QX.DataSource = dataTable;
             this.ddlst_QX.DataBind();
-            this.DropDownList1.DataSource = dataTable as DataTable;
+            this.DropDownList1.DataSource = dataTable;
             this.DropDownList1.DataBind();
         }
 
@@ -842,7 +842,7 @@ namespace RalneFen.FYCS
 
             SkgysjbBLL bll = new SkgysjbBLL();
             System.Data.DataTable dt = bll.GetListByPage("", pageInfo.PageIndex, pageInfo.PageSize).Tables[0];
-            this.lbxJH.DataSource = dt as DataTable;
+            this.lbxJH.DataSource = dt;
             this.lbxJH.DataBind();
             // RecordCount drives how many pages AspNetPager1 offers.
             pageInfo.RecordCount = bll.GetRecordCount("");
