@@ -398,11 +398,11 @@ namespace RalneFen.FYCS
 
             // Gun amount = length1 × price1 + length2 × price2. For example, 10 × 200 + 5 × 300 =
             // 3500.
-            this.txtQJEDB.Text = (System.Convert.ToDouble(iDSje_Pid2 * iDSje_Qx2)
-                + System.Convert.ToDouble(iDSje_Pid3 * iDSje_Qx3)).ToString();
+            this.txtQJEDB.Text = (iDSje_Pid2 * iDSje_Qx2
+                + iDSje_Pid3 * iDSje_Qx3).ToString();
 
-            this.txtQJESZDB.Text = (System.Convert.ToDouble(iDSje_Pid2 * iDSje_Qx2)
-                + System.Convert.ToDouble(iDSje_Pid3 * iDSje_Qx3)).ToString();
+            this.txtQJESZDB.Text = (iDSje_Pid2 * iDSje_Qx2
+                + iDSje_Pid3 * iDSje_Qx3).ToString();
 
             this.txtJCQCDB.Text = this.txtJCQC.Text.Trim();
             this.txtJCQDJDB.Text = this.txtJCQDJ.Text.Trim();
