@@ -354,166 +354,166 @@ namespace RalneFen.FYCS
         {
             //大包单价页面的数据互转
             this.txtDSDB.Text = this.txtDS.Text.Trim();
-            double iDSje_Pid = 0;
-            double iDSje_Qx = 0;
+            double ds = 0;
+            double ddj = 0;
 
             if (!string.IsNullOrEmpty(this.txtDSDB.Text.Trim()))
             {
-                iDSje_Pid = System.Convert.ToDouble(this.txtDSDB.Text.Trim());
+                ds = System.Convert.ToDouble(this.txtDSDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtDDJDB.Text.Trim()))
             {
-                iDSje_Qx = System.Convert.ToDouble(this.txtDDJDB.Text.Trim());
+                ddj = System.Convert.ToDouble(this.txtDDJDB.Text.Trim());
             }
             // Locating-gun amount = count × unit price. For example, 3 × 1500 = 4500.
-            this.txtDJEDB.Text = (iDSje_Pid * iDSje_Qx).ToString();
-            this.txtDJESJDB.Text = (iDSje_Pid * iDSje_Qx).ToString();
+            this.txtDJEDB.Text = (ds * ddj).ToString();
+            this.txtDJESJDB.Text = (ds * ddj).ToString();
 
             this.txtQCDB.Text = this.txtQC.Text.Trim();
 
-            double iDSje_Pid2 = 0;
-            double iDSje_Qx2 = 0;
+            double qc = 0;
+            double qdj = 0;
 
             if (!string.IsNullOrEmpty(this.txtQCDB.Text.Trim()))
             {
-                iDSje_Pid2 = System.Convert.ToDouble(this.txtQCDB.Text.Trim());
+                qc = System.Convert.ToDouble(this.txtQCDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtQDJDB.Text.Trim()))
             {
-                iDSje_Qx2 = System.Convert.ToDouble(this.txtQDJDB.Text.Trim());
+                qdj = System.Convert.ToDouble(this.txtQDJDB.Text.Trim());
             }
 
             this.txtQC2DB.Text = this.txtQC2.Text.Trim();
             this.txtQDJ2DB.Text = this.txtQDJ2.Text.Trim();
-            double iDSje_Pid3 = 0;
-            double iDSje_Qx3 = 0;
+            double qc2 = 0;
+            double qdj2 = 0;
             if (!string.IsNullOrEmpty(this.txtQC2DB.Text.Trim()))
             {
-                iDSje_Pid3 = System.Convert.ToDouble(this.txtQC2DB.Text.Trim());
+                qc2 = System.Convert.ToDouble(this.txtQC2DB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtQDJ2DB.Text.Trim()))
             {
-                iDSje_Qx3 = System.Convert.ToDouble(this.txtQDJ2DB.Text.Trim());
+                qdj2 = System.Convert.ToDouble(this.txtQDJ2DB.Text.Trim());
             }
 
             // Gun amount = length1 × price1 + length2 × price2. For example, 10 × 200 + 5 × 300 =
             // 3500.
-            this.txtQJEDB.Text = (iDSje_Pid2 * iDSje_Qx2
-                + iDSje_Pid3 * iDSje_Qx3).ToString();
+            this.txtQJEDB.Text = (qc * qdj
+                + qc2 * qdj2).ToString();
 
-            this.txtQJESZDB.Text = (iDSje_Pid2 * iDSje_Qx2
-                + iDSje_Pid3 * iDSje_Qx3).ToString();
+            this.txtQJESZDB.Text = (qc * qdj
+                + qc2 * qdj2).ToString();
 
             this.txtJCQCDB.Text = this.txtJCQC.Text.Trim();
             this.txtJCQDJDB.Text = this.txtJCQDJ.Text.Trim();
-            double iDSje_Pid4 = 0;
-            double iDSje_Qx4 = 0;
+            double jcqc = 0;
+            double jcqdj = 0;
             if (!string.IsNullOrEmpty(this.txtJCQCDB.Text.Trim()))
             {
-                iDSje_Pid4 = System.Convert.ToDouble(this.txtJCQCDB.Text.Trim());
+                jcqc = System.Convert.ToDouble(this.txtJCQCDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtJCQDJDB.Text.Trim()))
             {
-                iDSje_Qx4 = System.Convert.ToDouble(this.txtJCQDJDB.Text.Trim());
+                jcqdj = System.Convert.ToDouble(this.txtJCQDJDB.Text.Trim());
             }
 
             // Weighted-gun amount = length × price.
-            this.txtJCQJEDB.Text = (iDSje_Pid4 * iDSje_Qx4).ToString();
-            this.txtJCQJESZDB.Text = (iDSje_Pid4 * iDSje_Qx4).ToString();
+            this.txtJCQJEDB.Text = (jcqc * jcqdj).ToString();
+            this.txtJCQJESZDB.Text = (jcqc * jcqdj).ToString();
 
-            double iDSje_Pid5 = 0;
-            double iDSje_Qx5 = 0;
-            double iDSje_Xz = 0;
+            double qje = 0;
+            double jcqje = 0;
+            double dje = 0;
             if (!string.IsNullOrEmpty(this.txtQJEDB.Text.Trim()))
             {
-                iDSje_Pid5 = System.Convert.ToDouble(this.txtQJEDB.Text.Trim());
+                qje = System.Convert.ToDouble(this.txtQJEDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtJCQJEDB.Text.Trim()))
             {
-                iDSje_Qx5 = System.Convert.ToDouble(this.txtJCQJEDB.Text.Trim());
+                jcqje = System.Convert.ToDouble(this.txtJCQJEDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtDJEDB.Text.Trim()))
             {
-                iDSje_Xz = System.Convert.ToDouble(this.txtDJEDB.Text.Trim());
+                dje = System.Convert.ToDouble(this.txtDJEDB.Text.Trim());
             }
             // Gun total = gun amount + weighted-gun amount + locating-gun amount. For example,
             // 3500 + 800 + 4500 = 8800.
-            this.txtQDHJJEDB.Text = (iDSje_Pid5 + iDSje_Qx5 + iDSje_Xz).ToString();
+            this.txtQDHJJEDB.Text = (qje + jcqje + dje).ToString();
 
             this.txtBZQCDJXHDB.Text = this.txtBZQCDJXH.Text.Trim();
             this.txtYBCLDJXHDB.Text = this.txtYBCLDJXH.Text.Trim();
-            double iDSje_Pid6 = 0;
-            double iDSje_Qx6 = 0;
+            double ybcldjxh = 0;
+            double fhgs = 0;
             if (!string.IsNullOrEmpty(this.txtYBCLDJXHDB.Text.Trim()))
             {
-                iDSje_Pid6 = System.Convert.ToDouble(this.txtYBCLDJXHDB.Text.Trim());
+                ybcldjxh = System.Convert.ToDouble(this.txtYBCLDJXHDB.Text.Trim());
             }
             string selectText = this.DropDownList4.SelectedItem.Text;
             // Only the exact text "复合管输" adds the fixed 2120.92 to the YBCLDJXH consumption. Any
             // other text adds 0.
             if (selectText.Equals("复合管输"))
             {
-                iDSje_Qx6 = 2120.92;
+                fhgs = 2120.92;
             }
-            this.txtPTYBCLDB.Text = (iDSje_Pid6 + iDSje_Qx6).ToString();
+            this.txtPTYBCLDB.Text = (ybcldjxh + fhgs).ToString();
 
-            double iDSje_Pid7 = 0;
-            double iDSje_Qx7 = 0;
-            double iDSje_Xz2 = 0;
+            double qdhjje = 0;
+            double bzqcdjxh = 0;
+            double ptybcl = 0;
             if (!string.IsNullOrEmpty(this.txtQDHJJEDB.Text.Trim()))
             {
-                iDSje_Pid7 = System.Convert.ToDouble(this.txtQDHJJEDB.Text.Trim());
+                qdhjje = System.Convert.ToDouble(this.txtQDHJJEDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtBZQCDJXHDB.Text.Trim()))
             {
-                iDSje_Qx7 = System.Convert.ToDouble(this.txtBZQCDJXHDB.Text.Trim());
+                bzqcdjxh = System.Convert.ToDouble(this.txtBZQCDJXHDB.Text.Trim());
             }
             if (!string.IsNullOrEmpty(this.txtPTYBCLDB.Text.Trim()))
             {
-                iDSje_Xz2 = System.Convert.ToDouble(this.txtPTYBCLDB.Text.Trim());
+                ptybcl = System.Convert.ToDouble(this.txtPTYBCLDB.Text.Trim());
             }
             // Material cost = gun total + BZQCDJXH + PTYBCL.
-            this.txtDJCLCBDB.Text = (iDSje_Pid7 + iDSje_Qx7 + iDSje_Xz2).ToString();
+            this.txtDJCLCBDB.Text = (qdhjje + bzqcdjxh + ptybcl).ToString();
 
-            double iDSje_Pid8 = 0;
+            double djclcb = 0;
             if (!string.IsNullOrEmpty(this.txtDJCLCBDB.Text.Trim()))
             {
-                iDSje_Pid8 = System.Convert.ToDouble(this.txtDJCLCBDB.Text.Trim());
+                djclcb = System.Convert.ToDouble(this.txtDJCLCBDB.Text.Trim());
             }
-            double iDSje_Xz3 = 0;
+            double gdfy = 0;
             if (!string.IsNullOrEmpty(this.txtGDFY.Text.Trim()))
             {
-                iDSje_Xz3 = System.Convert.ToDouble(this.txtGDFY.Text.Trim());
+                gdfy = System.Convert.ToDouble(this.txtGDFY.Text.Trim());
             }
-            double iDSje_Xz4 = 0;
+            double zjf = 0;
             if (!string.IsNullOrEmpty(this.txtZJF.Text.Trim()))
             {
-                iDSje_Xz4 = System.Convert.ToDouble(this.txtZJF.Text.Trim());
+                zjf = System.Convert.ToDouble(this.txtZJF.Text.Trim());
             }
-            double iDSje_Xz5 = 0;
+            double qtbdfy = 0;
             if (!string.IsNullOrEmpty(this.txtQTBDFY.Text.Trim()))
             {
-                iDSje_Xz5 = System.Convert.ToDouble(this.txtQTBDFY.Text.Trim());
+                qtbdfy = System.Convert.ToDouble(this.txtQTBDFY.Text.Trim());
             }
 
 
             // Well cost = material cost + GDFY + ZJF + QTBDFY. These three fee boxes are shared
             // with the itemised side, not copied into DB boxes.
-            this.txtDJCBDB.Text = (iDSje_Pid8 + iDSje_Xz3 + iDSje_Xz4 + iDSje_Xz5).ToString();
+            this.txtDJCBDB.Text = (djclcb + gdfy + zjf + qtbdfy).ToString();
 
-            double iDSje_Pid9 = 0;
+            double djsr = 0;
             if (!string.IsNullOrEmpty(this.txtDJSRDB.Text.Trim()))
             {
-                iDSje_Pid9 = System.Convert.ToDouble(this.txtDJSRDB.Text.Trim());
+                djsr = System.Convert.ToDouble(this.txtDJSRDB.Text.Trim());
             }
-            double iDSje_Pid10 = 0;
+            double djcb = 0;
             if (!string.IsNullOrEmpty(this.txtDJCBDB.Text.Trim()))
             {
-                iDSje_Pid10 = System.Convert.ToDouble(this.txtDJCBDB.Text.Trim());
+                djcb = System.Convert.ToDouble(this.txtDJCBDB.Text.Trim());
             }
             // Profit = package income − well cost. For example, 10200 − 8800 = 1400. It is
             // negative when cost exceeds income.
-            this.txtYYDB.Text = (iDSje_Pid9 - iDSje_Pid10).ToString();
+            this.txtYYDB.Text = (djsr - djcb).ToString();
         }
         public void BindJSLX()
         {
