@@ -119,8 +119,8 @@ namespace RalneFen.FYCS
             string selectedValue = this.ddlst_DX.SelectedValue.Trim();
             if (string.IsNullOrEmpty(selectedValue)) return;
             TB_SKJSBLL skjsBll = new TB_SKJSBLL();
-            TB_SKJSInfo skjsMedel = skjsBll.GetModel(int.Parse(selectedValue));
-            string SK_XM_XL = skjsMedel.SK_XM_XL.Trim();
+            TB_SKJSInfo skjsModel = skjsBll.GetModel(int.Parse(selectedValue));
+            string SK_XM_XL = skjsModel.SK_XM_XL.Trim();
             string selectText = this.ddlst_DX.SelectedItem.Text;
 
             // This keeps the first two characters of SK_XM_XL and drops the trailing part. A value
