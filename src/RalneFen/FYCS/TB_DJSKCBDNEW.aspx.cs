@@ -259,25 +259,25 @@ namespace RalneFen.FYCS
         protected void ddlst_SGFS_SelectedIndexChanged(object sender, EventArgs e)
         {
             string strqx = this.ddlst_QX.SelectedItem.Text.Trim();
-            string strsxgff = this.txt_LX.Text.Trim();
-            string strsxgm = ddlst_DX.SelectedItem.Text.Trim();
-            string strczgc = this.ddlst_SGFS.SelectedItem.Text.Trim();
+            string strlx = this.txt_LX.Text.Trim();
+            string strdx = ddlst_DX.SelectedItem.Text.Trim();
+            string strsgfs = this.ddlst_SGFS.SelectedItem.Text.Trim();
             string SK_CB = string.Empty;
 
-            TB_SKJSBLL qjslBll = new TB_SKJSBLL();
+            TB_SKJSBLL skjsBll = new TB_SKJSBLL();
             // Same four-field rate lookup as the package side, but driven by the itemised
             // controls.
-            System.Data.DataTable dataSource = qjslBll.GetList(" SK_FS ='" + strqx.Replace("'", "''") + "' AND SK_XM='" + strsxgm.Replace("'", "''") + "' AND SK_XM_XL ='" + strsxgff.Replace("'", "''") + "' AND SK_XM_MX='" + strczgc.Replace("'", "''") + "'").Tables[0];
+            System.Data.DataTable dataSource = skjsBll.GetList(" SK_FS ='" + strqx.Replace("'", "''") + "' AND SK_XM='" + strdx.Replace("'", "''") + "' AND SK_XM_XL ='" + strlx.Replace("'", "''") + "' AND SK_XM_MX='" + strsgfs.Replace("'", "''") + "'").Tables[0];
             if (dataSource.Rows.Count > 0)
             {
                 SK_CB = dataSource.Rows[0]["JG"].ToString();
             }
             if (!string.IsNullOrEmpty(SK_CB))
             {
-                double iSkje_Day = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                double iSkje_SKHD = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
                 double iSkje_SKCB = System.Convert.ToDouble(SK_CB);
                 // Itemised income starts as SKHD × JG, for example 120 × 50 = 6000.
-                this.txtDJSR.Text = (iSkje_Day * iSkje_SKCB).ToString();
+                this.txtDJSR.Text = (iSkje_SKHD * iSkje_SKCB).ToString();
                 // The selected CLLTF is then added, for example 6000 + 4200 = 10200. An empty
                 // selection adds 0, so the income stays at SKHD × JG.
                 if (!string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()))
