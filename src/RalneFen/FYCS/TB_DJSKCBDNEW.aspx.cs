@@ -237,22 +237,22 @@ namespace RalneFen.FYCS
             this.txtQDJDB.Text = qdj;
             //获取工艺参数
             string txtsklx = this.txt_LX.Text.Trim();
-            string skjs = this.DropDownList4.SelectedItem.Text.Trim();
+            string sgfs = this.DropDownList4.SelectedItem.Text.Trim();
             string jg = string.Empty;
-            TB_SKJSBLL SKJSBLL = new TB_SKJSBLL();
+            TB_SKJSBLL skjsBll = new TB_SKJSBLL();
             // The rate JG is matched on four texts together: QX as SK_FS, DX as SK_XM, the LX box
             // as SK_XM_XL and the DropDownList4 text as SK_XM_MX.
-            System.Data.DataTable dataSKJS = SKJSBLL.GetList(" SK_FS ='" + qx.Replace("'", "''") + "' AND SK_XM='" + dx.Replace("'", "''") + "' AND SK_XM_XL ='" + txtsklx.Replace("'", "''") + "' AND SK_XM_MX='" + skjs.Replace("'", "''") + "'").Tables[0];
+            System.Data.DataTable dataSKJS = skjsBll.GetList(" SK_FS ='" + qx.Replace("'", "''") + "' AND SK_XM='" + dx.Replace("'", "''") + "' AND SK_XM_XL ='" + txtsklx.Replace("'", "''") + "' AND SK_XM_MX='" + sgfs.Replace("'", "''") + "'").Tables[0];
             if (dataSKJS.Rows.Count > 0)
             {
                 jg = dataSKJS.Rows[0]["JG"].ToString();
             }
             if (!string.IsNullOrEmpty(jg))
             {
-                double dbdays = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
-                double dbdjc = System.Convert.ToDouble(jg);
-                double dblltf = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? 0 : System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
-                this.txtDJSRDB.Text = (dbdays * dbdjc + dblltf).ToString();
+                double dbSkhd = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                double dbJg = System.Convert.ToDouble(jg);
+                double dbClltf = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? 0 : System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
+                this.txtDJSRDB.Text = (dbSkhd * dbJg + dbClltf).ToString();
             }
 
         }
@@ -307,10 +307,10 @@ namespace RalneFen.FYCS
         {
             string dx = this.DropDownList3.SelectedItem.Text.Trim();
             string qx = this.DropDownList1.SelectedItem.Text.Trim();
-            string txtsxgm = this.DropDownList2.SelectedItem.Text.Trim();
+            string zylqx = this.DropDownList2.SelectedItem.Text.Trim();
             string ddj = string.Empty;
             string qdj = string.Empty;
-            System.Data.DataTable dataTable = new TB_QDJBLL().GetList(" DX = '" + dx.Replace("'", "''") + "' AND QX = '" + qx.Replace("'", "''") + "' AND ZYLQX='" + txtsxgm.Replace("'", "''") + "'").Tables[0];
+            System.Data.DataTable dataTable = new TB_QDJBLL().GetList(" DX = '" + dx.Replace("'", "''") + "' AND QX = '" + qx.Replace("'", "''") + "' AND ZYLQX='" + zylqx.Replace("'", "''") + "'").Tables[0];
             if (dataTable.Rows.Count > 0)
             {
                 ddj = dataTable.Rows[0]["DDJ"].ToString();
@@ -320,20 +320,20 @@ namespace RalneFen.FYCS
             this.txtQDJDB.Text = qdj;
             //获取工艺参数
             string txtsklx = this.txt_LX.Text.Trim();
-            string skjs = this.DropDownList4.SelectedItem.Text.Trim();
+            string sgfs = this.DropDownList4.SelectedItem.Text.Trim();
             string jg = string.Empty;
-            TB_SKJSBLL SKJSBLL = new TB_SKJSBLL();
-            System.Data.DataTable dataSKJS = SKJSBLL.GetList(" SK_FS ='" + qx.Replace("'", "''") + "' AND SK_XM='" + dx.Replace("'", "''") + "' AND SK_XM_XL ='" + txtsklx.Replace("'", "''") + "' AND SK_XM_MX='" + skjs.Replace("'", "''") + "'").Tables[0];
+            TB_SKJSBLL skjsBll = new TB_SKJSBLL();
+            System.Data.DataTable dataSKJS = skjsBll.GetList(" SK_FS ='" + qx.Replace("'", "''") + "' AND SK_XM='" + dx.Replace("'", "''") + "' AND SK_XM_XL ='" + txtsklx.Replace("'", "''") + "' AND SK_XM_MX='" + sgfs.Replace("'", "''") + "'").Tables[0];
             if (dataSKJS.Rows.Count > 0)
             {
                 jg = dataSKJS.Rows[0]["JG"].ToString();
             }
             if (!string.IsNullOrEmpty(jg))
             {
-                double dbdays = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
-                double dbdjc = System.Convert.ToDouble(jg);
-                double dblltf = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? 0 : System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
-                this.txtDJSRDB.Text = (dbdays * dbdjc + dblltf).ToString();
+                double dbSkhd = string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()) ? 0 : System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                double dbJg = System.Convert.ToDouble(jg);
+                double dbClltf = string.IsNullOrEmpty(this.ddlst_CLLTF.SelectedValue.Trim()) ? 0 : System.Convert.ToDouble(this.ddlst_CLLTF.SelectedValue.Trim());
+                this.txtDJSRDB.Text = (dbSkhd * dbJg + dbClltf).ToString();
             }
         }
 
