@@ -683,15 +683,15 @@ namespace RalneFen.FYCS
 
             //施工准备读取工艺参数
             SkgysjbBLL skgysjb = new SkgysjbBLL();
-            SkgysjbModel gysjbMode = new SkgysjbModel();
+            SkgysjbModel gysjbModel = new SkgysjbModel();
 
             string id = hidId.Value.Trim();
             if (!string.IsNullOrEmpty(id))
             {
                 model = bll.GetModel(int.Parse(id));
-                gysjbMode = skgysjb.GetModel(int.Parse(id));
+                gysjbModel = skgysjb.GetModel(int.Parse(id));
                 this.txtID.Value = hidId.Value;
-                this.txtJH.Text = gysjbMode.JH;
+                this.txtJH.Text = gysjbModel.JH;
                 // 1900-1-1 is treated as "no date" and shown as an empty box.
                 this.txtSJRQ.Text = model.SJRQ == Convert.ToDateTime("1900-1-1") ? "" : model.SJRQ.ToString();
 
@@ -703,7 +703,7 @@ namespace RalneFen.FYCS
                 if (!string.IsNullOrEmpty(model.LX))
                     this.txt_LX.Text = model.LX.ToString();
                 else
-                    this.txt_LX.Text = gysjbMode.SGLX;
+                    this.txt_LX.Text = gysjbModel.SGLX;
 
                 // Here int.MinValue marks an unset numeric field. For JS it is shown as "0"; in
                 // the lines below it becomes an empty box or a fallback value.
@@ -712,12 +712,12 @@ namespace RalneFen.FYCS
                 if (!string.IsNullOrEmpty(model.DX))
                     this.ddlst_DX.SelectedIndex = this.ddlst_DX.Items.IndexOf(this.ddlst_DX.Items.FindByText(model.DX.ToString()));
                 else
-                    this.ddlst_DX.SelectedIndex = this.ddlst_DX.Items.IndexOf(this.ddlst_DX.Items.FindByText(gysjbMode.SKDX));
+                    this.ddlst_DX.SelectedIndex = this.ddlst_DX.Items.IndexOf(this.ddlst_DX.Items.FindByText(gysjbModel.SKDX));
 
                 if (!string.IsNullOrEmpty(model.QX))
                     this.ddlst_QX.SelectedIndex = this.ddlst_QX.Items.IndexOf(this.ddlst_QX.Items.FindByText(model.QX.ToString()));
                 else
-                    this.ddlst_QX.SelectedIndex = this.ddlst_QX.Items.IndexOf(this.ddlst_QX.Items.FindByText(gysjbMode.SKQX));
+                    this.ddlst_QX.SelectedIndex = this.ddlst_QX.Items.IndexOf(this.ddlst_QX.Items.FindByText(gysjbModel.SKQX));
 
                 // FHLX is filled only when ZYLQX is empty. Otherwise the txt_FHLX box keeps its
                 // previous content.
@@ -728,16 +728,16 @@ namespace RalneFen.FYCS
                     if (!string.IsNullOrEmpty(model.FHLX))
                         this.txt_FHLX.Text = model.FHLX.ToString();
                     else
-                        this.txt_FHLX.Text = gysjbMode.TSSGLX;
+                        this.txt_FHLX.Text = gysjbModel.TSSGLX;
                 }
                 if (!string.IsNullOrEmpty(model.XM))
                     this.txtXM.Text = model.XM.ToString();
                 else
                 {
-                    string strddj = this.ddlst_DX.SelectedItem.Text.Trim();
-                    string strdjlbs = this.ddlst_QX.SelectedItem.Text.Trim();
-                    string strfhxs = this.txt_FHLX.Text.Trim();
-                    this.txtXM.Text = strddj + strdjlbs + strfhxs;
+                    string strdx = this.ddlst_DX.SelectedItem.Text.Trim();
+                    string strqx = this.ddlst_QX.SelectedItem.Text.Trim();
+                    string strfhlx = this.txt_FHLX.Text.Trim();
+                    this.txtXM.Text = strdx + strqx + strfhlx;
                 }
                 if (!string.IsNullOrEmpty(model.JSLX))
                     this.ddlstJSLX.SelectedValue = model.JSLX.ToString();
@@ -747,7 +747,7 @@ namespace RalneFen.FYCS
                 this.txtDJSR.Text = (model.DJSR == new decimal(int.MinValue)) ? "" : model.DJSR.ToString();
 
                 // An unset stroke SKHD falls back to the SKHD from the process data.
-                this.txt_SKHD.Text = (model.SKHD == new decimal(int.MinValue)) ? gysjbMode.SKHD.ToString() : model.SKHD.ToString();//行程A
+                this.txt_SKHD.Text = (model.SKHD == new decimal(int.MinValue)) ? gysjbModel.SKHD.ToString() : model.SKHD.ToString();//行程A
                 this.txtDS.Text = (model.DS == int.MinValue) ? "" : model.DS.ToString();
 
                 this.txtDDJ.Text = (model.DDJ == new decimal(int.MinValue)) ? "" : model.DDJ.ToString();
@@ -785,8 +785,8 @@ namespace RalneFen.FYCS
 
                 // Unset entry and exit readings fall back to SKJD1 and SKJD2 from the process
                 // data.
-                this.txtJDDS.Text = (model.JDDS == new decimal(int.MinValue)) ? gysjbMode.SKJD1.ToString() : model.JDDS.ToString();
-                this.txtJDDS1.Text = (model.JDDS1 == new decimal(int.MinValue)) ? gysjbMode.SKJD2.ToString() : model.JDDS1.ToString();
+                this.txtJDDS.Text = (model.JDDS == new decimal(int.MinValue)) ? gysjbModel.SKJD1.ToString() : model.JDDS.ToString();
+                this.txtJDDS1.Text = (model.JDDS1 == new decimal(int.MinValue)) ? gysjbModel.SKJD2.ToString() : model.JDDS1.ToString();
                 double jd1 = 0;
                 double jd2 = 0;
                 double jd = 0;
@@ -798,19 +798,19 @@ namespace RalneFen.FYCS
                 jd = jd1 - jd2;
                 this.txtJD.Text = (model.JD == new decimal(int.MinValue)) ? jd.ToString() : model.JD.ToString();
 
-                double day = 0;
+                double skhd = 0;
                 double jdsk = 0;
                 if (!string.IsNullOrEmpty(this.txt_SKHD.Text.Trim()))
-                    day = System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
+                    skhd = System.Convert.ToDouble(this.txt_SKHD.Text.Trim());
 
                 // Interval per stroke, rounded to 2 places. For example, 50 / 25 = 2. When SKHD is
                 // empty or 0, this double division gives infinity or NaN instead of throwing.
-                jdsk = jd / day;
+                jdsk = jd / skhd;
                 jdsk = Math.Round(jdsk, 2);
                 this.txtJDSK.Text = (model.JDSK == new decimal(int.MinValue)) ? jdsk.ToString() : model.JDSK.ToString();
 
                 //材料技术服务费
-                string strcb = gysjbMode.CB;
+                string strcb = gysjbModel.CB;
                 // If CB names any of plants one to six, the default CLLTF is 4200. If it names
                 // plants seven to ten, the default is 6600. Otherwise the selection is left
                 // unchanged. A stored CLLTF always overrides the default, and a value missing from
