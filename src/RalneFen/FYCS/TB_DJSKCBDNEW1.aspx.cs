@@ -544,140 +544,140 @@ namespace RalneFen.FYCS
         {
             try
             {
-                BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL xBLL = new BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL();
-                BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo xM = new BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo();
+                BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL bll = new BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL();
+                BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo model = new BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo();
 
-                xM.ID = Convert.ToInt32(txtID.Value.Trim());
+                model.ID = Convert.ToInt32(txtID.Value.Trim());
 
-                xM.JH = txtJH.Text.Trim();
+                model.JH = txtJH.Text.Trim();
 
                 if (!txtSJRQ.Value.Trim().Equals(string.Empty))
-                    xM.SJRQ = Convert.ToDateTime(txtSJRQ.Value.Trim());
+                    model.SJRQ = Convert.ToDateTime(txtSJRQ.Value.Trim());
 
-                xM.SGFS = ddlst_SGFS.Text.Trim();
+                model.SGFS = ddlst_SGFS.Text.Trim();
 
-                xM.LX = txt_LX.Text.Trim();
+                model.LX = txt_LX.Text.Trim();
 
                 if (!txtJS.Text.Trim().Equals(string.Empty))
-                    xM.JS = Convert.ToInt32(txtJS.Text.Trim());
+                    model.JS = Convert.ToInt32(txtJS.Text.Trim());
 
-                xM.XM = txtXM.Text.Trim();
+                model.XM = txtXM.Text.Trim();
 
-                xM.DX = ddlst_DX.SelectedItem.Text.Trim();
+                model.DX = ddlst_DX.SelectedItem.Text.Trim();
 
-                xM.QX = ddlst_QX.Text.Trim();
+                model.QX = ddlst_QX.Text.Trim();
 
-                xM.ZYLQX = ddlst_ZYLQX.Text.Trim();
+                model.ZYLQX = ddlst_ZYLQX.Text.Trim();
 
-                xM.FHLX = txt_FHLX.Text.Trim();
+                model.FHLX = txt_FHLX.Text.Trim();
 
-                xM.JSLX = ddlstJSLX.SelectedValue.Trim();
+                model.JSLX = ddlstJSLX.SelectedValue.Trim();
 
                 // The computed amounts are read from the raw posted form and not from the
                 // controls' Text. If a key is missing from the post, Trim on the null value throws
                 // and the catch above reports it.
                 if (!Request.Form["txtDJSR"].Trim().Equals(string.Empty))
-                    xM.DJSR = Convert.ToDecimal(Request.Form["txtDJSR"].Trim());
+                    model.DJSR = Convert.ToDecimal(Request.Form["txtDJSR"].Trim());
 
                 if (!txt_SKHD.Text.Trim().Equals(string.Empty))
-                    xM.SKHD = Convert.ToDecimal(txt_SKHD.Text.Trim());
+                    model.SKHD = Convert.ToDecimal(txt_SKHD.Text.Trim());
 
                 if (!txtDS.Text.Trim().Equals(string.Empty))
-                    xM.DS = Convert.ToInt32(txtDS.Text.Trim());
+                    model.DS = Convert.ToInt32(txtDS.Text.Trim());
 
                 if (!txtDDJ.Text.Trim().Equals(string.Empty))
-                    xM.DDJ = Convert.ToDecimal(txtDDJ.Text.Trim());
+                    model.DDJ = Convert.ToDecimal(txtDDJ.Text.Trim());
 
                 if (!Request.Form["txtDJE"].Trim().Equals(string.Empty))
-                    xM.DJE = Convert.ToDecimal(Request.Form["txtDJE"].Trim());
+                    model.DJE = Convert.ToDecimal(Request.Form["txtDJE"].Trim());
 
                 if (!Request.Form["txtDJESZ"].Trim().Equals(string.Empty))
-                    xM.DJESZ = Convert.ToDecimal(Request.Form["txtDJESZ"].Trim());
+                    model.DJESZ = Convert.ToDecimal(Request.Form["txtDJESZ"].Trim());
 
                 if (!txtQC.Text.Trim().Equals(string.Empty))
-                    xM.QC = Convert.ToDecimal(txtQC.Text.Trim());
+                    model.QC = Convert.ToDecimal(txtQC.Text.Trim());
 
                 if (!txtQDJ.Text.Trim().Equals(string.Empty))
-                    xM.QDJ = Convert.ToDecimal(txtQDJ.Text.Trim());
+                    model.QDJ = Convert.ToDecimal(txtQDJ.Text.Trim());
 
                 if (!txtQC2.Text.Trim().Equals(string.Empty))
-                    xM.QC2 = Convert.ToDecimal(txtQC2.Text.Trim());
+                    model.QC2 = Convert.ToDecimal(txtQC2.Text.Trim());
 
                 if (!txtQDJ2.Text.Trim().Equals(string.Empty))
-                    xM.QDJ2 = Convert.ToDecimal(txtQDJ2.Text.Trim());
+                    model.QDJ2 = Convert.ToDecimal(txtQDJ2.Text.Trim());
 
                 if (!Request.Form["txtQJE"].Trim().Equals(string.Empty))
-                    xM.QJE = Convert.ToDecimal(Request.Form["txtQJE"].Trim());
+                    model.QJE = Convert.ToDecimal(Request.Form["txtQJE"].Trim());
 
                 if (!Request.Form["txtQJESZ"].Trim().Equals(string.Empty))
-                    xM.QJESZ = Convert.ToDecimal(Request.Form["txtQJESZ"].Trim());
+                    model.QJESZ = Convert.ToDecimal(Request.Form["txtQJESZ"].Trim());
 
                 if (!txtJCQC.Text.Trim().Equals(string.Empty))
-                    xM.JCQC = Convert.ToDecimal(txtJCQC.Text.Trim());
+                    model.JCQC = Convert.ToDecimal(txtJCQC.Text.Trim());
 
                 if (!txtJCQDJ.Text.Trim().Equals(string.Empty))
-                    xM.JCQDJ = Convert.ToDecimal(txtJCQDJ.Text.Trim());
+                    model.JCQDJ = Convert.ToDecimal(txtJCQDJ.Text.Trim());
 
                 if (!Request.Form["txtJCQJE"].Trim().Equals(string.Empty))
-                    xM.JCQJE = Convert.ToDecimal(Request.Form["txtJCQJE"].Trim());
+                    model.JCQJE = Convert.ToDecimal(Request.Form["txtJCQJE"].Trim());
 
                 if (!Request.Form["txtQDHJJE"].Trim().Equals(string.Empty))
-                    xM.QDHJJE = Convert.ToDecimal(Request.Form["txtQDHJJE"].Trim());
+                    model.QDHJJE = Convert.ToDecimal(Request.Form["txtQDHJJE"].Trim());
 
                 if (!Request.Form["txtJCQJESZ"].Trim().Equals(string.Empty))
-                    xM.JCQJESZ = Convert.ToDecimal(Request.Form["txtJCQJESZ"].Trim());
+                    model.JCQJESZ = Convert.ToDecimal(Request.Form["txtJCQJESZ"].Trim());
 
                 if (!txtBZQCDJXH.Text.Trim().Equals(string.Empty))
-                    xM.BZQCDJXH = Convert.ToDecimal(txtBZQCDJXH.Text.Trim());
+                    model.BZQCDJXH = Convert.ToDecimal(txtBZQCDJXH.Text.Trim());
 
                 if (!txtYBCLDJXH.Text.Trim().Equals(string.Empty))
-                    xM.YBCLDJXH = Convert.ToDecimal(txtYBCLDJXH.Text.Trim());
+                    model.YBCLDJXH = Convert.ToDecimal(txtYBCLDJXH.Text.Trim());
 
                 if (!Request.Form["txtPTYBCL"].Trim().Equals(string.Empty))
-                    xM.PTYBCL = Convert.ToDecimal(Request.Form["txtPTYBCL"].Trim());
+                    model.PTYBCL = Convert.ToDecimal(Request.Form["txtPTYBCL"].Trim());
 
                 if (!Request.Form["txtDJCLCB"].Trim().Equals(string.Empty))
-                    xM.DJCLCB = Convert.ToDecimal(Request.Form["txtDJCLCB"].Trim());
+                    model.DJCLCB = Convert.ToDecimal(Request.Form["txtDJCLCB"].Trim());
 
                 if (!txtGDFY.Text.Trim().Equals(string.Empty))
-                    xM.GDFY = Convert.ToDecimal(txtGDFY.Text.Trim());
+                    model.GDFY = Convert.ToDecimal(txtGDFY.Text.Trim());
 
                 if (!txtZJF.Text.Trim().Equals(string.Empty))
-                    xM.ZJF = Convert.ToDecimal(txtZJF.Text.Trim());
+                    model.ZJF = Convert.ToDecimal(txtZJF.Text.Trim());
 
                 if (!txtQTBDFY.Text.Trim().Equals(string.Empty))
-                    xM.QTBDFY = Convert.ToDecimal(txtQTBDFY.Text.Trim());
+                    model.QTBDFY = Convert.ToDecimal(txtQTBDFY.Text.Trim());
 
                 if (!Request.Form["txtDJCB"].Trim().Equals(string.Empty))
-                    xM.DJCB = Convert.ToDecimal(Request.Form["txtDJCB"].Trim());
+                    model.DJCB = Convert.ToDecimal(Request.Form["txtDJCB"].Trim());
 
                 if (!Request.Form["txtYY"].Trim().Equals(string.Empty))
-                    xM.YY = Convert.ToDecimal(Request.Form["txtYY"].Trim());
+                    model.YY = Convert.ToDecimal(Request.Form["txtYY"].Trim());
 
                 if (!txtJDDS.Text.Trim().Equals(string.Empty))
-                    xM.JDDS = Convert.ToDecimal(txtJDDS.Text.Trim());
+                    model.JDDS = Convert.ToDecimal(txtJDDS.Text.Trim());
 
                 if (!txtJDDS1.Text.Trim().Equals(string.Empty))
-                    xM.JDDS1 = Convert.ToDecimal(txtJDDS1.Text.Trim());
+                    model.JDDS1 = Convert.ToDecimal(txtJDDS1.Text.Trim());
 
                 if (!txtJD.Text.Trim().Equals(string.Empty))
-                    xM.JD = Convert.ToDecimal(txtJD.Text.Trim());
+                    model.JD = Convert.ToDecimal(txtJD.Text.Trim());
 
                 if (!txtJDSK.Text.Trim().Equals(string.Empty))
-                    xM.JDSK = Convert.ToDecimal(txtJDSK.Text.Trim());
+                    model.JDSK = Convert.ToDecimal(txtJDSK.Text.Trim());
 
 
                 if (!txt_SKHD.Text.Trim().Equals(string.Empty))
-                    xM.SKHD2 = Convert.ToDecimal(txt_SKHD.Text.Trim());
+                    model.SKHD2 = Convert.ToDecimal(txt_SKHD.Text.Trim());
 
                 if (!ddlst_CLLTF.SelectedValue.Trim().Equals(string.Empty))
-                    xM.CLLTF = Convert.ToDecimal(ddlst_CLLTF.SelectedValue.Trim());
+                    model.CLLTF = Convert.ToDecimal(ddlst_CLLTF.SelectedValue.Trim());
 
                 // Whether to update or insert depends only on an existing row with the same JH.
-                // Update still writes to xM.ID, taken from txtID, not to the ID found here.
+                // Update still writes to model.ID, taken from txtID, not to the ID found here.
                 string where = " JH='" + SqlText(txtJH.Text.Trim()) + "'";
                 string id = string.Empty;
-                System.Data.DataSet ds = xBLL.GetList(where);
+                System.Data.DataSet ds = bll.GetList(where);
                 // Tables.Count >= 0 is always true, so Tables[0] is indexed whenever ds is not
                 // null.
                 if (ds != null && ds.Tables.Count >= 0 && ds.Tables[0].Rows.Count > 0)
@@ -689,7 +689,7 @@ namespace RalneFen.FYCS
                 if (!string.IsNullOrEmpty(id))
                 {
                     //修改
-                    if (!xBLL.Update(xM).Equals("0"))
+                    if (!bll.Update(model).Equals("0"))
                     {
                         lblMsg.Text = "修改成功";
                         InitData();
@@ -698,7 +698,7 @@ namespace RalneFen.FYCS
                 else
                 {
                     //添加
-                    if (!xBLL.Add(xM).Equals("0"))
+                    if (!bll.Add(model).Equals("0"))
                     {
                         lblMsg.Text = "添加成功";
                         InitData();
