@@ -712,9 +712,9 @@ namespace RalneFen.FYCS
         }
 
         /// <summary>
-        /// Fills the form from the saved cost record (model) and the perforation record (sM), both
+        /// Fills the form from the saved cost record (model) and the perforation record (skgysjb), both
         /// loaded by the ID in hidId. It does nothing when hidId is empty. Each saved field wins
-        /// over the sM value or the default.
+        /// over the skgysjb value or the default.
         /// </summary>
         public void InitData()
         {
@@ -722,8 +722,8 @@ namespace RalneFen.FYCS
             BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL bll = new BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL();
             BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo model = new BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo();
 
-            BELVIDEX.RENVETRO.BLL.SkgysjbBLL sBLL = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
-            BELVIDEX.RENVETRO.Model.SkgysjbModel sM = new BELVIDEX.RENVETRO.Model.SkgysjbModel();
+            BELVIDEX.RENVETRO.BLL.SkgysjbBLL skgysjbBll = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
+            BELVIDEX.RENVETRO.Model.SkgysjbModel skgysjb = new BELVIDEX.RENVETRO.Model.SkgysjbModel();
 
             string id = hidId.Value.Trim();
             if (!string.IsNullOrEmpty(id))
@@ -731,10 +731,10 @@ namespace RalneFen.FYCS
                 // Both records are fetched with the same ID, so they are expected to share one
                 // key.
                 model = bll.GetModel(int.Parse(id));
-                sM = sBLL.GetModel(int.Parse(id));
+                skgysjb = skgysjbBll.GetModel(int.Parse(id));
 
                 txtID.Value = hidId.Value;
-                txtJH.Text = sM.JH;
+                txtJH.Text = skgysjb.JH;
 
                 // 1900-1-1 is the model's "no date" value. In that case today's date is shown
                 // instead.
@@ -749,21 +749,21 @@ namespace RalneFen.FYCS
                 if (!string.IsNullOrEmpty(model.LX))
                     txt_LX.Text = model.LX.ToString();
                 else
-                    txt_LX.Text = sM.SGLX;
+                    txt_LX.Text = skgysjb.SGLX;
 
                 // Int32.MinValue is the model's "not set" marker for every numeric field below,
-                // decimals included. Each such field falls back to empty, a value from sM, or a
+                // decimals included. Each such field falls back to empty, a value from skgysjb, or a
                 // fixed default.
                 txtJS.Text = (model.JS == Int32.MinValue) ? "0" : model.JS.ToString();
                 if (!string.IsNullOrEmpty(model.DX))
                     ddlst_DX.SelectedIndex = ddlst_DX.Items.IndexOf(ddlst_DX.Items.FindByText(model.DX.ToString()));
                 else
-                    ddlst_DX.SelectedIndex = ddlst_DX.Items.IndexOf(ddlst_DX.Items.FindByText(sM.SKDX));
+                    ddlst_DX.SelectedIndex = ddlst_DX.Items.IndexOf(ddlst_DX.Items.FindByText(skgysjb.SKDX));
 
                 if (!string.IsNullOrEmpty(model.QX))
                     ddlst_QX.SelectedIndex = ddlst_QX.Items.IndexOf(ddlst_QX.Items.FindByText(model.QX.ToString()));
                 else
-                    ddlst_QX.SelectedIndex = ddlst_QX.Items.IndexOf(ddlst_QX.Items.FindByText(sM.SKQX));
+                    ddlst_QX.SelectedIndex = ddlst_QX.Items.IndexOf(ddlst_QX.Items.FindByText(skgysjb.SKQX));
 
                 // FHLX is only filled when ZYLQX is not saved. A record with ZYLQX saved leaves
                 // txt_FHLX as the page last had it.
@@ -774,7 +774,7 @@ namespace RalneFen.FYCS
                     if (!string.IsNullOrEmpty(model.FHLX))
                         txt_FHLX.Text = model.FHLX.ToString();
                     else
-                        txt_FHLX.Text = sM.TSSGLX;
+                        txt_FHLX.Text = skgysjb.TSSGLX;
                 }
 
                 if (!string.IsNullOrEmpty(model.XM))
@@ -794,7 +794,7 @@ namespace RalneFen.FYCS
 
                 txtDJSR.Text = (model.DJSR == Int32.MinValue) ? string.Empty : model.DJSR.ToString();
 
-                txt_SKHD.Text = (model.SKHD == Int32.MinValue) ? sM.SKHD.ToString() : model.SKHD.ToString();
+                txt_SKHD.Text = (model.SKHD == Int32.MinValue) ? skgysjb.SKHD.ToString() : model.SKHD.ToString();
 
                 txtDS.Text = (model.DS == Int32.MinValue) ? string.Empty : model.DS.ToString();
 
@@ -848,9 +848,9 @@ namespace RalneFen.FYCS
 
                 txtYY.Text = (model.YY == Int32.MinValue) ? string.Empty : model.YY.ToString();
 
-                txtJDDS.Text = (model.JDDS == Int32.MinValue) ? sM.SKJD1.ToString() : model.JDDS.ToString();
+                txtJDDS.Text = (model.JDDS == Int32.MinValue) ? skgysjb.SKJD1.ToString() : model.JDDS.ToString();
 
-                txtJDDS1.Text = (model.JDDS1 == Int32.MinValue) ? sM.SKJD2.ToString() : model.JDDS1.ToString();
+                txtJDDS1.Text = (model.JDDS1 == Int32.MinValue) ? skgysjb.SKJD2.ToString() : model.JDDS1.ToString();
 
                 double JDDS = 0;
                 double JDDS1 = 0;
@@ -875,10 +875,10 @@ namespace RalneFen.FYCS
                 JDSK = Math.Round(JDSK, 2);
                 txtJDSK.Text = (model.JDSK == Int32.MinValue) ? JDSK.ToString() : model.JDSK.ToString();
 
-                // The default CLLTF depends on the substring in sM.CB: 4200 for 一厂 to 六厂, 6600 for
+                // The default CLLTF depends on the substring in skgysjb.CB: 4200 for 一厂 to 六厂, 6600 for
                 // 七厂 to 十厂. For any other CB the list keeps its current selection. A saved CLLTF
                 // always overrides this, and it must match an item value in ddlst_CLLTF.
-                string cb = sM.CB;
+                string cb = skgysjb.CB;
                 if (cb.IndexOf("一厂") != -1 || cb.IndexOf("二厂") != -1
                     || cb.IndexOf("三厂") != -1 || cb.IndexOf("四厂") != -1
                    || cb.IndexOf("五厂") != -1 || cb.IndexOf("六厂") != -1)
