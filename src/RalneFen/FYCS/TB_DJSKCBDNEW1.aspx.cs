@@ -423,27 +423,27 @@ namespace RalneFen.FYCS
                 djclcbNum = Convert.ToDouble(txtDJCLCBDB.Text.Trim());
             }
 
-            double GDFY = 0;
+            double gdfy = 0;
             if (!string.IsNullOrEmpty(txtGDFY.Text.Trim()))
             {
-                GDFY=Convert.ToDouble(txtGDFY.Text.Trim());
+                gdfy=Convert.ToDouble(txtGDFY.Text.Trim());
             }
 
-            double ZJF = 0;
+            double zjf = 0;
             if (!string.IsNullOrEmpty(txtZJF.Text.Trim()))
             {
-                ZJF = Convert.ToDouble(txtZJF.Text.Trim());
+                zjf = Convert.ToDouble(txtZJF.Text.Trim());
             }
 
-            double QTBDFY = 0;
+            double qtbdfy = 0;
             if (!string.IsNullOrEmpty(txtQTBDFY.Text.Trim()))
             {
-                QTBDFY = Convert.ToDouble(txtQTBDFY.Text.Trim());
+                qtbdfy = Convert.ToDouble(txtQTBDFY.Text.Trim());
             }
             
             // Single-well cost is material cost plus the three fixed cost boxes from the main
             // column.
-            txtDJCBDB.Text = (djclcbNum + GDFY + ZJF + QTBDFY).ToString();
+            txtDJCBDB.Text = (djclcbNum + gdfy + zjf + qtbdfy).ToString();
 
             double djqsr = 0;
             if (!string.IsNullOrEmpty(txtDJSRDB.Text.Trim()))
@@ -852,28 +852,28 @@ namespace RalneFen.FYCS
 
                 txtJDDS1.Text = (model.JDDS1 == Int32.MinValue) ? skgysjb.SKJD2.ToString() : model.JDDS1.ToString();
 
-                double JDDS = 0;
-                double JDDS1 = 0;
-                double JD = 0;
-                if (!string.IsNullOrEmpty(txtJDDS.Text.Trim())) JDDS = Convert.ToDouble(txtJDDS.Text.Trim());
-                if (!string.IsNullOrEmpty(txtJDDS1.Text.Trim())) JDDS1 = Convert.ToDouble(txtJDDS1.Text.Trim());
-                // Derived as JDDS minus JDDS1, for example 1520.5 - 1500.5 = 20. Empty inputs
+                double jdds = 0;
+                double jdds1 = 0;
+                double jd = 0;
+                if (!string.IsNullOrEmpty(txtJDDS.Text.Trim())) jdds = Convert.ToDouble(txtJDDS.Text.Trim());
+                if (!string.IsNullOrEmpty(txtJDDS1.Text.Trim())) jdds1 = Convert.ToDouble(txtJDDS1.Text.Trim());
+                // Derived as jdds minus jdds1, for example 1520.5 - 1500.5 = 20. Empty inputs
                 // count as 0.
-                JD = JDDS - JDDS1;
+                jd = jdds - jdds1;
 
-                txtJD.Text = (model.JD == Int32.MinValue) ? JD.ToString() : model.JD.ToString();
+                txtJD.Text = (model.JD == Int32.MinValue) ? jd.ToString() : model.JD.ToString();
 
-                double SKHD = 0;
-                double JDSK = 0;
+                double skhd = 0;
+                double jdsk = 0;
                 if (!string.IsNullOrEmpty(txt_SKHD.Text.Trim()))
-                    SKHD = Convert.ToDouble(txt_SKHD.Text.Trim());
+                    skhd = Convert.ToDouble(txt_SKHD.Text.Trim());
 
-                // This is double division, so SKHD = 0 gives infinity or NaN instead of an
-                // exception. Example: JD 20 over SKHD 10 gives 2, and the result is rounded to two
+                // This is double division, so skhd = 0 gives infinity or NaN instead of an
+                // exception. Example: jd 20 over skhd 10 gives 2, and the result is rounded to two
                 // places.
-                JDSK = JD / SKHD;
-                JDSK = Math.Round(JDSK, 2);
-                txtJDSK.Text = (model.JDSK == Int32.MinValue) ? JDSK.ToString() : model.JDSK.ToString();
+                jdsk = jd / skhd;
+                jdsk = Math.Round(jdsk, 2);
+                txtJDSK.Text = (model.JDSK == Int32.MinValue) ? jdsk.ToString() : model.JDSK.ToString();
 
                 // The default CLLTF depends on the substring in skgysjb.CB: 4200 for 一厂 to 六厂, 6600 for
                 // 七厂 to 十厂. For any other CB the list keeps its current selection. A saved CLLTF
