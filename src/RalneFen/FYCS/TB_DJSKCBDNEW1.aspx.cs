@@ -59,41 +59,41 @@ namespace RalneFen.FYCS
         /// </summary>
         protected void ddlstDX_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string fs = ddlst_DX.SelectedValue.Trim();
-            if (string.IsNullOrEmpty(fs)) return;
+            string selectedValue = ddlst_DX.SelectedValue.Trim();
+            if (string.IsNullOrEmpty(selectedValue)) return;
             BELVIDEX.RENVETRO.BLL.TB_SKJSBLL bll = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
             // GetModel is keyed by the DX item value; the blank first item leaves the name as it is.
-            BELVIDEX.RENVETRO.Model.TB_SKJSInfo model = bll.GetModel(int.Parse(fs));
+            BELVIDEX.RENVETRO.Model.TB_SKJSInfo model = bll.GetModel(int.Parse(selectedValue));
             string sk_xm_xl = model.SK_XM_XL.Trim();
-            string jj = ddlst_DX.SelectedItem.Text;
+            string selectText = ddlst_DX.SelectedItem.Text;
             // Substring(0, 2) throws when SK_XM_XL is shorter than two characters.
             sk_xm_xl = sk_xm_xl.Substring(0, 2);
-            int p = jj.IndexOf("(");
-            int m = jj.IndexOf(")");
+            int start = selectText.IndexOf("(");
+            int end = selectText.IndexOf(")");
             // The part inside "(...)" names the type. Without brackets, 普通 is used.
-            if (p > 0 && m > 0)
+            if (start > 0 && end > 0)
             {
-                jj = jj.Substring(p + 1, m - p - 1);
+                selectText = selectText.Substring(start + 1, end - start - 1);
             }
             else
             {
-                jj = "普通";
+                selectText = "普通";
             }
             string str = ddlst_DX.SelectedItem.Text;
-            int i = str.IndexOf("/");
-            if (i >= 0)
+            int index = str.IndexOf("/");
+            if (index >= 0)
             {
-                str = str.Substring(i + 1);
-                int a = str.IndexOf("/");
-                if (a >= 0)
+                str = str.Substring(index + 1);
+                int index2 = str.IndexOf("/");
+                if (index2 >= 0)
                 {
-                    str = str.Substring(a + 1);
+                    str = str.Substring(index2 + 1);
 
-                    int n = str.IndexOf("(");
-                    int l = str.IndexOf(")");
-                    if (n >= 0 && l >= 0)
+                    int start2 = str.IndexOf("(");
+                    int end2 = str.IndexOf(")");
+                    if (start2 >= 0 && end2 >= 0)
                     {
-                        str = str.Substring(n + 1, l - n - 1);
+                        str = str.Substring(start2 + 1, end2 - start2 - 1);
                     }
                 }
             }
