@@ -904,9 +904,9 @@ namespace RalneFen.FYCS
         {
 
             BELVIDEX.RENVETRO.Common.PageInfo pinfo = new BELVIDEX.RENVETRO.Common.PageInfo();
-            BELVIDEX.RENVETRO.BLL.SkgysjbBLL BLL = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
+            BELVIDEX.RENVETRO.BLL.SkgysjbBLL bll = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
 
-            System.Data.DataTable dt = BLL.GetListByPage("", pinfo.PageIndex, pinfo.PageSize).Tables[0];
+            System.Data.DataTable dt = bll.GetListByPage("", pinfo.PageIndex, pinfo.PageSize).Tables[0];
         }
 
         /// <summary>
