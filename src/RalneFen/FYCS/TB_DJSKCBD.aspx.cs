@@ -61,11 +61,11 @@ namespace RalneFen.FYCS
                 BELVIDEX.RENVETRO.Common.PageInfo p = new BELVIDEX.RENVETRO.Common.PageInfo();
                 p.PageSize = AspNetPager1.PageSize;
                 p.PageIndex = AspNetPager1.CurrentPageIndex;
-                BELVIDEX.RENVETRO.BLL.SkgysjbBLL xm_tmp = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
-                DataTable dt = xm_tmp.GetListByPage(wheresql, p.PageIndex, p.PageSize).Tables[0];
+                BELVIDEX.RENVETRO.BLL.SkgysjbBLL skgysjbBll = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
+                DataTable dt = skgysjbBll.GetListByPage(wheresql, p.PageIndex, p.PageSize).Tables[0];
                 this.lbxJH.DataSource = dt;
                 this.lbxJH.DataBind();
-                p.RecordCount = xm_tmp.GetRecordCount(wheresql);
+                p.RecordCount = skgysjbBll.GetRecordCount(wheresql);
                 AspNetPager1.RecordCount = p.RecordCount;
             }
             else
@@ -73,11 +73,11 @@ namespace RalneFen.FYCS
                 BELVIDEX.RENVETRO.Common.PageInfo p = new BELVIDEX.RENVETRO.Common.PageInfo();
                 p.PageSize = AspNetPager1.PageSize;
                 p.PageIndex = AspNetPager1.CurrentPageIndex;
-                BELVIDEX.RENVETRO.BLL.SkgysjbBLL xm_tmp = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
-                DataTable dt = xm_tmp.GetListByPage("", p.PageIndex, p.PageSize).Tables[0];
+                BELVIDEX.RENVETRO.BLL.SkgysjbBLL skgysjbBll = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
+                DataTable dt = skgysjbBll.GetListByPage("", p.PageIndex, p.PageSize).Tables[0];
                 this.lbxJH.DataSource = dt;
                 this.lbxJH.DataBind();
-                p.RecordCount = xm_tmp.GetRecordCount("");
+                p.RecordCount = skgysjbBll.GetRecordCount("");
                 AspNetPager1.RecordCount = p.RecordCount;
             }
         }
@@ -338,11 +338,11 @@ namespace RalneFen.FYCS
             BELVIDEX.RENVETRO.Common.PageInfo p = new BELVIDEX.RENVETRO.Common.PageInfo();
             p.PageSize = AspNetPager1.PageSize;
             p.PageIndex = AspNetPager1.CurrentPageIndex;
-            BELVIDEX.RENVETRO.BLL.SkgysjbBLL xm_tmp = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
-            DataTable dt = xm_tmp.GetListByPage("", p.PageIndex, p.PageSize).Tables[0];
+            BELVIDEX.RENVETRO.BLL.SkgysjbBLL skgysjbBll = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
+            DataTable dt = skgysjbBll.GetListByPage("", p.PageIndex, p.PageSize).Tables[0];
             this.lbxJH.DataSource = dt;
             this.lbxJH.DataBind();
-            p.RecordCount = xm_tmp.GetRecordCount("");
+            p.RecordCount = skgysjbBll.GetRecordCount("");
             AspNetPager1.RecordCount = p.RecordCount;
         }
     }
