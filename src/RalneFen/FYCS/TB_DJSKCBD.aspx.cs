@@ -255,7 +255,7 @@ namespace RalneFen.FYCS
         {
             BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL drBll = new BELVIDEX.RENVETRO.BLL.TB_DJSKCBBLL();
             BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo drInfo = new BELVIDEX.RENVETRO.Model.TB_DJSKCBInfo();
-            BELVIDEX.RENVETRO.BLL.SkgysjbBLL sgysjbBLL = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
+            BELVIDEX.RENVETRO.BLL.SkgysjbBLL skgysjbBll = new BELVIDEX.RENVETRO.BLL.SkgysjbBLL();
             BELVIDEX.RENVETRO.Model.SkgysjbModel skgysjbModel = new BELVIDEX.RENVETRO.Model.SkgysjbModel();
 
 
@@ -265,7 +265,7 @@ namespace RalneFen.FYCS
             {
                 // The same id is the key for both the cost sheet and the well record.
                 drInfo = drBll.GetModel(Int32.Parse(strid));
-                skgysjbModel = sgysjbBLL.GetModel(Int32.Parse(strid));
+                skgysjbModel = skgysjbBll.GetModel(Int32.Parse(strid));
                 this.txtID.Value = hidId.Value;
                 // Taken from the well record, as lbxJH loses its selection when a search or page change rebinds it.
                 this.txtJH.Text = skgysjbModel.JH;
