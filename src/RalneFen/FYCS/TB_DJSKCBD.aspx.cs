@@ -119,10 +119,10 @@ namespace RalneFen.FYCS
             if (firstIndexOfXieGang >= 0)
             {
                 str = str.Substring(firstIndexOfXieGang + 1);
-                int secondeIndexOfXieGang = str.IndexOf("/");
-                if (secondeIndexOfXieGang >= 0)
+                int secondIndexOfXieGang = str.IndexOf("/");
+                if (secondIndexOfXieGang >= 0)
                 {
-                    str = str.Substring(secondeIndexOfXieGang + 1);
+                    str = str.Substring(secondIndexOfXieGang + 1);
                     int strIndexOfKuohao = str.IndexOf("(");
                     int strIndexOfKuohao2 = str.IndexOf(")");
                     if (strIndexOfKuohao >= 0 && strIndexOfKuohao2 >= 0)
