@@ -104,7 +104,6 @@ namespace RalneFen.FYCS
             // query.
             this.fpSpread1.Sheets[0].RemoveColumns(0, 42);
             this.fpSpread1.Sheets[0].ColumnCount = 42;
-            string sharq = RiQi;
             for (int i = 0; i < 42; i++)
             {
                 this.fpSpread1.Sheets[0].Columns[i].HorizontalAlign = HorizontalAlign.Center; //数据内容居中。
