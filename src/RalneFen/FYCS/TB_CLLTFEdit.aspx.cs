@@ -34,10 +34,10 @@ namespace RalneFen.FYCS
             try
             {
                 TB_CLLTFInfo model = new TB_CLLTFInfo();
-                TB_CLLTFBLL yffpjlb = new TB_CLLTFBLL();
+                TB_CLLTFBLL bll = new TB_CLLTFBLL();
                 // The stored ID is drawn from TB_CLLTF_SEQ by the insert itself, not this max(ID)+1.
                 int num = 0;
-                DataTable dataTable = yffpjlb.getMaxID().Tables[0];
+                DataTable dataTable = bll.getMaxID().Tables[0];
                 if (((dataTable != null) && (dataTable.Rows.Count > 0)) && !string.IsNullOrEmpty(dataTable.Rows[0]["maxid"].ToString()))
                 {
                     num = int.Parse(dataTable.Rows[0]["maxid"].ToString());
@@ -50,7 +50,7 @@ namespace RalneFen.FYCS
                 {
                     model.CLLTF = System.Convert.ToDecimal(this.txtCLLTF.Text.Trim());
                 }
-                if (yffpjlb.Add(model))
+                if (bll.Add(model))
                 {
                     // Response.Redirect(url) ends the request with ThreadAbortException, and the
                     // catch below shows that as an error message.
@@ -75,16 +75,16 @@ namespace RalneFen.FYCS
                 // stay in the URL.
                 int id = System.Convert.ToInt32(base.Request["id"].ToString());
                 TB_CLLTFInfo model = new TB_CLLTFInfo();
-                TB_CLLTFBLL yffpjlb = new TB_CLLTFBLL();
+                TB_CLLTFBLL bll = new TB_CLLTFBLL();
                 // Loads the stored record first, so fields not on the form keep their values.
-                model = yffpjlb.GetModel(id);
+                model = bll.GetModel(id);
                 model.ID = System.Convert.ToInt32(id);
                 model.CLLT = this.txtCLLT.Text.Trim();
                 if (!this.txtCLLTF.Text.Trim().Equals(string.Empty))
                 {
                     model.CLLTF = System.Convert.ToDecimal(this.txtCLLTF.Text.Trim());
                 }
-                if (yffpjlb.Update(model))
+                if (bll.Update(model))
                 {
                     base.Response.Redirect("TB_CLLTFList.aspx");
                 }
@@ -105,8 +105,8 @@ namespace RalneFen.FYCS
             {
                 int id = System.Convert.ToInt32(base.Request["id"].ToString());
                 TB_CLLTFInfo model = new TB_CLLTFInfo();
-                TB_CLLTFBLL yffpjlb = new TB_CLLTFBLL();
-                model = yffpjlb.GetModel(id);
+                TB_CLLTFBLL bll = new TB_CLLTFBLL();
+                model = bll.GetModel(id);
                 this.hidId.Value = id.ToString();
                 this.txtCLLT.Text = model.CLLT.ToString();
                 // int.MinValue stored as a decimal marks a missing fee and is shown as an empty
