@@ -36,13 +36,13 @@ namespace RalneFen.FYCS
                 TB_CLLTFInfo model = new TB_CLLTFInfo();
                 TB_CLLTFBLL bll = new TB_CLLTFBLL();
                 // The stored ID is drawn from TB_CLLTF_SEQ by the insert itself, not this max(ID)+1.
-                int num = 0;
+                int maxID = 0;
                 DataTable dataTable = bll.getMaxID().Tables[0];
                 if (((dataTable != null) && (dataTable.Rows.Count > 0)) && !string.IsNullOrEmpty(dataTable.Rows[0]["maxid"].ToString()))
                 {
-                    num = int.Parse(dataTable.Rows[0]["maxid"].ToString());
+                    maxID = int.Parse(dataTable.Rows[0]["maxid"].ToString());
                 }
-                model.ID = num + 1;
+                model.ID = maxID + 1;
                 model.CLLT = this.txtCLLT.Text.Trim();
                 // A blank fee leaves CLLTF at its model default. A non-numeric fee throws, and the
                 // error is shown in lblMsg.
