@@ -111,7 +111,7 @@ namespace RalneFen.FYCS
                 this.txtCLLT.Text = model.CLLT.ToString();
                 // int.MinValue stored as a decimal marks a missing fee and is shown as an empty
                 // box.
-                this.txtCLLTF.Text = (model.CLLTF == -2147483648M) ? "" : model.CLLTF.ToString();
+                this.txtCLLTF.Text = (model.CLLTF == int.MinValue) ? "" : model.CLLTF.ToString();
             }
         }
 
