@@ -39,8 +39,8 @@ namespace RalneFen.FYCS
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    string rate = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
-                    if (string.IsNullOrEmpty(rate))
+                    string strCLLT = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    if (string.IsNullOrEmpty(strCLLT))
                     {
                         return;
                     }

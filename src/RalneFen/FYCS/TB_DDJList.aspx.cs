@@ -50,16 +50,16 @@ namespace RalneFen.FYCS
                     // Cells arrive HTML-encoded, so an empty cell reads "&nbsp;". Rows whose third
                     // cell is blank, such as the placeholder row added by InitData, are skipped
                     // before BUM_RS is read.
-                    string machineStatus = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    string strDX = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
 
-                    if (string.IsNullOrEmpty(machineStatus))
+                    if (string.IsNullOrEmpty(strDX))
                     {
                         return;
                     }
 
-                    string machineRunNumber = DataBinder.Eval(e.Row.DataItem, "BUM_RS").ToString();
+                    string strBUM_RS = DataBinder.Eval(e.Row.DataItem, "BUM_RS").ToString();
 
-                    if (Convert.ToInt32(machineRunNumber) > 0)
+                    if (Convert.ToInt32(strBUM_RS) > 0)
                     {
 
                     }

@@ -40,8 +40,8 @@ namespace RalneFen.FYCS
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    string strID = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
-                    if (string.IsNullOrEmpty(strID)) { return; }
+                    string strQX = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    if (string.IsNullOrEmpty(strQX)) { return; }
 
                     string strBUM_RS = DataBinder.Eval(e.Row.DataItem, "BUM_RS").ToString();
                     Convert.ToInt32(strBUM_RS);

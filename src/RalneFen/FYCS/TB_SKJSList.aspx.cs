@@ -64,14 +64,14 @@ namespace RalneFen.FYCS
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
                     e.Row.Attributes.Add("style", "height:20px");
-                    string str = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
-                    if (string.IsNullOrEmpty(str))
+                    string strFS = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    if (string.IsNullOrEmpty(strFS))
                     {
                         return;
                     }
-                    string col3 = DataBinder.Eval(e.Row.DataItem, "BUM_RS").ToString();
+                    string strBUM_RS = DataBinder.Eval(e.Row.DataItem, "BUM_RS").ToString();
 
-                    if (Convert.ToInt32(col3) > 0)
+                    if (Convert.ToInt32(strBUM_RS) > 0)
                     {
 
                     }
