@@ -84,7 +84,7 @@ namespace RalneFen.FYCS
         {
             try
             {
-                BELVIDEX.RENVETRO.BLL.TB_DDJBLL lib = new BELVIDEX.RENVETRO.BLL.TB_DDJBLL();
+                BELVIDEX.RENVETRO.BLL.TB_DDJBLL bll = new BELVIDEX.RENVETRO.BLL.TB_DDJBLL();
 
 
                 if (e.CommandName == "DeleteRow")
@@ -92,7 +92,7 @@ namespace RalneFen.FYCS
 
                     // CommandArgument must hold an integer ID. The grid is reloaded only when
                     // Delete reports success.
-                    if (lib.Delete(int.Parse(e.CommandArgument.ToString())))
+                    if (bll.Delete(int.Parse(e.CommandArgument.ToString())))
                     {
 
                         InitData("");
