@@ -53,7 +53,7 @@ namespace RalneFen.FYCS
 
             try
             {
-                BELVIDEX.RENVETRO.Model.TB_DDJInfo TB_DDJInfo = new BELVIDEX.RENVETRO.Model.TB_DDJInfo();
+                BELVIDEX.RENVETRO.Model.TB_DDJInfo ddjInfo = new BELVIDEX.RENVETRO.Model.TB_DDJInfo();
                 BELVIDEX.RENVETRO.BLL.TB_DDJBLL Bll = new BELVIDEX.RENVETRO.BLL.TB_DDJBLL();
                 int id = 0;
                 DataTable dt = Bll.getMaxID().Tables[0];
@@ -63,15 +63,15 @@ namespace RalneFen.FYCS
                         id = int.Parse(dt.Rows[0]["maxid"].ToString());
                 }
                 // The stored ID is drawn from TB_DDJ_SEQ by the insert itself, not this maximum plus one.
-                TB_DDJInfo.ID = id + 1;
-                TB_DDJInfo.DX = this.txtDX.Text.Trim();              
+                ddjInfo.ID = id + 1;
+                ddjInfo.DX = this.txtDX.Text.Trim();              
                 // A blank price leaves DDJ at the model default. Non-numeric text throws, and the
                 // message is shown in lblMsg.
-                if (!this.txtDDJ.Text.Trim().Equals(string.Empty)) TB_DDJInfo.DDJ = Convert.ToDecimal(this.txtDDJ.Text.Trim());
+                if (!this.txtDDJ.Text.Trim().Equals(string.Empty)) ddjInfo.DDJ = Convert.ToDecimal(this.txtDDJ.Text.Trim());
 
              
 
-                bool result = Bll.Add(TB_DDJInfo);
+                bool result = Bll.Add(ddjInfo);
                 if (result == true)
                 {
                     Response.Redirect("TB_DDJList.aspx");
@@ -102,18 +102,18 @@ namespace RalneFen.FYCS
                 // The id comes from the query string, so a missing or non-numeric id throws into
                 // the catch below.
                 int id = Convert.ToInt32(Request["id"].ToString());
-                BELVIDEX.RENVETRO.Model.TB_DDJInfo TB_DDJInfo = new BELVIDEX.RENVETRO.Model.TB_DDJInfo();
+                BELVIDEX.RENVETRO.Model.TB_DDJInfo ddjInfo = new BELVIDEX.RENVETRO.Model.TB_DDJInfo();
                 BELVIDEX.RENVETRO.BLL.TB_DDJBLL Bll = new BELVIDEX.RENVETRO.BLL.TB_DDJBLL();
                 // Loading the stored record first keeps any fields not on this form at their saved
                 // values when Update runs.
-                TB_DDJInfo = Bll.GetModel(id);
+                ddjInfo = Bll.GetModel(id);
 
-                TB_DDJInfo.ID = Convert.ToInt32(id);
-                TB_DDJInfo.DX = this.txtDX.Text.Trim();
-                if (!this.txtDDJ.Text.Trim().Equals(string.Empty)) TB_DDJInfo.DDJ = Convert.ToDecimal(this.txtDDJ.Text.Trim());
+                ddjInfo.ID = Convert.ToInt32(id);
+                ddjInfo.DX = this.txtDX.Text.Trim();
+                if (!this.txtDDJ.Text.Trim().Equals(string.Empty)) ddjInfo.DDJ = Convert.ToDecimal(this.txtDDJ.Text.Trim());
                               
 
-                bool result = Bll.Update(TB_DDJInfo);
+                bool result = Bll.Update(ddjInfo);
                 if (result == true)
                 {
                     Response.Redirect("TB_DDJList.aspx");
@@ -138,16 +138,16 @@ namespace RalneFen.FYCS
             if (isEdit)
             {
                 int id = Convert.ToInt32(Request["id"].ToString());
-                BELVIDEX.RENVETRO.Model.TB_DDJInfo TB_DDJInfo = new BELVIDEX.RENVETRO.Model.TB_DDJInfo();
+                BELVIDEX.RENVETRO.Model.TB_DDJInfo ddjInfo = new BELVIDEX.RENVETRO.Model.TB_DDJInfo();
                 BELVIDEX.RENVETRO.BLL.TB_DDJBLL Bll = new BELVIDEX.RENVETRO.BLL.TB_DDJBLL();
-                TB_DDJInfo = Bll.GetModel(id);
+                ddjInfo = Bll.GetModel(id);
 
 
                 hidId.Value = id.ToString();
-                this.txtDX.Text = TB_DDJInfo.DX.ToString();
+                this.txtDX.Text = ddjInfo.DX.ToString();
                 // int.MinValue marks a missing price and is shown as an empty box, matching the
                 // blank-price rule used when saving.
-                this.txtDDJ.Text = TB_DDJInfo.DDJ == int.MinValue ? string.Empty : TB_DDJInfo.DDJ.ToString();
+                this.txtDDJ.Text = ddjInfo.DDJ == int.MinValue ? string.Empty : ddjInfo.DDJ.ToString();
                           
             }
         }
