@@ -62,8 +62,8 @@ namespace RalneFen.FYCS
                 info.DX = ddlst_DX.SelectedValue.Trim();
                 if (!txt_DDJ.Text.Trim().Equals(string.Empty))
                     info.DDJ = System.Convert.ToInt32(txt_DDJ.Text.Trim());
-                bool flag = bll.Add(info);
-                if (flag)
+                bool isSuccess = bll.Add(info);
+                if (isSuccess)
                 {
                     Response.Redirect("TB_QDJList.aspx");
                 }
@@ -97,8 +97,8 @@ namespace RalneFen.FYCS
                 info.DX = ddlst_DX.SelectedValue.Trim();
                 if (!txt_DDJ.Text.Trim().Equals(string.Empty))
                     info.DDJ = System.Convert.ToInt32(txt_DDJ.Text.Trim());
-                bool flag = bll.Update(info);
-                if (flag)
+                bool isSuccess = bll.Update(info);
+                if (isSuccess)
                 {
                     Response.Redirect("TB_QDJList.aspx");
                 }

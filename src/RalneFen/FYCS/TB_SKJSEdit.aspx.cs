@@ -69,8 +69,8 @@ namespace RalneFen.FYCS
                 if (!txtJG.Text.Trim().Equals(string.Empty))
                     tbc.JG = System.Convert.ToInt32(txtJG.Text.Trim());
                 tbc.BZ = txtBZ.Text.Trim();
-                bool flag = tb_skjsService.Add(tbc);
-                if (flag)
+                bool isSuccess = tb_skjsService.Add(tbc);
+                if (isSuccess)
                 {
                     // Response.Redirect ends the request with a ThreadAbortException, which the
                     // catch below also receives.
@@ -108,8 +108,8 @@ namespace RalneFen.FYCS
                 if (!txtJG.Text.Trim().Equals(string.Empty))
                     tbc.JG = System.Convert.ToInt32(txtJG.Text.Trim());
                 tbc.BZ = txtBZ.Text.Trim();
-                bool flag = tb_skjsService.Update(tbc);
-                if (flag)
+                bool isSuccess = tb_skjsService.Update(tbc);
+                if (isSuccess)
                 {
                     Response.Redirect("TB_SKJSList.aspx");
                 }
