@@ -41,7 +41,7 @@ namespace RalneFen.FYCS
         {
             try
             {
-                TB_SKJSInfo tbc = new TB_SKJSInfo();
+                TB_SKJSInfo skjsInfo = new TB_SKJSInfo();
                 BELVIDEX.RENVETRO.BLL.TB_SKJSBLL tb_skjsService = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
                 int maxID = 0;
                 DataTable table = tb_skjsService.getMaxID().Tables[0];
@@ -56,20 +56,20 @@ namespace RalneFen.FYCS
                 }
                    
                 // The stored ID is drawn from TB_SKJS_SEQ by the insert itself, not this maximum plus one.
-                tbc.ID = maxID + 1;
+                skjsInfo.ID = maxID + 1;
                 // The settlement record stores the selected display texts, not the values, so
                 // renaming a list entry does not change saved rows.
-                tbc.SK_FS = ddlst_qx.SelectedItem.Text.Trim();
-                tbc.SK_XM = ddlst_DX.SelectedItem.Text.Trim();
-                tbc.SK_XM_XL = txtSGLX.Text.Trim();
-                tbc.SK_XM_MX = ddlst_sgfs.SelectedItem.Text.Trim();
-                tbc.JSDW = txtJSDW.Text.Trim().ToString();
+                skjsInfo.SK_FS = ddlst_qx.SelectedItem.Text.Trim();
+                skjsInfo.SK_XM = ddlst_DX.SelectedItem.Text.Trim();
+                skjsInfo.SK_XM_XL = txtSGLX.Text.Trim();
+                skjsInfo.SK_XM_MX = ddlst_sgfs.SelectedItem.Text.Trim();
+                skjsInfo.JSDW = txtJSDW.Text.Trim().ToString();
                 // A blank price leaves JG at the model's default; a non-numeric or too-large price
                 // throws and is shown through lblMsg.
                 if (!txtJG.Text.Trim().Equals(string.Empty))
-                    tbc.JG = System.Convert.ToInt32(txtJG.Text.Trim());
-                tbc.BZ = txtBZ.Text.Trim();
-                bool isSuccess = tb_skjsService.Add(tbc);
+                    skjsInfo.JG = System.Convert.ToInt32(txtJG.Text.Trim());
+                skjsInfo.BZ = txtBZ.Text.Trim();
+                bool isSuccess = tb_skjsService.Add(skjsInfo);
                 if (isSuccess)
                 {
                     // Response.Redirect ends the request with a ThreadAbortException, which the
@@ -94,21 +94,21 @@ namespace RalneFen.FYCS
                 // The record id comes from the query string; a missing or non-numeric id throws
                 // and is reported through lblMsg.
                 int id = System.Convert.ToInt32(Request["id"].ToString());
-                TB_SKJSInfo tbc = new TB_SKJSInfo();
+                TB_SKJSInfo skjsInfo = new TB_SKJSInfo();
                 BELVIDEX.RENVETRO.BLL.TB_SKJSBLL tb_skjsService = new BELVIDEX.RENVETRO.BLL.TB_SKJSBLL();
                 // The stored row is loaded first so that fields this form does not edit keep their
                 // values when saved.
-                tbc = tb_skjsService.GetModel(id);
+                skjsInfo = tb_skjsService.GetModel(id);
 
-                tbc.SK_FS = ddlst_qx.SelectedItem.Text.Trim();
-                tbc.SK_XM = ddlst_DX.SelectedItem.Text.Trim();
-                tbc.SK_XM_XL = txtSGLX.Text.Trim();
-                tbc.SK_XM_MX = ddlst_sgfs.SelectedItem.Text.Trim();
-                tbc.JSDW = txtJSDW.Text.Trim().ToString();
+                skjsInfo.SK_FS = ddlst_qx.SelectedItem.Text.Trim();
+                skjsInfo.SK_XM = ddlst_DX.SelectedItem.Text.Trim();
+                skjsInfo.SK_XM_XL = txtSGLX.Text.Trim();
+                skjsInfo.SK_XM_MX = ddlst_sgfs.SelectedItem.Text.Trim();
+                skjsInfo.JSDW = txtJSDW.Text.Trim().ToString();
                 if (!txtJG.Text.Trim().Equals(string.Empty))
-                    tbc.JG = System.Convert.ToInt32(txtJG.Text.Trim());
-                tbc.BZ = txtBZ.Text.Trim();
-                bool isSuccess = tb_skjsService.Update(tbc);
+                    skjsInfo.JG = System.Convert.ToInt32(txtJG.Text.Trim());
+                skjsInfo.BZ = txtBZ.Text.Trim();
+                bool isSuccess = tb_skjsService.Update(skjsInfo);
                 if (isSuccess)
                 {
                     Response.Redirect("TB_SKJSList.aspx");
