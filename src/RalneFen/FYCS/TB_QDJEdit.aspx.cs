@@ -137,8 +137,8 @@ namespace RalneFen.FYCS
         public void BindDX()
         {
             BELVIDEX.RENVETRO.BLL.TB_DDJBLL bll = new BELVIDEX.RENVETRO.BLL.TB_DDJBLL();
-            DataTable table2 = bll.GetList("").Tables[0];
-            ddlst_DX.DataSource = table2;
+            DataTable table = bll.GetList("").Tables[0];
+            ddlst_DX.DataSource = table;
             ddlst_DX.DataBind();
         }
     }

@@ -128,10 +128,10 @@ namespace RalneFen.FYCS
         {
             BELVIDEX.RENVETRO.BLL.TB_QDJBLL bll = new BELVIDEX.RENVETRO.BLL.TB_QDJBLL();
             // One query result feeds both drop-down lists, so both offer the same items.
-            DataTable table2 = bll.GetList("").Tables[0];
-            ddlst_DX.DataSource = table2;
+            DataTable table = bll.GetList("").Tables[0];
+            ddlst_DX.DataSource = table;
             ddlst_DX.DataBind();
-            ddlst_qx.DataSource = table2;
+            ddlst_qx.DataSource = table;
             ddlst_qx.DataBind();
         }
 
