@@ -72,7 +72,7 @@ namespace RalneFen.FASJ
                 //如果乘数是null 那么就用文本框
                 if (Convert.IsDBNull(model_row["multi_val"]))
                 {
-                    TextBox tempadsa = new TextBox();
+                    TextBox txtInput = new TextBox();
 
                     //文本框可以手动修改 值改为 查询到的值
                     if (!Convert.IsDBNull(model_row["field_name"]))
@@ -82,28 +82,28 @@ namespace RalneFen.FASJ
                         // excl模板中的时间
                         if (value_id == "_TIME_NOW_")
                         {
-                            tempadsa.Text = DateTime.Now.ToString("yyyy年MM月dd日");
+                            txtInput.Text = DateTime.Now.ToString("yyyy年MM月dd日");
 
                         }
                         else
                         {
                             if (!Convert.IsDBNull(row[Convert.ToString(model_row["field_name"])]))
-                                tempadsa.Text = Convert.ToString(row[Convert.ToString(model_row["field_name"])]);
+                                txtInput.Text = Convert.ToString(row[Convert.ToString(model_row["field_name"])]);
                             else
-                                tempadsa.Text = Convert.ToString(model_row["default_varl"]);
+                                txtInput.Text = Convert.ToString(model_row["default_varl"]);
                         }
 
 
 
                     }
                     else
-                        tempadsa.Text = Convert.ToString(model_row["default_varl"]);
+                        txtInput.Text = Convert.ToString(model_row["default_varl"]);
 
 
                     string sc = "";
                     //文本框设置为js触发事件
                     if (!Convert.IsDBNull(model_row["text"]))
-                        tempadsa.ID = Convert.ToString(model_row["text"]);
+                        txtInput.ID = Convert.ToString(model_row["text"]);
 
 
                     //表中公式不为空添加js方法
@@ -165,7 +165,7 @@ namespace RalneFen.FASJ
                             sc += "alert('将文档中的前磁阈值深度改为阻流环深度');";
                         }
 
-                        tempadsa.Attributes.Add("onblur", sc);
+                        txtInput.Attributes.Add("onblur", sc);
                     }
 
 
@@ -175,36 +175,36 @@ namespace RalneFen.FASJ
                         if (sc == "")
                         {
                             sc += "alert('将文档中的前磁阈值深度改为阻流环深度');";
-                            tempadsa.Attributes.Add("onblur", sc);
+                            txtInput.Attributes.Add("onblur", sc);
                         }
                     }
                    
-                    newCellRight.Controls.Add(tempadsa);
+                    newCellRight.Controls.Add(txtInput);
                 }
                 else
                 {
                     //乘数非null 那么就用下拉框
                     string cs_str = Convert.ToString(model_row["multi_val"]);
                     string[] cs_arr = cs_str.Split(';');
-                    DropDownList tempadsa = new DropDownList();
-                    tempadsa.CssClass = "select";
+                    DropDownList ddlInput = new DropDownList();
+                    ddlInput.CssClass = "select";
                     foreach (string cs in cs_arr)
                     {
-                        tempadsa.Items.Add(cs);
+                        ddlInput.Items.Add(cs);
                     }
                     //给下拉框设置数据
                     if (!Convert.IsDBNull(model_row["field_name"]))
-                        tempadsa.SelectedValue = Convert.ToString(row[Convert.ToString(model_row["field_name"])]);
+                        ddlInput.SelectedValue = Convert.ToString(row[Convert.ToString(model_row["field_name"])]);
 
 
                     //文本框设置为js触发事件
                     if (!Convert.IsDBNull(model_row["text"]))
-                        tempadsa.ID = Convert.ToString(model_row["text"]);
+                        ddlInput.ID = Convert.ToString(model_row["text"]);
                     if (Convert.ToString(model_row["text"]) == "井别")
                     {
-                        tempadsa.Attributes.Add("onchange", "showInput(this)");
+                        ddlInput.Attributes.Add("onchange", "showInput(this)");
                     }
-                    newCellRight.Controls.Add(tempadsa);
+                    newCellRight.Controls.Add(ddlInput);
                 }
                 newRow.Cells.Add(newCellLeft);
                 newRow.Cells.Add(newCellRight);
