@@ -21,8 +21,8 @@ namespace RalneFen.FASJ
         {
             try
             {
-                BDMenuBLL item = new BDMenuBLL();
-                this.lblPath.Text = item.GetTitlePath(Request["mnu_id"]);
+                BDMenuBLL bll = new BDMenuBLL();
+                this.lblPath.Text = bll.GetTitlePath(Request["mnu_id"]);
             }
             catch (Exception)
             { }
@@ -51,7 +51,7 @@ namespace RalneFen.FASJ
         /// <summary>
         /// 查询
         /// </summary>
-        private void SearchData(string jh, string shr, string dateStart, string dateEnd)
+        private void SearchData(string jh, string sjr, string dateStart, string dateEnd)
         {
             try
             {
@@ -60,7 +60,7 @@ namespace RalneFen.FASJ
                 int recordCount = 0;
                 DataTable dt = new DataTable();
                 SkgysjbBLL bll = new SkgysjbBLL();
-                dt = bll.QueryWellSchemeDesignByUser(jh, shr, DateTime.Parse(dateStart).ToString("yyyy-MM-dd"), DateTime.Parse(dateEnd).ToString("yyyy-MM-dd"), pageSize, pageIndex, out recordCount);
+                dt = bll.QueryWellSchemeDesignByUser(jh, sjr, DateTime.Parse(dateStart).ToString("yyyy-MM-dd"), DateTime.Parse(dateEnd).ToString("yyyy-MM-dd"), pageSize, pageIndex, out recordCount);
 
                 this.gv_wellSchemeDesignList.PageSize = pageSize;
                 this.gv_wellSchemeDesignList.DataSource = dt;
@@ -90,12 +90,12 @@ namespace RalneFen.FASJ
             string biaozhun = row.Cells[6].Text.Trim();
             //获取设计方案id     
             string sql = "select id from skgysjb where trim(jh)='" + jh.Replace("'", "''") + "'";
-            string ids = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
+            string jingId = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
             //获取设计方案文档模板类型id
             sql = "select tmp_id from tb_template_menu where tmp_mc='" + biaozhun.Replace("'", "''") + "'";
-            string TemplatesName = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
+            string tmpId = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
             //删除tb_fa
-            sql = "delete from tb_fa where jing_id='" + ids.Replace("'", "''") + "' and tmp_id='" + TemplatesName.Replace("'", "''") + "'";
+            sql = "delete from tb_fa where jing_id='" + jingId.Replace("'", "''") + "' and tmp_id='" + tmpId.Replace("'", "''") + "'";
             int sum = OracleHelper.ExecuteSql(sql);
             //查询数据
             this.txtDateStart.Text = System.DateTime.Now.AddMonths(-2).ToString("yyyy-MM-dd");
