@@ -96,7 +96,7 @@ namespace RalneFen.FASJ
             string tmpId = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
             //删除tb_fa
             sql = "delete from tb_fa where jing_id='" + jingId.Replace("'", "''") + "' and tmp_id='" + tmpId.Replace("'", "''") + "'";
-            int sum = OracleHelper.ExecuteSql(sql);
+            OracleHelper.ExecuteSql(sql);
             //查询数据
             this.txtDateStart.Text = System.DateTime.Now.AddMonths(-2).ToString("yyyy-MM-dd");
             this.txtDateEnd.Text = System.DateTime.Now.ToString("yyyy-MM-dd");
