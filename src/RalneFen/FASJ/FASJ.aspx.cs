@@ -45,7 +45,7 @@ namespace RalneFen.FASJ
             string filepath = this.hiddenPath.Value.Replace("'", "''");
             string sjr = "";
             string pkTable = this.ddlTbName.Text.Replace("'", "''");
-            if (pkTable.Contains<char>('('))
+            if (pkTable.Contains('('))
             {
                 pkTable = pkTable.Remove(pkTable.IndexOf('(')).Trim();
             }
@@ -71,15 +71,15 @@ namespace RalneFen.FASJ
                     bookMarksModel.fieldname = (gr.Cells[4].FindControl("ddlFieldName") as DropDownList).Text.Trim();
                     // Dropdown items read "NAME  (comment)"; everything from the first '(' on is
                     // cut off to get the bare name.
-                    if (bookMarksModel.tablename.Contains<char>('('))
+                    if (bookMarksModel.tablename.Contains('('))
                     {
                         bookMarksModel.tablename = bookMarksModel.tablename.Remove(bookMarksModel.tablename.IndexOf('(')).Trim();
                     }
-                    if (bookMarksModel.pkfieldname.Contains<char>('('))
+                    if (bookMarksModel.pkfieldname.Contains('('))
                     {
                         bookMarksModel.pkfieldname = bookMarksModel.pkfieldname.Remove(bookMarksModel.pkfieldname.IndexOf('(')).Trim();
                     }
-                    if (bookMarksModel.fieldname.Contains<char>('('))
+                    if (bookMarksModel.fieldname.Contains('('))
                     {
                         bookMarksModel.fieldname = bookMarksModel.fieldname.Remove(bookMarksModel.fieldname.IndexOf('(')).Trim();
                     }
@@ -149,7 +149,7 @@ namespace RalneFen.FASJ
             if (ddlSource.SelectedIndex != 0)
             {
                 string tableNameString = ddlSource.SelectedItem.Text.Trim();
-                if (tableNameString.Contains<char>('('))
+                if (tableNameString.Contains('('))
                 {
                     tableNameString = tableNameString.Remove(tableNameString.IndexOf('(')).Trim();
                 }
@@ -187,7 +187,7 @@ namespace RalneFen.FASJ
             if (ddlSource.SelectedIndex != 0)
             {
                 string tableNameString = ddlSource.SelectedItem.Text;
-                if (tableNameString.Contains<char>('('))
+                if (tableNameString.Contains('('))
                 {
                     tableNameString = tableNameString.Remove(tableNameString.IndexOf('(')).Trim();
                 }
