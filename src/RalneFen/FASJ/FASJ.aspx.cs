@@ -105,7 +105,7 @@ namespace RalneFen.FASJ
                 {
                     this.lblMessage.Text = "只能上传Word文档!";
                 }
-                else if (length < 0xa00000)
+                else if (length < 1024 * 1024 * 10)
                 {
                     try
                     {
