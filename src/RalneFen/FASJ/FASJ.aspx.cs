@@ -36,7 +36,7 @@ namespace RalneFen.FASJ
         protected Button btnSave;
         protected HiddenField hiddenPath;
         private DataTable dtDropList = null;
-        private DataTable dtDropList1 = null;
+        private DataTable dtFormulaList = null;
 
         protected void btnSave_Click(object sender, EventArgs e)
         {
@@ -215,7 +215,7 @@ namespace RalneFen.FASJ
                 ddlTN.DataBind();
                 ddlTN.Items.Insert(0, new ListItem(" "));
                 ddlTN = e.Row.FindControl("ddlFormula") as DropDownList;
-                ddlTN.DataSource = this.DtDropList1;
+                ddlTN.DataSource = this.DtFormulaList;
                 ddlTN.DataTextField = "NAME";
                 ddlTN.DataBind();
                 ddlTN.Items.Insert(0, new ListItem(" "));
@@ -282,19 +282,19 @@ namespace RalneFen.FASJ
             }
         }
 
-        private DataTable DtDropList1
+        private DataTable DtFormulaList
         {
             get
             {
-                if (this.dtDropList1 == null)
+                if (this.dtFormulaList == null)
                 {
-                    this.dtDropList1 = this.GetFormulas();
+                    this.dtFormulaList = this.GetFormulas();
                 }
-                return this.dtDropList1;
+                return this.dtFormulaList;
             }
             set
             {
-                this.dtDropList1 = value;
+                this.dtFormulaList = value;
             }
         }
     }
