@@ -58,7 +58,7 @@ namespace RalneFen.FASJ
             strSql = "select tb_sjfa_seq.currval from dual ";
             // The design id that every bookmark row below refers to.
             int faid = System.Convert.ToInt32(OracleHelper.Query(strSql).Tables[0].Rows[0][0].ToString());
-            ArrayList al = new ArrayList();
+            ArrayList sqlList = new ArrayList();
             foreach (GridViewRow gr in this.GridView1.Rows)
             {
                 if (gr.RowType == DataControlRowType.DataRow)
@@ -85,12 +85,12 @@ namespace RalneFen.FASJ
                     }
                     bookMarksModel.formula = (gr.Cells[5].FindControl("ddlFormula") as DropDownList).Text;
                     strSql = "insert into tb_bookmark(faid,name,text,tablename,pkfield,fieldname,formula) values(" + faid + ",'" + bookMarksModel.name.Replace("'", "''") + "','" + bookMarksModel.text.Replace("'", "''") + "','" + bookMarksModel.tablename.Replace("'", "''") + "','" + bookMarksModel.pkfieldname.Replace("'", "''") + "','" + bookMarksModel.fieldname.Replace("'", "''") + "','" + bookMarksModel.formula.Replace("'", "''") + "') ";
-                    al.Add(strSql);
+                    sqlList.Add(strSql);
                 }
             }
             // The design row was committed on its own above, so a failure here leaves a design
             // with no bookmarks.
-            OracleHelper.ExecuteSqlTran(al);
+            OracleHelper.ExecuteSqlTran(sqlList);
             this.lblMessage.Text = "保存成功！";
         }
 
