@@ -209,16 +209,16 @@ namespace RalneFen.FASJ
         {
             if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                DropDownList ddlTN = e.Row.FindControl("ddlTableName") as DropDownList;
-                ddlTN.DataSource = this.DtDropList;
-                ddlTN.DataTextField = "TABLE_NAME";
-                ddlTN.DataBind();
-                ddlTN.Items.Insert(0, new ListItem(" "));
-                ddlTN = e.Row.FindControl("ddlFormula") as DropDownList;
-                ddlTN.DataSource = this.DtFormulaList;
-                ddlTN.DataTextField = "NAME";
-                ddlTN.DataBind();
-                ddlTN.Items.Insert(0, new ListItem(" "));
+                DropDownList ddl = e.Row.FindControl("ddlTableName") as DropDownList;
+                ddl.DataSource = this.DtDropList;
+                ddl.DataTextField = "TABLE_NAME";
+                ddl.DataBind();
+                ddl.Items.Insert(0, new ListItem(" "));
+                ddl = e.Row.FindControl("ddlFormula") as DropDownList;
+                ddl.DataSource = this.DtFormulaList;
+                ddl.DataTextField = "NAME";
+                ddl.DataBind();
+                ddl.Items.Insert(0, new ListItem(" "));
             }
         }
 
