@@ -107,7 +107,7 @@ namespace RalneFen.FASJ
 
         protected void PagerButtonClick(object sender, System.EventArgs e)
         {
-            string arg = ((LinkButton)sender).CommandArgument.ToString();
+            string arg = ((LinkButton)sender).CommandArgument;
             switch (arg)
             {
 
