@@ -43,9 +43,9 @@ namespace RalneFen.FASJ
 
     public class Tools
     {
-        public static System.Collections.Generic.List<MyBookMark> GetBookMarksFromDoc(string filePath)
+        public static List<MyBookMark> GetBookMarksFromDoc(string filePath)
         {
-            System.Collections.Generic.List<MyBookMark> markList = new System.Collections.Generic.List<MyBookMark>();
+            List<MyBookMark> markList = new List<MyBookMark>();
             Document doc = new Document(filePath);
             foreach (Bookmark bm in doc.Range.Bookmarks)
             {
@@ -56,7 +56,7 @@ namespace RalneFen.FASJ
             return markList;
         }
 
-        public static void FillDropDownList(System.Web.UI.WebControls.DropDownList dropList, System.Collections.Generic.List<string> strList)
+        public static void FillDropDownList(DropDownList dropList, List<string> strList)
         {
             foreach (string tb in strList)
             {
