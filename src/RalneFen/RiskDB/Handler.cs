@@ -166,7 +166,7 @@ namespace RalneFen.RiskDB
             StringBuilder sb = new StringBuilder("{\"rows\":[");
             string strStart = "{{\"id\": {0},\"Name\": \"{1}\", \"Type\": \"{2}\",\"Precision\": \"{3}\", \"Start\": \"{4}\",\"End\": \"{5}\",\"Level\": \"{6}\",\"Describe\": \"{7}\"}},";
 
-            string strBuilder = "{{\"id\": {0},\"Name\": \"{1}\", \"Type\": \"{2}\",\"Precision\": \"{3}\", \"Start\": \"{4}\",\"End\": \"{5}\",\"Level\": \"{6}\",\"Describe\": \"{7}\",\"_parentId\": {8}}},";
+            string strChild = "{{\"id\": {0},\"Name\": \"{1}\", \"Type\": \"{2}\",\"Precision\": \"{3}\", \"Start\": \"{4}\",\"End\": \"{5}\",\"Level\": \"{6}\",\"Describe\": \"{7}\",\"_parentId\": {8}}},";
 
             if (dt != null && dt.Rows.Count > 0)
             {
@@ -188,8 +188,8 @@ namespace RalneFen.RiskDB
 
 
             sqlstring = "select * from risk_table where tname=:tname ";
-            DataTable dt1 = DbHelperOra.Query(sqlstring, new OracleParameter(":tname", (object)tablename ?? DBNull.Value)).Tables[0];
-            if (dt1 != null && dt1.Rows.Count > 0)
+            DataTable dtRisk = DbHelperOra.Query(sqlstring, new OracleParameter(":tname", (object)tablename ?? DBNull.Value)).Tables[0];
+            if (dtRisk != null && dtRisk.Rows.Count > 0)
             {
                 int tid = 1;
                 int startInt=1000;
@@ -198,10 +198,10 @@ namespace RalneFen.RiskDB
                 {
                     string cname = dr["column_name"].ToString().ToUpper();
                     //查出字段的风险
-                    foreach (DataRow dr2 in dt1.AsEnumerable())
+                    foreach (DataRow dr2 in dtRisk.AsEnumerable())
                     {
                         if (dr2["CNAME"].ToString().ToUpper() == cname)
-                            sb.AppendFormat(strBuilder, (startInt++).ToString(), dr2["DESCRIBE"].ToString(), "", "", dr2["VSTART"].ToString(), dr2["VEND"].ToString(), dr2["NLEVEL"].ToString(), "", (tid).ToString());
+                            sb.AppendFormat(strChild, (startInt++).ToString(), dr2["DESCRIBE"].ToString(), "", "", dr2["VSTART"].ToString(), dr2["VEND"].ToString(), dr2["NLEVEL"].ToString(), "", (tid).ToString());
 
                     }
                     tid++;
@@ -358,8 +358,8 @@ namespace RalneFen.RiskDB
                     new OracleParameter(":des", desc)) == 1)
                 {
                     //返回当前插入的id
-                    int newddd = DbHelperOra.GetMaxID("id", "tb_RiskBlockInfo") - 1;
-                    context.Response.Write(newddd);
+                    int newId = DbHelperOra.GetMaxID("id", "tb_RiskBlockInfo") - 1;
+                    context.Response.Write(newId);
                     context.Response.End();
                 }
             }
@@ -372,11 +372,11 @@ namespace RalneFen.RiskDB
             string tmpdata = "";
             for (int i = 0; i < jArrData.Count; i++)
             {
-                Dictionary<string, object> oo = (Dictionary<string, object>)jArrData[i];
-                object _lng = oo["lng"];
-                object _lat = oo["lat"];
+                Dictionary<string, object> point = (Dictionary<string, object>)jArrData[i];
+                object lng = point["lng"];
+                object lat = point["lat"];
 
-                tmpdata = tmpdata + _lng.ToString() + "," + _lat + ",";
+                tmpdata = tmpdata + lng.ToString() + "," + lat + ",";
 
 
             }
