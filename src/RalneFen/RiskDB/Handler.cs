@@ -333,15 +333,14 @@ namespace RalneFen.RiskDB
             JavaScriptArray rows = (JavaScriptArray)JavaScriptConvert.DeserializeObject(data);
             if (rows.Count > 0)
             {
-                JavaScriptObject oo = (JavaScriptObject)rows[0];
-                Dictionary<string, object> dic = oo;
-                string type = dic["type"].ToString(); ;
-                string rank = dic["rank"].ToString();
-                string desc = dic["desc"].ToString();
+                JavaScriptObject block = (JavaScriptObject)rows[0];
+                string type = block["type"].ToString();
+                string rank = block["rank"].ToString();
+                string desc = block["desc"].ToString();
                 string des = "";
                 if (type == "polygon")
                 {
-                    JavaScriptArray dataarr = (JavaScriptArray)dic["data"];
+                    JavaScriptArray dataarr = (JavaScriptArray)block["data"];
                     //转换polygon类型的json数据
                     des = analyze_polygon(dataarr);
                 }
