@@ -28,8 +28,8 @@ namespace RalneFen.RiskDB
         [WebMethod]
         public static string genId()
         {
-            DataTable dsx = DbHelperOra.Query("select seq_riskid.nextval from dual").Tables[0];
-            return dsx.Rows[0][0].ToString();
+            DataTable dt = DbHelperOra.Query("select seq_riskid.nextval from dual").Tables[0];
+            return dt.Rows[0][0].ToString();
         }
 
         /// <summary>
@@ -45,8 +45,8 @@ namespace RalneFen.RiskDB
             {
                 JavaScriptSerializer jss = new JavaScriptSerializer();
                 Node node = jss.Deserialize<Node>(nodeData);
-                string id = "select id from risk_table where id =:ID";
-                DataTable ds = DbHelperOra.Query(id, new OracleParameter("ID", (object)node.id ?? DBNull.Value)).Tables[0];
+                string sqlExists = "select id from risk_table where id =:ID";
+                DataTable dt = DbHelperOra.Query(sqlExists, new OracleParameter("ID", (object)node.id ?? DBNull.Value)).Tables[0];
                 OracleParameter[] parameters = {
                     new OracleParameter("TNAME", (object)Tname ?? DBNull.Value),
                     new OracleParameter("CNAME", (object)pCname ?? DBNull.Value),
@@ -57,7 +57,7 @@ namespace RalneFen.RiskDB
                     new OracleParameter("ID", (object)node.id ?? DBNull.Value)
                 };
                 string sql;
-                if (ds.Rows.Count > 0)
+                if (dt.Rows.Count > 0)
                 {
                     sql = "update risk_table set "
                 + "TNAME=:TNAME,"
