@@ -79,10 +79,9 @@ namespace RalneFen.RiskDB
                 }
                 DbHelperOra.ExecuteSql(sql, parameters);
             }
-            catch (Exception xx)
+            catch (Exception ex)
             {
-                string exp = xx.Message;
-                return exp;
+                return ex.Message;
             }
             return "OK";
         }
