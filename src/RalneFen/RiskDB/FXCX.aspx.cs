@@ -43,10 +43,10 @@ namespace RalneFen.RiskDB
             // Reads the file from ~/FileUpLoad by its posted name, so it has to be saved there
             // before this handler runs.
             list = this.InputExcel(base.Server.MapPath("~/FileUpLoad/" + e.File.FileName.ToString().Trim()));
-            ArrayList arrayListStr = new ArrayList();
+            ArrayList sqlList = new ArrayList();
             foreach (DataTable table in list)
             {
-                string str = " ( ";
+                string columns = " ( ";
                 foreach (DataColumn column in table.Columns)
                 {
                     // Skips any header that contains a capital F, such as the F1, F2 names Jet
@@ -54,18 +54,18 @@ namespace RalneFen.RiskDB
                     // or the lookup throws KeyNotFoundException.
                     if (column.Caption.ToString().IndexOf('F') == -1)
                     {
-                        str = str + dic_col_par[column.Caption] + ",";
+                        columns = columns + dic_col_par[column.Caption] + ",";
                     }
                 }
                 // Drops the trailing comma. If no column survives the filter, this also removes
                 // the space of " ( " and yields an empty column list.
-                str = str.Substring(0, str.Length - 1);
-                str = str + ") ";
+                columns = columns.Substring(0, columns.Length - 1);
+                columns = columns + ") ";
                 string sql = "insert into tb_exception_info ";
-                sql = sql + str;
+                sql = sql + columns;
                 foreach (DataRow row in table.Rows)
                 {
-                    string str3 = " values( ";
+                    string values = " values( ";
                     foreach (DataColumn column in table.Columns)
                     {
                         if (column.Caption.ToString().IndexOf('F') == -1)
@@ -76,15 +76,15 @@ namespace RalneFen.RiskDB
                             {
                                 // Doubles single quotes so a value such as O'B is stored as O''B
                                 // in the literal.
-                                str3 = str3 + "'" + row[column.Caption].ToString().Replace("'", "''") + "',";
+                                values = values + "'" + row[column.Caption].ToString().Replace("'", "''") + "',";
                             }
                             else if (System.Convert.IsDBNull(row[column.Caption]))
                             {
-                                str3 = str3 + "0,";
+                                values = values + "0,";
                             }
                             else if (row[column.Caption].ToString().Trim().Length < 1)
                             {
-                                str3 = str3 + "0,";
+                                values = values + "0,";
                             }
                             else
                             {
@@ -94,25 +94,25 @@ namespace RalneFen.RiskDB
                                     // Formats with the invariant culture so the decimal point is
                                     // always '.', whatever the server locale is. For example, 1,5
                                     // parsed under a comma culture is written as 1.5.
-                                    str3 = str3 + number.ToString(CultureInfo.InvariantCulture) + ",";
+                                    values = values + number.ToString(CultureInfo.InvariantCulture) + ",";
                                 }
                                 else
                                 {
-                                    str3 = str3 + "0,";
+                                    values = values + "0,";
                                 }
                             }
                         }
                     }
-                    str3 = str3.Substring(0, str3.Length - 1);
-                    str3 = str3 + ")";
-                    arrayListStr.Add(sql + str3);
+                    values = values.Substring(0, values.Length - 1);
+                    values = values + ")";
+                    sqlList.Add(sql + values);
                 }
             }
             try
             {
                 // Runs all sheets' rows as one transaction, so one failing row leaves nothing
                 // imported.
-                OracleHelper.ExecuteSqlTran(arrayListStr);
+                OracleHelper.ExecuteSqlTran(sqlList);
                 base.Response.Write("<script>alert('文件导入成功')</script>");
                 // Response.End stops the request by throwing ThreadAbortException; the catch below
                 // also catches it and lets it pass, and tells any SQL error with an alert.
