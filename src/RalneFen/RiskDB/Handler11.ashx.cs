@@ -20,8 +20,8 @@ namespace RalneFen.RiskDB
         {
             try
             {
-                string str = String.Empty;
-                string ret = "\"total\":{0}, \"rows\":{1}";
+                string json = String.Empty;
+                string jsonFormat = "\"total\":{0}, \"rows\":{1}";
                 
                 int rows = 0;
                 int page = 0;
@@ -40,9 +40,9 @@ namespace RalneFen.RiskDB
 
                 Response.ContentType = "text/json";
 
-                str = JsonHelper.ToJson(dt);
-                str = "{" + string.Format(ret, count, string.IsNullOrWhiteSpace(str) ? "[]" : str) + "}";
-                Response.Write(str);
+                json = JsonHelper.ToJson(dt);
+                json = "{" + string.Format(jsonFormat, count, string.IsNullOrWhiteSpace(json) ? "[]" : json) + "}";
+                Response.Write(json);
                 Response.End();
             }
             catch (Exception ex)
@@ -54,18 +54,18 @@ namespace RalneFen.RiskDB
 
         public DataTable QueryWellInfo(string wellCode, string fxjb, int pageSize, int pageIndex, out int recordCount)
         {
-            string strSql3 = @"select t.id ,t.name,t.lng,t.lat, t.jb,t.gy,t.rank,t.address,b.des from tb_wellinfo t left join tb_riskblockinfo b on  t.block_id=b.id  where 1=1 ";
+            string strSql = @"select t.id ,t.name,t.lng,t.lat, t.jb,t.gy,t.rank,t.address,b.des from tb_wellinfo t left join tb_riskblockinfo b on  t.block_id=b.id  where 1=1 ";
             if (!string.IsNullOrWhiteSpace(wellCode))
             {
-                strSql3 += string.Format(@"  and t.name like '%{0}%' ", wellCode.Replace("'", "''"));
+                strSql += string.Format(@"  and t.name like '%{0}%' ", wellCode.Replace("'", "''"));
             }
             if (!string.IsNullOrWhiteSpace(fxjb))
             {
-                strSql3 += string.Format(@"  and t.rank ='{0}' ", fxjb.Replace("'", "''"));
+                strSql += string.Format(@"  and t.rank ='{0}' ", fxjb.Replace("'", "''"));
             }
-            strSql3 += " order by t.id DESC";
+            strSql += " order by t.id DESC";
 
-            return DbHelperOra.ExecutePageQuery(strSql3, pageSize, pageIndex, out recordCount);
+            return DbHelperOra.ExecutePageQuery(strSql, pageSize, pageIndex, out recordCount);
         }
     }
 }
