@@ -42,7 +42,7 @@ namespace RalneFen.RiskDB
             List<DataTable> list = new List<DataTable>();
             // Reads the file from ~/FileUpLoad by its posted name, so it has to be saved there
             // before this handler runs.
-            list = this.InputExcel(base.Server.MapPath("~/FileUpLoad/" + e.File.FileName.ToString().Trim()));
+            list = this.InputExcel(base.Server.MapPath("~/FileUpLoad/" + e.File.FileName.Trim()));
             ArrayList sqlList = new ArrayList();
             foreach (DataTable table in list)
             {
@@ -52,7 +52,7 @@ namespace RalneFen.RiskDB
                     // Skips any header that contains a capital F, such as the F1, F2 names Jet
                     // gives to unnamed columns. Every other header must be a key in dic_col_par,
                     // or the lookup throws KeyNotFoundException.
-                    if (column.Caption.ToString().IndexOf('F') == -1)
+                    if (column.Caption.IndexOf('F') == -1)
                     {
                         columns = columns + dic_col_par[column.Caption] + ",";
                     }
@@ -68,7 +68,7 @@ namespace RalneFen.RiskDB
                     string values = " values( ";
                     foreach (DataColumn column in table.Columns)
                     {
-                        if (column.Caption.ToString().IndexOf('F') == -1)
+                        if (column.Caption.IndexOf('F') == -1)
                         {
                             // Every header that passes the filter must also be a key here, or the
                             // lookup throws.
