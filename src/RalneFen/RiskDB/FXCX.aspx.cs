@@ -120,7 +120,6 @@ namespace RalneFen.RiskDB
             }
             catch (Exception exception)
             {
-                string str4 = exception.Message;
                 if (!(exception is System.Threading.ThreadAbortException))
                     base.Response.Write("<script>alert('文件导入失败')</script>");
             }

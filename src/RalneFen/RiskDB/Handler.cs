@@ -84,9 +84,8 @@ namespace RalneFen.RiskDB
                     ReturnRiskDBInfo(context);
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var errmsg = e.Message;
                 throw;
             }
         }

@@ -20,13 +20,11 @@ namespace RalneFen.RiskDB
         {
             try
             {
-                string str = "dddd";
-                context.Response.Write(str);
+                context.Response.Write("dddd");
                 context.Response.End();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string log = ex.Message;
             }
         }
 

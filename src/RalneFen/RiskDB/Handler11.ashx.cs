@@ -45,9 +45,8 @@ namespace RalneFen.RiskDB
                 Response.Write(json);
                 Response.End();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string log = ex.Message;
                 throw;
             }
         }

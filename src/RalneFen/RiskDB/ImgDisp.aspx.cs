@@ -37,8 +37,6 @@ namespace RalneFen.RiskDB
 
             string savePath = Server.MapPath("~/tempImg/")+fileName;
 
-            string strLast = "https://chart.googleapis.com/chart?chst=d_bubble_icon_text_small&chld=ski|bb|Wheeee!|FFFFFF|000000";
-
             webClient.DownloadFile(System.Configuration.ConfigurationManager.AppSettings["MapServer"] + "/maps/api/staticmap?&size=400x380&sensor=false&language=zh-CN&zoom=" + scale + "&maptype=" + map_type + strLoc, savePath);
           
             Image1.ImageUrl = "../tempImg/" + fileName;

@@ -40,7 +40,7 @@ namespace RalneFen.RiskDB
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            int xx=howmany("iinbinbing");
+            howmany("iinbinbing");
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
