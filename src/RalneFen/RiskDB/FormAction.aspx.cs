@@ -79,9 +79,9 @@ namespace RalneFen.RiskDB
                 Response.End();
             }
             catch (System.Threading.ThreadAbortException) { throw; } // Response.End 的正常结束，不当作错误
-            catch (System.Exception Fault)
+            catch (System.Exception ex)
             {
-                throw new System.Exception(Fault.Message);
+                throw new System.Exception(ex.Message);
             }
         }
 
