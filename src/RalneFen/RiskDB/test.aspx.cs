@@ -13,7 +13,7 @@ namespace RalneFen.RiskDB
         public static int howmany(string s)
         {
             int i, j, k, l;
-            long temp = 0;
+            long count = 0;
             i = s.IndexOf('b', 0);
             while (-1 != i)
             {
@@ -26,7 +26,7 @@ namespace RalneFen.RiskDB
                         l = s.IndexOf('g', k);
                         while (-1 != l)
                         {
-                            temp++;
+                            count++;
                             l = s.IndexOf('g', l + 1);
                         }
                         k = s.IndexOf('n', k + 1);
@@ -35,8 +35,8 @@ namespace RalneFen.RiskDB
                 }
                 i = s.IndexOf('b', i + 1);
             }
-            temp %= 26;
-            return (int)temp;
+            count %= 26;
+            return (int)count;
         }
         protected void Page_Load(object sender, EventArgs e)
         {
