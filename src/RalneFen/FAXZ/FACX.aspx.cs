@@ -129,7 +129,7 @@ namespace RalneFen.FAXZ
             Response.AddHeader("Content-Length", bytes.Length.ToString());
             Response.ContentType = "application/octet-stream";
             Response.Charset = "GB2312";
-            Response.BinaryWrite((byte[])bytes);
+            Response.BinaryWrite(bytes);
             Response.Flush();
             Response.End();
         }
