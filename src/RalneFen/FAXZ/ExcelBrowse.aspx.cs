@@ -215,8 +215,8 @@ namespace RalneFen.FAXZ
                             _formula = _formula.Replace(bkName, CodeDriver.Literal(varValue));
                         }
                         CodeDriver cd = new CodeDriver();
-                        bool blSuccess;
-                        string v = cd.ComplileAndRun(_formula,out blSuccess);
+                        bool hasError;
+                        string v = cd.ComplileAndRun(_formula,out hasError);
                         dr["VALUE"] = v;
                     }
 

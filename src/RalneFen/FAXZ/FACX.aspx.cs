@@ -91,8 +91,8 @@ namespace RalneFen.FAXZ
                             script = script.Replace(bkname, CodeDriver.Literal(valuestr));
                         }
                         CodeDriver codeDriver = new CodeDriver();
-                        bool compiled;
-                        string result = codeDriver.ComplileAndRun(script, out compiled);
+                        bool hasError;
+                        string result = codeDriver.ComplileAndRun(script, out hasError);
                         row["VALUE"] = result;
                    
                 }

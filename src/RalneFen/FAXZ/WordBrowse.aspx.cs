@@ -515,8 +515,8 @@ namespace RalneFen.FAXZ
                     }
                     CodeDriver cd = new CodeDriver();
                     //动态编译并执行code方法返回结果
-                    bool bol;
-                    string resutl = cd.ComplileAndRun(value, out bol);
+                    bool hasError;
+                    string resutl = cd.ComplileAndRun(value, out hasError);
                     dr["VALUE"] = resutl;
                 }
 
