@@ -99,27 +99,27 @@ namespace RalneFen.FAXZ
                 ImageCellType myImage = new ImageCellType("../Files/" + dir.Name + "/" + f.Name);
                 // File names follow the form "startRow-endRow[-cols]". For example, "3-7-ad.png"
                 // covers rows 2 to 6 (zero-based) and columns a to d, which are 0 to 3.
-                string ss = f.Name.Remove(f.Name.IndexOf('.'));
-                string[] s = ss.Split('-');
-                int lbX = Convert.ToInt32(s[0]) - 1;
-                int lbY = Convert.ToInt32(s[1]) - 1;
-                if (s.Length == 2)
+                string baseName = f.Name.Remove(f.Name.IndexOf('.'));
+                string[] parts = baseName.Split('-');
+                int firstRow = Convert.ToInt32(parts[0]) - 1;
+                int lastRow = Convert.ToInt32(parts[1]) - 1;
+                if (parts.Length == 2)
                 {
                     // With no column letters, the image starts in column 0 and spans 9 columns.
-                    FpSpread2.Cells[lbX, 0].ColumnSpan = 9;
-                    FpSpread2.Cells[lbX, 0].RowSpan = lbY - lbX + 1;
-                    FpSpread2.Cells[lbX, 0].CellType = myImage;
+                    FpSpread2.Cells[firstRow, 0].ColumnSpan = 9;
+                    FpSpread2.Cells[firstRow, 0].RowSpan = lastRow - firstRow + 1;
+                    FpSpread2.Cells[firstRow, 0].CellType = myImage;
                 }
-                else if(s.Length == 3)
+                else if(parts.Length == 3)
                 {
-                    string userPw = s[2];
+                    string colLetters = parts[2];
                     // The two letters give the first and last columns relative to 'a', and both
                     // columns are included.
-                    int col1 = userPw[0] - 'a';
-                    int col2 = userPw[1] - 'a';
-                    FpSpread2.Cells[lbX, col1].ColumnSpan = col2 - col1 + 1;
-                    FpSpread2.Cells[lbX, col1].RowSpan =lbY - lbX + 1;
-                    FpSpread2.Cells[lbX, col1].CellType = myImage;
+                    int col1 = colLetters[0] - 'a';
+                    int col2 = colLetters[1] - 'a';
+                    FpSpread2.Cells[firstRow, col1].ColumnSpan = col2 - col1 + 1;
+                    FpSpread2.Cells[firstRow, col1].RowSpan =lastRow - firstRow + 1;
+                    FpSpread2.Cells[firstRow, col1].CellType = myImage;
                 }
 
 
