@@ -43,7 +43,7 @@ namespace RalneFen.FAXZ
                     FpSpread2.EditModeReplace = true;
                     // Images are placed before the data fill, so a bookmark cell inside an image
                     // span is written afterwards.
-                    fileExcecDoc(Server.MapPath("~/") + "Files/" + tmpname + "_img");
+                    insertExcelImages(Server.MapPath("~/") + "Files/" + tmpname + "_img");
 
                     //将数据填入excel中
                     genExcelDoc(strJingId, strTemplateId);
@@ -89,7 +89,7 @@ namespace RalneFen.FAXZ
             public int y;
             public string bookMark;
         };
-        public void fileExcecDoc(string path)
+        public void insertExcelImages(string path)
         {
             DirectoryInfo dir = new DirectoryInfo(path);
             FileInfo[] fileArr = dir.Exists ? dir.GetFiles() : new FileInfo[0];
