@@ -194,30 +194,30 @@ namespace RalneFen.FAXZ
                     }
                     else
                     {
-                        DataTable vDt = OracleHelper.Query("select * from tb_formula where name='" + formula + "' ").Tables[0];
-                        string pkTableName = vDt.Rows[0]["PKTABLENAME"].ToString();
-                        string pkFieldName = vDt.Rows[0]["PKFIELDNAME"].ToString();
-                        string _formula = vDt.Rows[0]["VALUE"].ToString();
+                        DataTable dtFormula = OracleHelper.Query("select * from tb_formula where name='" + formula + "' ").Tables[0];
+                        string pkTableName = dtFormula.Rows[0]["PKTABLENAME"].ToString();
+                        string pkFieldName = dtFormula.Rows[0]["PKFIELDNAME"].ToString();
+                        string script = dtFormula.Rows[0]["VALUE"].ToString();
 
-                        DataTable dt1 = OracleHelper.Query("select * from tb_formula_var where name ='" + formula + "' ").Tables[0];
-                        foreach (DataRow dr1 in dt1.Rows)
+                        DataTable dtFormulaVar = OracleHelper.Query("select * from tb_formula_var where name ='" + formula + "' ").Tables[0];
+                        foreach (DataRow dr1 in dtFormulaVar.Rows)
                         {
                             string bkName = dr1["BKNAME"].ToString();
                             string tableName = dr1["TABLENAME"].ToString();
                             string fieldName = dr1["FIELDNAME"].ToString();
-                            string pkFieldValue = dr1["PKFIELDNAME"].ToString();
+                            string varPkFieldName = dr1["PKFIELDNAME"].ToString();
 
-                            string sql = @" select " + fieldName + " from " + tableName + " where " + pkFieldValue + "='" + safePkValue + "' ";
+                            string sql = @" select " + fieldName + " from " + tableName + " where " + varPkFieldName + "='" + safePkValue + "' ";
                             // Each variable name is replaced in the formula text by its value, and
                             // the result is compiled and run. A missing row throws, which stops
                             // the whole fill without the remaining values.
                             string varValue = OracleHelper.Query(sql).Tables[0].Rows[0][0].ToString();
-                            _formula = _formula.Replace(bkName, CodeDriver.Literal(varValue));
+                            script = script.Replace(bkName, CodeDriver.Literal(varValue));
                         }
                         CodeDriver cd = new CodeDriver();
                         bool hasError;
-                        string v = cd.ComplileAndRun(_formula,out hasError);
-                        dr["VALUE"] = v;
+                        string result = cd.ComplileAndRun(script,out hasError);
+                        dr["VALUE"] = result;
                     }
 
 
