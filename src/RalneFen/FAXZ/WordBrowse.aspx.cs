@@ -26,11 +26,11 @@ namespace RalneFen.FAXZ
         protected void Page_Load(object sender, EventArgs e)
         {
             string wd = Request.QueryString["wd"];
-            string onlyPubID = Request.QueryString["op"];
-            if (onlyPubID == null)
+            string op = Request.QueryString["op"];
+            if (op == null)
                 return;
 
-            switch (onlyPubID)
+            switch (op)
             {
                 case "saveWordDoc":
                     Response.Write(HttpUtility.HtmlEncode(insertNewSchemeToOracle()));
