@@ -484,8 +484,8 @@ namespace RalneFen.FAXZ
                     string text = dr["TEXT"].ToString();
                     string tablename = dr["TABLENAME"].ToString();
                     string fieldname = dr["FIELDNAME"].ToString();
-                    string pkfiled = dr["PKFIELD"].ToString();
-                    string selectCmd = "select " + fieldname + " from " + tablename + " where " + pkfiled + "='" + safePk + "' ";
+                    string pkfield = dr["PKFIELD"].ToString();
+                    string selectCmd = "select " + fieldname + " from " + tablename + " where " + pkfield + "='" + safePk + "' ";
                     DataTable dtdata = OracleHelper.Query(selectCmd).Tables[0];
                     string value = " ";
                     if (dtdata.Rows.Count > 0)
@@ -516,8 +516,8 @@ namespace RalneFen.FAXZ
                     CodeDriver cd = new CodeDriver();
                     //动态编译并执行code方法返回结果
                     bool hasError;
-                    string resutl = cd.ComplileAndRun(value, out hasError);
-                    dr["VALUE"] = resutl;
+                    string result = cd.ComplileAndRun(value, out hasError);
+                    dr["VALUE"] = result;
                 }
 
             }
