@@ -121,8 +121,8 @@ namespace RalneFen.FAXZ
             string strTemplateId = dtJingId.Rows[0]["TMP_ID"].ToString().Trim();
 
             //从数据库中读取Word模板
-            MemoryStream Stream = ReadBlob(Convert.ToInt32(jingid), "id", "word_doc", "tb_fa");
-            tempDocument = new Aspose.Words.Document(Stream);
+            MemoryStream stream = ReadBlob(Convert.ToInt32(jingid), "id", "word_doc", "tb_fa");
+            tempDocument = new Aspose.Words.Document(stream);
             DocumentBuilder sh = new DocumentBuilder(tempDocument);
 
             string strbookmark = "";
@@ -272,8 +272,8 @@ namespace RalneFen.FAXZ
             string strTemplateId = dtJingId.Rows[0]["TMP_ID"].ToString().Trim();
 
             //从数据库中读取Word模板
-            MemoryStream Stream = ReadBlob(Convert.ToInt32(jingid), "id", "word_doc", "tb_fa");
-            Aspose.Words.Document doc = new Aspose.Words.Document(Stream);
+            MemoryStream stream = ReadBlob(Convert.ToInt32(jingid), "id", "word_doc", "tb_fa");
+            Aspose.Words.Document doc = new Aspose.Words.Document(stream);
 
             string savepath = Server.MapPath("../DOC");
             savepath = System.IO.Path.Combine(savepath, strJingId + strTemplateId + ".doc");
@@ -303,8 +303,8 @@ namespace RalneFen.FAXZ
             string strSql = "select tmp_url from tb_template_menu where tmp_id =" + Convert.ToInt32(tempalteid);
             string strUrl = OracleHelper.Query(strSql).Tables[0].Rows[0][0].ToString();
             string localPath = Server.MapPath("~/" + strUrl);
-            Aspose.Words.Document dd = new Aspose.Words.Document(localPath);
-            DocumentBuilder sh = new DocumentBuilder(dd);
+            Aspose.Words.Document doc = new Aspose.Words.Document(localPath);
+            DocumentBuilder sh = new DocumentBuilder(doc);
             //保存当前用户的图片
             string strbookmark = "";
             string lujiangFilePath = Server.MapPath("~/DesignSchemeTempalte/签名/");
@@ -316,7 +316,7 @@ namespace RalneFen.FAXZ
             else { pic += ".png"; }
             sh.InsertImage(pic);
             localPath = Guid.NewGuid().ToString("N") + ".doc";
-            dd.Save(Server.MapPath("~/tempDoc/") + localPath);
+            doc.Save(Server.MapPath("~/tempDoc/") + localPath);
             Response.Cookies["bookMarkAndData"].Value = Microsoft.JScript.GlobalObject.escape(data);
             localPath = localPath.Replace('\\', '/');
             Response.Redirect("WordBrowse.aspx?tempalteid=" + tempalteid + "&id=" + id + "&name=" + Server.UrlEncode(localPath)+"&cs="+cs);
