@@ -169,8 +169,8 @@ namespace RalneFen.XDJS
         public void Download()
         {
             //判断输入是否符合标准;
-            bool flag = string.IsNullOrEmpty(txt_JH.Text.Trim());
-            if (flag == false)
+            bool isEmpty = string.IsNullOrEmpty(txt_JH.Text.Trim());
+            if (isEmpty == false)
             {
                 this.JH = txt_JH.Text.Trim();
             }
@@ -179,8 +179,8 @@ namespace RalneFen.XDJS
                 lbl_err.Text = "井号不能为空！";
                 return;
             }
-            flag = string.IsNullOrEmpty(txt_WJYMD.Text.Trim());
-            if (flag == false)
+            isEmpty = string.IsNullOrEmpty(txt_WJYMD.Text.Trim());
+            if (isEmpty == false)
             {
                 this.WJYMD = txt_WJYMD.Text.Trim();
             }
@@ -189,8 +189,8 @@ namespace RalneFen.XDJS
                 lbl_err.Text = "完井液密度不能为空！";
                 return;
             }
-            flag = string.IsNullOrEmpty(txt_JS.Text.Trim());
-            if (flag == false)
+            isEmpty = string.IsNullOrEmpty(txt_JS.Text.Trim());
+            if (isEmpty == false)
             {
                 this.JS = txt_JS.Text.Trim();
             }
@@ -199,8 +199,8 @@ namespace RalneFen.XDJS
                 lbl_err.Text = "井深不能为空";
                 return;
             }
-            flag = string.IsNullOrEmpty(txt_AQYL.Text.Trim());
-            if (flag == false)
+            isEmpty = string.IsNullOrEmpty(txt_AQYL.Text.Trim());
+            if (isEmpty == false)
             {
                 this.AQYL = txt_AQYL.Text.Trim();
             }
@@ -209,8 +209,8 @@ namespace RalneFen.XDJS
                 lbl_err.Text = "安全压力不能为空";
                 return;
             }
-            flag = string.IsNullOrEmpty(txt_WD.Text.Trim());
-            if (flag == false)
+            isEmpty = string.IsNullOrEmpty(txt_WD.Text.Trim());
+            if (isEmpty == false)
             {
                 this.WD = txt_WD.Text.Trim();
             }
