@@ -47,7 +47,7 @@ namespace RalneFen.XDJS
             }
             catch (Exception ex)
             {
-                lbl_err.Text = ex.Message.ToString();
+                lbl_err.Text = ex.Message;
             }
         }
 
@@ -64,7 +64,7 @@ namespace RalneFen.XDJS
             }
             catch (Exception ex)
             {
-                lbl_err.Text = ex.Message.ToString();
+                lbl_err.Text = ex.Message;
             }
         }
 
@@ -159,7 +159,7 @@ namespace RalneFen.XDJS
             }
             catch (Exception ex)
             {
-                lbl_err.Text = ex.Message.ToString();
+                lbl_err.Text = ex.Message;
             }
         }
 
