@@ -154,8 +154,7 @@ namespace RalneFen.XDJS
                 html += "\r\n2、井口外加最小起爆压力:" + jkjy1.ToString() + "MPa</br>";
                 html += "\r\n3、井口外加最大起爆压力:" + jkjy2.ToString() + "MPa</br>";
                 html += "\r\n4、井口外加计算压力:" + jkjysdj.ToString() + "MPa</br></br></br>";
-                string html_t = html + "\r\n井号:" + HttpUtility.HtmlEncode(JH) + "</br>" + "计算时间:" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                div_Content.InnerHtml = html_t;
+                div_Content.InnerHtml = html + "\r\n井号:" + HttpUtility.HtmlEncode(JH) + "</br>" + "计算时间:" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             }
             catch (Exception ex)
             {
