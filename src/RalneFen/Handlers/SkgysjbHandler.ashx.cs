@@ -68,14 +68,14 @@ namespace RalneFen.Handlers
                     case "updatesygcs":
                         #region
                         YGCSBLL ygcsbll1 = new YGCSBLL();
-                        YGCSModel empty = new YGCSModel();
+                        YGCSModel ygcsModel = new YGCSModel();
                         // Request[] searches the query string, form, cookies and server variables,
                         // unlike the Request.Form reads above.
-                        empty.ID = int.Parse(Request["id"]);
-                        empty.PTCD = string.IsNullOrWhiteSpace(Request["ptcd"]) ? 0 : int.Parse(Request["ptcd"]);
-                        empty.YGGS = string.IsNullOrWhiteSpace(Request["yggs"]) ? 0 : int.Parse(Request["yggs"]);
-                        empty.DWDJ = string.IsNullOrWhiteSpace(Request["dwdj"]) ? 0 : int.Parse(Request["dwdj"]);
-                        ygcsbll1.UpdateById(empty);
+                        ygcsModel.ID = int.Parse(Request["id"]);
+                        ygcsModel.PTCD = string.IsNullOrWhiteSpace(Request["ptcd"]) ? 0 : int.Parse(Request["ptcd"]);
+                        ygcsModel.YGGS = string.IsNullOrWhiteSpace(Request["yggs"]) ? 0 : int.Parse(Request["yggs"]);
+                        ygcsModel.DWDJ = string.IsNullOrWhiteSpace(Request["dwdj"]) ? 0 : int.Parse(Request["dwdj"]);
+                        ygcsbll1.UpdateById(ygcsModel);
                         result = @"{""success"":true}";
                         #endregion
                         break;
