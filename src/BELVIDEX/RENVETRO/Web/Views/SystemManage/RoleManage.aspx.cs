@@ -87,14 +87,14 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    string str = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
-                    if (string.IsNullOrEmpty(str))
+                    string strName = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    if (string.IsNullOrEmpty(strName))
                     {
                         return;
                     }
                     e.Row.Cells[1].Text = (e.Row.RowIndex + 1).ToString();
-                    string str_State = e.Row.Cells[3].Text.Trim().ToString().Replace("&nbsp;", "");
-                    if (str_State != "" && str_State != "0")
+                    string strUserCount = e.Row.Cells[3].Text.Trim().ToString().Replace("&nbsp;", "");
+                    if (strUserCount != "" && strUserCount != "0")
                     {
                         CheckBox ckFlag = e.Row.Cells[6].FindControl("ckFlag") as CheckBox;
                         ckFlag.Enabled = false;
@@ -126,7 +126,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         {
             try
             {
-                int num = 0;
+                int delCount = 0;
                 if (gvData.Rows.Count > 0)
                 {
                     BDRoleBLL role = new BDRoleBLL();
@@ -135,20 +135,20 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                         CheckBox ck = (gvData.Rows[i].Cells[6].FindControl("ckFlag") as CheckBox);
                         if (ck.Checked == true && ck.Enabled == true)
                         {
-                            num++;
-                            string str_code = gvData.DataKeys[i]["JSE_ID"].ToString();
-                            int str_ott = Convert.ToInt32(str_code);
-                            role.Delete(str_ott);
+                            delCount++;
+                            string strId = gvData.DataKeys[i]["JSE_ID"].ToString();
+                            int roleId = Convert.ToInt32(strId);
+                            role.Delete(roleId);
                         }
                     }
-                    if (num == 0)
+                    if (delCount == 0)
                     {
                         ClientScript.RegisterStartupScript(typeof(Page), "aa", "alert('至少应选择一项')", true);
                     }
                     else
                     {
                         QueryData(txtName.Text.Trim());
-                        lblMsg.Text = "成功删除 " + num.ToString() + " 个用户！";
+                        lblMsg.Text = "成功删除 " + delCount.ToString() + " 个用户！";
                     }
                 }
             }
