@@ -118,10 +118,10 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                         {
                             chkCount++;
                             // DataKeys is indexed like Rows and holds BUM_ID from DataKeyNames.
-                            string userId = gvData.DataKeys[i]["BUM_ID"].ToString();
-                            int tempId = Convert.ToInt32(userId);
+                            string strId = gvData.DataKeys[i]["BUM_ID"].ToString();
+                            int deptId = Convert.ToInt32(strId);
                             // chkCount counts selected rows whether or not Delete succeeds.
-                            bll.Delete(tempId);
+                            bll.Delete(deptId);
                         }
                     }
                     if (chkCount == 0)
