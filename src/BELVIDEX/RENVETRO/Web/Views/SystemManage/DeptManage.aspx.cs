@@ -160,7 +160,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         protected void lnkbtnEdit_Click(object sender, EventArgs e)
         {
             // The link's CommandArgument carries the department ID.
-            string id = (sender as LinkButton).CommandArgument as string;
+            string id = (sender as LinkButton).CommandArgument;
             Response.Redirect("Dept.aspx?id=" + id + "&action=update");
         }
     }
