@@ -24,8 +24,8 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             {
                 lblMsg.Text = "";
                 //显示标题路径
-                BDMenuBLL gkObjcon = new BDMenuBLL();
-                lblPath.Text = gkObjcon.GetTitlePath(Request["mnu_id"]);
+                BDMenuBLL menuBll = new BDMenuBLL();
+                lblPath.Text = menuBll.GetTitlePath(Request["mnu_id"]);
                 if (!IsPostBack)
                 {
                     if (Request["action"] == "add")
@@ -185,7 +185,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             try
             {
                 string id = Request["id"].ToString();
-                int str_code = Convert.ToInt32(id);
+                int userId = Convert.ToInt32(id);
                 //修改
                 BDUserBLL us = new BDUserBLL();
                 BDUserModel usMD = new BDUserModel();
@@ -210,9 +210,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                     lblMsg.Text = "请选择部门和角色！";
                     return;
                 }
-                BDUserModel membersMD = new BDUserModel();
-                membersMD = us.GetModel(str_code);
-                usMD.USE_ID = membersMD.USE_ID;
+                BDUserModel savedMD = new BDUserModel();
+                savedMD = us.GetModel(userId);
+                usMD.USE_ID = savedMD.USE_ID;
                 usMD.BUM_ID = Convert.ToInt32(ddlBUM_MC.SelectedItem.Value.Trim());
                 usMD.JSE_ID = Convert.ToInt32(ddlJSE_NAME.SelectedItem.Value.Trim());
                 usMD.USE_BH = txtUSE_BH.Text.Trim();
@@ -220,7 +220,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 usMD.USE_IPADRESS = txtUSE_IPADRESS.Text.Trim();
                 usMD.USE_MACDRESS = txtUSE_MACDRESS.Text.Trim();
                 usMD.USE_LASTTIME = txtUSE_LASTTIME.Text.Trim();
-                usMD.USE_PASSWORD = membersMD.USE_PASSWORD;  //修改，不对密码做处理
+                usMD.USE_PASSWORD = savedMD.USE_PASSWORD;  //修改，不对密码做处理
                 usMD.USE_PHONE = txtUSE_PHONE.Text.Trim();
                 if (ddlUSE_ZT.Text == "正常")
                 {
@@ -257,11 +257,11 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             try
             {
                 string id = Request["id"].ToString();
-                int str_code = Convert.ToInt32(id);
+                int userId = Convert.ToInt32(id);
                 BDUserBLL us = new BDUserBLL();
                 string pwd = Guid.NewGuid().ToString("N").Substring(0, 8);//随机密码
-                bool flag = us.UpdatePwd(str_code, pwd);
-                if (flag)
+                bool flag_UpdatePwd = us.UpdatePwd(userId, pwd);
+                if (flag_UpdatePwd)
                 {
                     lblMsg.Text = "密码已经成功重置为：" + pwd;
                 }
