@@ -58,17 +58,17 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                     if (dt.Rows[i]["mnu_fid"].ToString() == "0" || dt.Rows[i]["mnu_fid"].ToString() == "")
                     {
                         //Root node
-                        string rootNodeText = dt.Rows[i]["mnu_id"].ToString();
+                        string rootNodeValue = dt.Rows[i]["mnu_id"].ToString();
 
                         //Create new root node.
-                        TreeNode rootNode = new TreeNode(dt.Rows[i]["mnu_mc"].ToString(), rootNodeText);
+                        TreeNode rootNode = new TreeNode(dt.Rows[i]["mnu_mc"].ToString(), rootNodeValue);
 
                         //Add new node to Nodes collection of TreeView control.
                         tvMenu.Nodes.Add(rootNode);
                         //Create child root nodes.
                         for (int j = 0; j < dt.Rows.Count; j++)
                         {
-                            if (dt.Rows[j]["mnu_fid"].ToString() == rootNodeText)
+                            if (dt.Rows[j]["mnu_fid"].ToString() == rootNodeValue)
                             {
                                 TreeNode childRootNode = new TreeNode(dt.Rows[j]["mnu_mc"].ToString(), dt.Rows[j]["mnu_id"].ToString());
                                 //Add to Child Nodes collection of parent node.
@@ -78,8 +78,8 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                                 {
                                     if (dt.Rows[k]["mnu_fid"].ToString() == dt.Rows[j]["mnu_id"].ToString())
                                     {
-                                        TreeNode childRootNode_dp4 = new TreeNode(dt.Rows[k]["mnu_mc"].ToString(), dt.Rows[k]["mnu_id"].ToString());
-                                        childRootNode.ChildNodes.Add(childRootNode_dp4);
+                                        TreeNode grandChildNode = new TreeNode(dt.Rows[k]["mnu_mc"].ToString(), dt.Rows[k]["mnu_id"].ToString());
+                                        childRootNode.ChildNodes.Add(grandChildNode);
 
                                     }
 
@@ -142,9 +142,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 lblMsg0.Text = "";
 
                 BELVIDEX.RENVETRO.BLL.BDMenuBLL Menu_bll = new BDMenuBLL();
-                bool flag;
-                flag = Menu_bll.Delete(Convert.ToInt32(Hidden1.Value.ToString()));
-                if (!flag)
+                bool result;
+                result = Menu_bll.Delete(Convert.ToInt32(Hidden1.Value.ToString()));
+                if (!result)
                 {
                     lblMsg0.Text = "删除失败";
                     return;
@@ -175,17 +175,17 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 Menu_model = (BDMenuModel)ViewState["menu"];
                 Menu_model.MNU_MC = txtMEN_MC.Text.Trim();
                 Menu_model.MNU_URL = txtMEN_URL.Text.Trim();
-                int num;
+                int sameNameCount;
                 if (Menu_model.MNU_MC == "")
                 {
                     lblMsg0.Text = "名称不能为空！";
                     return;
                 }
 
-                num = Menu_bll.GetNum(" MNU_ID<> " + Convert.ToInt32(Hidden1.Value)
+                sameNameCount = Menu_bll.GetNum(" MNU_ID<> " + Convert.ToInt32(Hidden1.Value)
                    + " AND MNU_MC='" + Menu_model.MNU_MC.Replace("'", "''") + "'");
 
-                if (num > 0)
+                if (sameNameCount > 0)
                 {
                     lblMsg0.Text = "菜单名称已经存在！";
                     return;
@@ -195,9 +195,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 Menu_model.MNU_SX = 0;
                 Menu_model.MNU_ZT = Convert.ToInt32(rbtnlMNU_ZT.SelectedValue);
 
-                bool flag;
-                flag = Menu_bll.Update(Menu_model);
-                if (flag)
+                bool result;
+                result = Menu_bll.Update(Menu_model);
+                if (result)
                 {
                     lblMsg0.Text = "保存成功！";
                     txtMEN_BZ.Text = "";
@@ -230,16 +230,16 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
 
                 Menu_model.MNU_MC = txtMEN_MC.Text.Trim();
                 Menu_model.MNU_URL = txtMEN_URL.Text.Trim();
-                int num;
+                int sameNameCount;
                 if (Menu_model.MNU_MC == "")
                 {
                     lblMsg0.Text = "名称不能为空！";
                     return;
                 }
 
-                num = Menu_bll.GetNum("MNU_MC='" + Menu_model.MNU_MC.Replace("'", "''") + "'");
+                sameNameCount = Menu_bll.GetNum("MNU_MC='" + Menu_model.MNU_MC.Replace("'", "''") + "'");
 
-                if (num > 0)
+                if (sameNameCount > 0)
                 {
                     lblMsg0.Text = "菜单名已经存在！";
                     return;
@@ -253,9 +253,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 Menu_model.MNU_SX = 0;
                 Menu_model.MNU_ZT = Convert.ToInt32(rbtnlMNU_ZT.SelectedValue);
 
-                bool flag;
-                flag = Menu_bll.Add(Menu_model);
-                if (flag)
+                bool result;
+                result = Menu_bll.Add(Menu_model);
+                if (result)
                 {
                     lblMsg0.Text = "保存成功！";
                     txtMEN_BZ.Text = "";
@@ -287,16 +287,16 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
 
                 Menu_model.MNU_MC = txtMEN_MC.Text.Trim();
                 Menu_model.MNU_URL = txtMEN_URL.Text.Trim();
-                int num;
+                int sameNameCount;
                 if (Menu_model.MNU_MC == "")
                 {
                     lblMsg0.Text = "名称不能为空！";
                     return;
                 }
 
-                num = Menu_bll.GetNum("MNU_MC='" + Menu_model.MNU_MC.Replace("'", "''") + "'");
+                sameNameCount = Menu_bll.GetNum("MNU_MC='" + Menu_model.MNU_MC.Replace("'", "''") + "'");
 
-                if (num > 0)
+                if (sameNameCount > 0)
                 {
                     lblMsg0.Text = "菜单名已经存在！";
                     return;
@@ -316,9 +316,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 Menu_model.MNU_SX = 0;
                 Menu_model.MNU_ZT = Convert.ToInt32(rbtnlMNU_ZT.SelectedValue);
 
-                bool flag;
-                flag = Menu_bll.Add(Menu_model);
-                if (flag)
+                bool result;
+                result = Menu_bll.Add(Menu_model);
+                if (result)
                 {
                     lblMsg0.Text = "保存成功！";
                     txtMEN_BZ.Text = "";
