@@ -41,14 +41,14 @@ namespace BELVIDEX.RENVETRO.Web.Handlers
                         StringBuilder sb = new StringBuilder("[");
                         // Doubled braces are literal braces for AppendFormat. Names and urls are
                         // not JSON-escaped, so a quote or backslash in a value breaks the output.
-                        string str2 = @"{{""id"": ""{0}"", ""text"": ""{1}"",""pid"": ""{2}"",   ""state"": ""{3}"",""attributes"":{{""url"": ""{4}""}}}},";
+                        string itemFormat = @"{{""id"": ""{0}"", ""text"": ""{1}"",""pid"": ""{2}"",   ""state"": ""{3}"",""attributes"":{{""url"": ""{4}""}}}},";
                         if ((dtMenu != null) && (dtMenu.Rows.Count > 0))
                         {
                             foreach (DataRow row in dtMenu.AsEnumerable())
                             {
                                 // Every node is sent as closed, so the client asks for its
                                 // children when it is expanded.
-                                sb.AppendFormat(str2, new object[] { row["mnu_id"], row["mnu_mc"], row["mnu_fid"], "closed", row["mnu_url"] });
+                                sb.AppendFormat(itemFormat, new object[] { row["mnu_id"], row["mnu_mc"], row["mnu_fid"], "closed", row["mnu_url"] });
                             }
                         }
                         // Removes the trailing comma. An empty result stays "[" and becomes "[]".
