@@ -67,10 +67,10 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                     return;
                 }
                 string usercode = Globals.CurrentUserInfo.USE_CODE;
-                BELVIDEX.RENVETRO.BLL.BDUserBLL bllRule = new BDUserBLL();
+                BELVIDEX.RENVETRO.BLL.BDUserBLL userBll = new BDUserBLL();
                 // A count below 1 means the user code and old password matched no record.
-                int n = bllRule.CheckUserAndPwd(usercode, old_pwd);
-                if (n < 1)
+                int matchCount = userBll.CheckUserAndPwd(usercode, old_pwd);
+                if (matchCount < 1)
                 {
                     lblMsg.Text = "原密码错误！";
                     return;
@@ -78,7 +78,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 string useridstr = Globals.CurrentUserInfo.USE_ID.ToString();
                 // USE_ID must convert to an int; otherwise the catch below reports the error.
                 int userid = Convert.ToInt32(useridstr);
-                bool result= bllRule.UpdatePwd(userid , new_pwd);
+                bool result= userBll.UpdatePwd(userid , new_pwd);
                 if (result)
                 {
                     lblMsg.Text = "保存成功！";
