@@ -156,16 +156,16 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
 
                 int jsd_id = bll.GetNextID();
                 //先删除该角色下的权限
-                string selectjcd = "DELETE tb_sys_role_menu WHERE jse_id=" + jse_id;
-                arr.Add(selectjcd);
+                string sql = "DELETE tb_sys_role_menu WHERE jse_id=" + jse_id;
+                arr.Add(sql);
                 for (int i = 0; i < this.gvData.Rows.Count; i++)
                 {
                     CheckBox chk = (CheckBox)gvData.Rows[i].Cells[5].FindControl("ckFlag");
                     if (chk.Checked == true)
                     {
                         string mnu_id = gvData.DataKeys[gvData.Rows[i].RowIndex]["MNU_ID"].ToString();
-                        selectjcd = "insert into tb_sys_role_menu(JSD_ID,mnu_id,jse_id) values(" + jsd_id.ToString() + "," + mnu_id + "," + jse_id + ")";
-                        arr.Add(selectjcd);
+                        sql = "insert into tb_sys_role_menu(JSD_ID,mnu_id,jse_id) values(" + jsd_id.ToString() + "," + mnu_id + "," + jse_id + ")";
+                        arr.Add(sql);
                         jsd_id++;
                     }
                 }
