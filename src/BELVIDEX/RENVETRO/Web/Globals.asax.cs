@@ -22,7 +22,6 @@ namespace BELVIDEX.RENVETRO.Web
                     return _user;
                 if (HttpContext.Current.User.Identity.IsAuthenticated)
                 {
-                    BDUserModel userModel = new BDUserModel();
                     BDUserBLL bduser = new BDUserBLL();
                     _user = bduser.GetModel(HttpContext.Current.User.Identity.Name);
                     

@@ -41,9 +41,8 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         /// <param name="strWhere">查询条件</param>
         private void initData(string strWhere)
         {
-            System.Data.DataTable dt = new DataTable();
             BDDepartmentBLL bll = new BDDepartmentBLL();
-            dt = bll.GetList(strWhere).Tables[0];
+            System.Data.DataTable dt = bll.GetList(strWhere).Tables[0];
             //判断记录数
             if (dt == null || dt.Rows.Count < 1)
             {

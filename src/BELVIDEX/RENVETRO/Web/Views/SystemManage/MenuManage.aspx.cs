@@ -47,10 +47,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         private void TreeBind()
         {
             tvMenu.Nodes.Clear();
-            DataTable dt = new DataTable();
             BELVIDEX.RENVETRO.BLL.BDMenuBLL Menu_bll = new BDMenuBLL();
 
-            dt = Menu_bll.GetList("").Tables[0];
+            DataTable dt = Menu_bll.GetList("").Tables[0];
             if (dt != null)
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -102,10 +101,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             else
                 Hidden2.Value = "0";
 
-            BELVIDEX.RENVETRO.Model.BDMenuModel Menu_model = new BDMenuModel();
             BELVIDEX.RENVETRO.BLL.BDMenuBLL Menu_bll = new BDMenuBLL();
 
-            Menu_model = Menu_bll.GetModel(Convert.ToInt32(Hidden1.Value.ToString()));
+            BELVIDEX.RENVETRO.Model.BDMenuModel Menu_model = Menu_bll.GetModel(Convert.ToInt32(Hidden1.Value.ToString()));
             ViewState["menu"] = Menu_model;
             txtMEN_MC.Text = Menu_model.MNU_MC;
             txtMEN_URL.Text = Menu_model.MNU_URL;
@@ -169,10 +167,9 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             {
                 lblMsg0.Text = "";
 
-                BELVIDEX.RENVETRO.Model.BDMenuModel Menu_model = new BDMenuModel();
                 BELVIDEX.RENVETRO.BLL.BDMenuBLL Menu_bll = new BDMenuBLL();
 
-                Menu_model = (BDMenuModel)ViewState["menu"];
+                BELVIDEX.RENVETRO.Model.BDMenuModel Menu_model = (BDMenuModel)ViewState["menu"];
                 Menu_model.MNU_MC = txtMEN_MC.Text.Trim();
                 Menu_model.MNU_URL = txtMEN_URL.Text.Trim();
                 int sameNameCount;

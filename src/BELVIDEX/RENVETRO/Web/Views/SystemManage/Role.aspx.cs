@@ -61,8 +61,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             if (isEdit)
             {
                 BDRoleBLL bll = new BDRoleBLL();
-                BDRoleModel model = new BDRoleModel();
-                model = bll.GetModel(Convert.ToInt32(Request["id"].ToString()));
+                BDRoleModel model = bll.GetModel(Convert.ToInt32(Request["id"].ToString()));
                 this.txtJSE_NAME.Text = model.JSE_NAME;
                 this.txtJSE_MS.Text = model.JSE_DESCRIPTION;
             }

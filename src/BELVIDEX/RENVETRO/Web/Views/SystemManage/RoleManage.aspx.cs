@@ -44,9 +44,8 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         /// <param name="strName">角色名称</param>
         private void QueryData(string strName)
         {
-            DataTable dt = new DataTable();
             BDRoleBLL roleBll = new BDRoleBLL();
-            dt = roleBll.GetData(" j.jse_name like'%" + (strName ?? "").Replace("'", "''") + "%'");
+            DataTable dt = roleBll.GetData(" j.jse_name like'%" + (strName ?? "").Replace("'", "''") + "%'");
             if (dt == null || dt.Rows.Count < 1)
             {
                 dt.Rows.Add(dt.NewRow());

@@ -33,16 +33,13 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
         }
         private void InitData()
         {
-            System.Data.DataTable dtmenu = new System.Data.DataTable();
-            System.Data.DataTable table = new System.Data.DataTable();
             BELVIDEX.RENVETRO.BLL.BDMenuBLL bll = new BELVIDEX.RENVETRO.BLL.BDMenuBLL();
-            System.Data.DataTable dtjscd = new System.Data.DataTable();
             BELVIDEX.RENVETRO.BLL.BDRoleMenuBLL bllrolemenu = new BELVIDEX.RENVETRO.BLL.BDRoleMenuBLL();
-            dtjscd = bllrolemenu.GetList(" JSE_ID=" + long.Parse(Request["id"].ToString())).Tables[0];
+            System.Data.DataTable dtjscd = bllrolemenu.GetList(" JSE_ID=" + long.Parse(Request["id"].ToString())).Tables[0];
             ViewState["dtjscd"] = dtjscd;
             //根据菜单状态查询菜单
-            dtmenu = bll.GetList("MNU_ZT=1").Tables[0];
-            table = dtmenu.Clone();
+            System.Data.DataTable dtmenu = bll.GetList("MNU_ZT=1").Tables[0];
+            System.Data.DataTable table = dtmenu.Clone();
             if (dtmenu == null || dtmenu.Rows.Count < 1)
             {
                 dtmenu.Rows.Add(dtmenu.NewRow());
@@ -142,7 +139,6 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             try
             {
                 lblMsg.Text = "";
-                System.Data.DataTable dtjscd = new System.Data.DataTable();
                 BELVIDEX.RENVETRO.BLL.BDRoleMenuBLL bll = new BELVIDEX.RENVETRO.BLL.BDRoleMenuBLL();
                 System.Collections.ArrayList arr = new System.Collections.ArrayList();
 

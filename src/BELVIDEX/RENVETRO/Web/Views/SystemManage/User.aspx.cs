@@ -152,9 +152,8 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             if (isEdit)
             {
                 BDUserBLL usBll = new BDUserBLL();
-                BDUserModel md = new BDUserModel();
                 int id = Convert.ToInt32(Request["id"].ToString());
-                md = usBll.GetModel(id);
+                BDUserModel md = usBll.GetModel(id);
                 txtUSE_BH.Text = md.USE_BH;
                 txtUSE_BZ.Text = md.USE_BZ;
                 txtUSE_CODE.Text = md.USE_CODE;
@@ -210,8 +209,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                     lblMsg.Text = "请选择部门和角色！";
                     return;
                 }
-                BDUserModel savedMD = new BDUserModel();
-                savedMD = us.GetModel(userId);
+                BDUserModel savedMD = us.GetModel(userId);
                 usMD.USE_ID = savedMD.USE_ID;
                 usMD.BUM_ID = Convert.ToInt32(ddlBUM_MC.SelectedItem.Value.Trim());
                 usMD.JSE_ID = Convert.ToInt32(ddlJSE_NAME.SelectedItem.Value.Trim());

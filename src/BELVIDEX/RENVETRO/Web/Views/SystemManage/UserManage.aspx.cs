@@ -42,11 +42,10 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
 
         private void QueryData(string strName)
         {
-            DataTable dt = new DataTable();
             BDUserBLL Bll = new BDUserBLL();
 
             string strSafeName = (strName ?? "").Replace("'", "''");
-            dt = Bll.GetBendData(" u.use_name like'%" + strSafeName + "%'");
+            DataTable dt = Bll.GetBendData(" u.use_name like'%" + strSafeName + "%'");
 
             if (dt == null || dt.Rows.Count < 1)
             {
