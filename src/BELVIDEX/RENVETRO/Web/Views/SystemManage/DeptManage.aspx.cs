@@ -68,7 +68,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
                     // The blank placeholder row renders as "&nbsp;" and is skipped.
-                    string strName = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    string strName = e.Row.Cells[2].Text.Trim().Replace("&nbsp;", "");
                     if (string.IsNullOrEmpty(strName))
                     {
                         return;

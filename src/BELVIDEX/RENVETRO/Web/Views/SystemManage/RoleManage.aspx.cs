@@ -86,13 +86,13 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    string strName = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    string strName = e.Row.Cells[2].Text.Trim().Replace("&nbsp;", "");
                     if (string.IsNullOrEmpty(strName))
                     {
                         return;
                     }
                     e.Row.Cells[1].Text = (e.Row.RowIndex + 1).ToString();
-                    string strUserCount = e.Row.Cells[3].Text.Trim().ToString().Replace("&nbsp;", "");
+                    string strUserCount = e.Row.Cells[3].Text.Trim().Replace("&nbsp;", "");
                     if (strUserCount != "" && strUserCount != "0")
                     {
                         CheckBox ckFlag = e.Row.Cells[6].FindControl("ckFlag") as CheckBox;

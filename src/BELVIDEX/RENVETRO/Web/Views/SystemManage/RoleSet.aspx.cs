@@ -88,7 +88,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    string mc = e.Row.Cells[2].Text.Trim().ToString().Replace("&nbsp;", "");
+                    string mc = e.Row.Cells[2].Text.Trim().Replace("&nbsp;", "");
                     if (string.IsNullOrEmpty(mc))
                     {
                         return;

@@ -65,7 +65,7 @@ namespace BELVIDEX.RENVETRO.Web.Views.SystemManage
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
-                    string strID = e.Row.Cells[4].Text.Trim().ToString().Replace("&nbsp;", "");
+                    string strID = e.Row.Cells[4].Text.Trim().Replace("&nbsp;", "");
                     if (string.IsNullOrEmpty(strID)) { return; }
 
                     e.Row.Cells[3].Text = (e.Row.RowIndex + 1).ToString();
