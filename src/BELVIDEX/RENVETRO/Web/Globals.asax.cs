@@ -17,7 +17,7 @@ namespace BELVIDEX.RENVETRO.Web
             {
                 if (HttpContext.Current == null)
                     return null;
-                BDUserModel _user = (BDUserModel)HttpContext.Current.Session["CurrentUserInfo"];
+                BDUserModel _user = (BDUserModel)HttpContext.Current.Session[SessionName.CurrentUserInfo];
                 if (_user != null)
                     return _user;
                 if (HttpContext.Current.User.Identity.IsAuthenticated)
@@ -35,7 +35,7 @@ namespace BELVIDEX.RENVETRO.Web
             {
                 if (HttpContext.Current == null)
                     return;
-                HttpContext.Current.Session["CurrentUserInfo"] = value;
+                HttpContext.Current.Session[SessionName.CurrentUserInfo] = value;
             }
         }
 
